@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ChoosePlayerItem : MonoBehaviour {
+	public int textureIndex;
+}

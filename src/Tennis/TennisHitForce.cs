@@ -1,0 +1,682 @@
+using UnityEngine;
+using System;
+using Object = UnityEngine.Object;
+
+public partial class TennisHitForce  {
+/// <summary>
+/// AI高压球高落地点击球
+/// </summary>
+/// <returns>The AIplayer high pressure high and low.</returns>
+/// <param name="tennisVelocity">Tennis velocity.</param>
+	public static Vector3 GetAIPlayerHighPressureHighAndLow(Vector3 tennisVelocity)
+	{
+		float AIrunSpeed = AIPlayerDifficulty.runSpeed + AIPlayerMove.highPressureAddSpeed;
+		float g = 9.8f; //球收到重力大小
+		#region 重力加速度修正
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
+		{
+			//如果是反旋，则重力加速度变小
+			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+
+		}
+		#endregion
+		Vector3 tennisTransform = GameControl.Tennis.position;  //网球现在的位置
+		//求网球到达球网的位置position0
+		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //到达位置的时间
+		Vector3 position0 = Vector3.zero;
+		position0.x = tennisTransform.x + tennisVelocity.x * t0;
+		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+
+		//求到达球网时的网球速度
+		Vector3 velocity0 = tennisVelocity;     //到达地方的速度
+		velocity0.y = tennisVelocity.y - g*t0;
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
+		{
+			//如果是正旋，则重力加速度变大
+			g = 9.8f - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
+		}
+		//求网球达到合理击打位置的时候，网球的高度与速度，已知网球初态(position0,velocity0)，计算要达到的击球点position1的时间
+		float position1_z = TennisSpace.closetHitZPosition_AIplayer;
+		Vector3 position1 = position0;
+		Vector3 velocity1 = velocity0;
+		#region 达到合理击打位置的时候，网球的高度与速度
+		float t1 = (position1_z-TennisSpace.middleMiddle.z)/tennisVelocity.z;   //现在的位置经过t1到达击球点
+		position1.x = position0.x + velocity0.x * t1;
+		position1.y = position0.y + (velocity0.y*t1 - g*Mathf.Pow(t1,2.0f)/2.0f);
+		position1.z = position0.z + velocity0.z * t1;
+		
+		velocity1.y = velocity0.y - g*t1;
+		#endregion
+		//网球从position1起能达到的最高高度
+		float position1y;
+		if(velocity1.y<0)
+		{
+			position1y = position1.y;
+		}else
+		{
+			float tPeak = velocity1.y/g;
+			position1y = position1.y + Mathf.Pow(tPeak,2.0f)*g/2.0f;
+		}
+		//评估公式VS距离，要考虑可击球高度
+		float lowest_z = TennisSpace.game_hit_fail_high.highPressureLowLowestHigh;
+		float lowLargest_z = TennisSpace.game_hit_fail_high.highPressureLowLargestHigh;
+		
+		float passNet=TennisSpace.game_hit_fail_high.highPressurePassNetHigh;
+		float highest_z = TennisSpace.game_hit_fail_high.highPressureLowest;
+		if(position1y<lowest_z)
+		{
+			//网球达不到高压球最低击打高度
+			return Vector3.zero;
+		}
+		if(position1.y<lowest_z&&velocity1.y<=0)
+		{
+			//网球已经在最低击打高度以下并且在下落
+			return Vector3.zero;
+		}
+		Vector3 position22 = GameLogic.AIplayer.position;	//球员当前位置
+		Vector3 position23 = Vector3.zero;
+		Vector3 position24 = Vector3.zero;
+		Vector3 position25 = Vector3.zero;
+		#region 高压球判定方法
+		//---------判断击高球---------
+		if(position1y>=highest_z)
+		{
+			if(velocity0.y<0)
+			{
+				float t4 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+				float highestPosition_z = position1.z+t4*velocity1.z;
+				float passNetPosition_z;
+				if(position1.y>passNet)
+				{
+					float t7 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+					passNetPosition_z = position1.z+t7*velocity1.z;
+				}else
+				{
+					passNetPosition_z = position1.z;
+				}
+				if(Mathf.Abs(tennisVelocity.x)<0.1f)
+				{
+					position23.x = tennisTransform.x;
+					position23.z = GameLogic.AIplayer.position.z;
+					if(position23.z<highestPosition_z)
+					{
+						position23.z=highestPosition_z;
+					}else if(position23.z>passNetPosition_z)
+					{
+						position23.z=passNetPosition_z;
+					}
+				}else
+				{
+					float k1 = tennisVelocity.z/tennisVelocity.x;
+					float b1 = tennisTransform.z-k1*tennisTransform.x;
+					float A1 = k1;
+					float B1 = -1.0f;
+					float C1 = b1;
+					float x2 = GameLogic.AIplayer.position.x;
+					float z2 = GameLogic.AIplayer.position.z;
+					position23.z = (A1*A1*z2-A1*B1*x2-B1*C1)/(A1*A1+B1*B1);
+					if(position23.z<highestPosition_z)
+					{
+						position23.z=highestPosition_z;
+					}else if(position23.z>passNetPosition_z)
+					{
+						position23.z=passNetPosition_z;
+					}
+					position23.x = (position23.z-b1)/k1;
+				}
+				float t25 = Mathf.Abs((position23.z-tennisTransform.z)/tennisVelocity.z);
+				float t26 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t25>=t26-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+					return position23;
+				}
+			}else if(position1.y<passNet)
+			{
+				float t9 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+				float passNetPosition_z = position1.z+t9*velocity1.z;
+				float highestPosition_z;
+				if(position1.y<highest_z)
+				{
+					float t12 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+					highestPosition_z = position1.z+t12*velocity1.z;
+				}else
+				{
+					highestPosition_z = position1.z;
+				}
+				if(Mathf.Abs(tennisVelocity.x)<0.1f)
+				{
+					position24.x = tennisTransform.x;
+					position24.z = GameLogic.AIplayer.position.z;
+					if(position24.z<passNetPosition_z)
+					{
+						position24.z=passNetPosition_z;
+					}else if(position24.z>highestPosition_z)
+					{
+						position24.z=highestPosition_z;
+					}
+				}else
+				{
+					float k2 = tennisVelocity.z/tennisVelocity.x;
+					float b3 = tennisTransform.z-k2*tennisTransform.x;
+					float A4 = k2;
+					float B4 = -1.0f;
+					float C4 = b3;
+					float x5 = GameLogic.AIplayer.position.x;
+					float z5 = GameLogic.AIplayer.position.z;
+					position24.z = (A4*A4*z5-A4*B4*x5-B4*C4)/(A4*A4+B4*B4);
+					if(position24.z<passNetPosition_z)
+					{
+						position24.z=passNetPosition_z;
+					}else if(position24.z>highestPosition_z)
+					{
+						position24.z=highestPosition_z;
+					}
+					position24.x = (position24.z-b3)/k2;
+				}
+				float t28 = Mathf.Abs((position24.z-tennisTransform.z)/tennisVelocity.z);
+				float t29 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t28>=t29-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+					return position24;
+				}
+			}else
+			{
+				float t14 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+				float t17 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+				float highestPosition_z = position1.z+t17*velocity1.z;
+				float passNetPosition_z = position1.z+t14*velocity1.z;
+				if(Mathf.Abs(tennisVelocity.x)<0.1f)
+				{
+					position25.x = tennisTransform.x;
+					position25.z = GameLogic.AIplayer.position.z;
+					if(position25.z<highestPosition_z)
+					{
+						position25.z=highestPosition_z;
+					}else if(position25.z>passNetPosition_z)
+					{
+						position25.z=passNetPosition_z;
+					}
+				}else
+				{
+					float k3 = tennisVelocity.z/tennisVelocity.x;
+					float b4 = tennisTransform.z-k3*tennisTransform.x;
+					float A5 = k3;
+					float B5 = -1.0f;
+					float C5 = b4;
+					float x3 = GameLogic.AIplayer.position.x;
+					float z3 = GameLogic.AIplayer.position.z;
+					position25.z = (A5*A5*z3-A5*B5*x3-B5*C5)/(A5*A5+B5*B5);
+					if(position25.z<highestPosition_z)
+					{
+						position25.z=highestPosition_z;
+					}else if(position25.z>passNetPosition_z)
+					{
+						position25.z=passNetPosition_z;
+					}
+					position25.x = (position25.z-b4)/k3;
+				}
+				float t31 = Mathf.Abs((position25.z-tennisTransform.z)/tennisVelocity.z);
+				float t32 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t31>=t32-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+					return position25;
+				}
+			}
+		}
+		#endregion
+		#region 求出击低高压球的范围
+		if(position1y>=lowest_z)
+		{
+			if(velocity0.y<0)
+			{
+				float t1_1 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowestPosition_z = position1.z+t1_1*velocity1.z;
+				float lowLargestPosition_z;
+				if(position1.y>lowLargest_z)
+				{
+					float t1_2 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+					lowLargestPosition_z = position1.z+t1_2*velocity1.z;
+				}else
+				{
+					lowLargestPosition_z = position1.z;
+				}
+				if(Mathf.Abs(tennisVelocity.x)<0.1f){
+					position23.x = tennisTransform.x;
+					position23.z = GameLogic.AIplayer.position.z;
+					if(position23.z<lowestPosition_z)
+					{
+						position23.z=lowestPosition_z;
+					}else if(position23.z>lowLargestPosition_z)
+					{
+						position23.z=lowLargestPosition_z;
+					}
+				}else
+				{
+					float k4 = tennisVelocity.z/tennisVelocity.x;
+					float b5 = tennisTransform.z-k4*tennisTransform.x;
+					float A6 = k4;
+					float B6 = -1.0f;
+					float C6 = b5;
+					float x6 = GameLogic.AIplayer.position.x;
+					float z6 = GameLogic.AIplayer.position.z;
+					position23.z = (A6*A6*z6-A6*B6*x6-B6*C6)/(A6*A6+B6*B6);
+					if(position23.z<lowestPosition_z)
+					{
+						position23.z=lowestPosition_z;
+					}else if(position23.z>lowLargestPosition_z)
+					{
+						position23.z=lowLargestPosition_z;
+					}
+					position23.x = (position23.z-b5)/k4;
+				}
+				float t5_1 = Mathf.Abs((position23.z-tennisTransform.z)/tennisVelocity.z);
+				float t6_1 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t5_1>=t6_1-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+					return position23;
+				}
+			}else if(position1.y<lowLargest_z)
+			{
+				float t7_1 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowLargestPosition_z = position1.z+t7_1*velocity1.z;
+				float lowestPosition_z;
+				if(position1.y<lowest_z)
+				{
+					float t10_1 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+					lowestPosition_z = position1.z+t10_1*velocity1.z;
+				}else
+				{
+					lowestPosition_z = position1.z;
+				}
+				if(Mathf.Abs(tennisVelocity.x)<0.1f)
+				{
+					position24.x = tennisTransform.x;
+					position24.z = GameLogic.AIplayer.position.z;
+					if(position24.z<lowLargestPosition_z)
+					{
+						position24.z=lowLargestPosition_z;
+					}else if(position24.z>lowestPosition_z)
+					{
+						position24.z=lowestPosition_z;
+					}
+				}else
+				{
+ 					float k5 = tennisVelocity.z/tennisVelocity.x;
+					float b6 = tennisTransform.z-k5*tennisTransform.x;
+					float A7 = k5;
+					float B7 = -1.0f;
+					float C7 = b6;
+					float x7 = GameLogic.AIplayer.position.x;
+					float z7 = GameLogic.AIplayer.position.z;
+					position24.z = (A7*A7*z7-A7*B7*x7-B7*C7)/(A7*A7+B7*B7);
+					if(position24.z<lowLargestPosition_z)
+					{	
+						position24.z=lowLargestPosition_z;
+					}else if(position24.z>lowestPosition_z)
+					{
+						position24.z=lowestPosition_z;
+					}
+					position24.x = (position24.z-b6)/k5;
+				}
+				float t12_1 = Mathf.Abs((position24.z-tennisTransform.z)/tennisVelocity.z);
+				float t13_1 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t12_1>=t13_1-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+					return position24;
+				}
+			}else
+			{
+				float t15 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+				float t19 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowestPosition_z = position1.z+t19*velocity1.z;
+				float lowLargestPosition_z = position1.z+t15*velocity1.z;
+				if(Mathf.Abs(tennisVelocity.x)<0.1f)
+				{
+					position25.x = tennisTransform.x;
+					position25.z = GameLogic.AIplayer.position.z;
+					if(position25.z<lowestPosition_z)
+					{
+						position25.z=lowestPosition_z;
+					}else if(position25.z>lowLargestPosition_z)
+					{
+						position25.z=lowLargestPosition_z;
+					}
+				}else
+				{
+					float k6 = tennisVelocity.z/tennisVelocity.x;
+					float b7 = tennisTransform.z-k6*tennisTransform.x;
+					float A8 = k6;
+					float B8 = -1.0f;
+					float C8 = b7;
+					float x8 = GameLogic.AIplayer.position.x;
+					float z8 = GameLogic.AIplayer.position.z;
+					position25.z = (A8*A8*z8-A8*B8*x8-B8*C8)/(A8*A8+B8*B8);
+					if(position25.z<lowestPosition_z)
+					{
+						position25.z=lowestPosition_z;
+					}else if(position25.z>lowLargestPosition_z)
+					{
+						position25.z=lowLargestPosition_z;
+					}
+					position25.x = (position25.z-b7)/k6;
+				}
+				float t20 = Mathf.Abs((position25.z-tennisTransform.z)/tennisVelocity.z);
+				float t21 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(t20>=t21-0.05f)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+					return position25;
+				}
+			}
+		}
+		#endregion
+		#region 计算落地反弹后的高压球
+		Vector3 position10 = GetLandPositionWithVelocity(tennisVelocity, tennisTransform, true);
+		Vector3 position11 = GetLandPositionWithVelocity(tennisVelocity, tennisTransform, false);
+		//速度影响系数
+		float xRadio;
+		float yRadio;
+		switch(TennisScript.currentTennisFlyPattern)
+		{
+		case TennisScript.TennisFlyPattern.HIT_TOPSPIN://击正旋球
+			xRadio = GroundCollisionPlane001.topspinSubRadio;
+			yRadio = GroundCollisionPlane001.topspinSubRadioX;
+			break;
+		case TennisScript.TennisFlyPattern.HIT_BACKSPIN://击反旋球
+			xRadio = GroundCollisionPlane001.backspinSubRadio;
+			yRadio = GroundCollisionPlane001.backspinSubRadioX;
+			break;
+		case TennisScript.TennisFlyPattern.HIT_ZHENGPAI://击正拍球
+			xRadio = GroundCollisionPlane001.zhengpaiSubRadio;
+			yRadio = GroundCollisionPlane001.zhengpaiSubRadioX;
+			break;
+		default://击发球
+			xRadio = GroundCollisionPlane001.serveSubRadio;
+			yRadio = GroundCollisionPlane001.serveSubRadioX;
+			break;
+		}
+ 
+		position11.z *= 1.0f-xRadio;
+		position11.x *= 1.0f-yRadio; 
+		position11.y = -(PhysicsCalculate.tennisMaterialBounce+PhysicsCalculate.groundMaterialBounce)*0.5f*position11.y;//考虑地面一点弹性
+		float largestStanderHitHigh_z = position11.y*position11.y/19.6f;
+		if(largestStanderHitHigh_z>=lowest_z)
+		{
+			//反弹后到达最低击打高度的两个时刻
+			float a9 = 9.8f/2.0f;
+			float b9 = -position11.y;
+			float c9 = lowest_z;
+			float firstHitTime = (-b9-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b9,2.0f)-4.0f*a9*c9)))/(2.0f*a9);   //最先击打的位置
+			float lastHitTime = (-b9+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b9,2.0f)-4.0f*a9*c9)))/(2.0f*a9);   //最后击打的位置
+			float position12 = position10.z+position11.z*firstHitTime;
+			float position13 = position10.z+position11.z*lastHitTime;
+			Vector3 position14 = Vector3.zero;
+			if( Mathf.Abs( position11.x) < 0.1f ){
+				position14.x = position10.x;
+				position14.z = GameLogic.AIplayer.position.z;
+				if(position14.z<position13)
+				{
+					position14.z=position13;
+				}else if(position14.z>position12)
+				{
+					position14.z=position12;
+				}
+			}else{
+				float k7 = position11.z/position11.x;
+				float b10 = position10.z-k7*position10.x;
+				float A10 = k7;
+				float B10 = -1.0f;
+				float C10 = b10;
+				float x10 = GameLogic.AIplayer.position.x;
+				float z10 = GameLogic.AIplayer.position.z;
+				position14.z = (A10*A10*z10-A10*B10*x10-B10*C10)/(A10*A10+B10*B10);
+				if(position14.z<position13)
+				{
+					position14.z=position13;
+				}else if(position14.z>position12)
+				{
+					position14.z=position12;
+				}
+				position14.x = (position14.z-b10)/k7;
+			}
+			float position14z = Mathf.Abs((position10.z-tennisTransform.z)/tennisVelocity.z); //从当前位置到落地点的时间
+			float position14z1 = Mathf.Abs((position14.z-position10.z)/position11.z);
+			float t41 = position14z+position14z1;
+			float position14z2 = Mathf.Abs((position14-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+			if(t41>=position14z2-0.05f&&position14.z>TennisSpace.middleTop.z)
+			{
+				float posZ = position11.y*position14z1 - 9.8f*position14z1*position14z1/2.0f;//反弹后到达击球点时的高度
+				if(posZ>highest_z)
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+				}else
+				{
+					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+				}
+				return position14;
+			}
+			
+		}
+		#endregion
+		return Vector3.zero;
+	}
+	///<summary >
+	///返回切球阻挡站位
+	///</summary >
+	public static Vector3 GetPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity)
+	{
+		float g = 9.8f;
+		#region 平衡力是重力
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
+		{
+			//如果是反旋，则重力加速度变小,这个运算只用float运算
+			g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+		}
+
+		#endregion
+		Vector3 tennisTransform = GameControl.Tennis.position;  //当前网球位置
+		//求到达球网的位置position0,问题转化为只要求时间，利用SUVAT公式求解,到达TennisSpace.middleMiddle则z值一定
+		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //求出t0
+		Vector3 position0 = Vector3.zero;
+		position0.x = tennisTransform.x + tennisVelocity.x * t0;
+		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+
+		//求到达球网的速度
+		Vector3 velocity0 = tennisVelocity;//先拿初速度
+		velocity0.y = tennisVelocity.y - g*t0;
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
+		{
+			//如果是正旋，则重力加速度变大,这个运算只用float运算
+			g = 9.8f - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
+		}
+		//求网球达到合理击打位置的时候，网球的高度与速度
+		float position1_z = TennisSpace.closetHitZPosition_player;
+		Vector3 position1 = position0;
+		Vector3 velocity1 = velocity0;
+
+		//求网球达到合理击打位置的时候，网球的高度与速度
+		float t1 = (position1_z-TennisSpace.middleMiddle.z)/tennisVelocity.z;//求t1
+		position1.x = position0.x + velocity0.x * t1;
+		position1.y = position0.y + (velocity0.y*t1 - g*Mathf.Pow(t1,2.0f)/2.0f);
+		position1.z = position0.z + velocity0.z * t1;
+		
+		velocity1.y = velocity0.y - g*t1;
+		//要考虑可击球高度
+		float lowestStanderHitHigh_z = TennisSpace.game_hit_fail_high.lowestBlockHigh;
+		float largestStanderHitHigh_z = TennisSpace.game_hit_fail_high.highestBlockHigh;
+
+		//网球先做网球原来轨迹，计算打在position1.z之后能达到的最高高度
+		float position1y;
+		if(velocity1.y<0)
+		{
+			position1y = position1.y;
+		}else
+		{
+			float t25 = velocity1.y/g;
+			position1y = position1.y + Mathf.Pow(t25,2.0f)*g/2.0f;
+		}
+		Vector3 ballStanderPosition = Vector3.zero;		//站位
+
+		if(position1y<lowestStanderHitHigh_z)
+		{
+			//如果按网球原来轨迹打到position1.z还是够不到最低击球高度，则直接打击,不调整身体位置
+			//---------判断主动阻挡---------
+			float t13 = Mathf.Abs((position1_z - tennisTransform.z)/tennisVelocity.z);
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
+			return ballStanderPosition;
+		}else if(position1.y<=largestStanderHitHigh_z)
+		{
+			float t10 = (position1_z - tennisTransform.z)/tennisVelocity.z;//求出t1
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t10*tennisVelocity.x;
+
+			//计算到ballStanderPosition所用时间，计算网球到达ballStanderPosition所用时间
+			//求解切球自己的站位运动时间
+			Vector3 positionFlayer1 = GameLogic.player.position;
+			positionFlayer1.y = 0.0f;
+
+			//被动阻挡--根据发力点计算站位和移动的时间
+			float t12 = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
+			float t121;
+			if(ballStanderPosition.x > positionFlayer1.x){
+				Vector3 posFly = ballStanderPosition;
+				posFly.x -=  PlayerMove.playerSituate.backhandHighBlock.x;
+				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
+			}else{
+				Vector3 posFly = ballStanderPosition;
+				posFly.x -=  PlayerMove.playerSituate.forehandHighBlock.x;
+				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
+			}
+			
+			if(t12>=t121)
+			{
+				//如果说网球到达ballStanderPosition位置的时间比跑步到ballStanderPosition的时间长，则可以考虑击打
+				TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK;
+				return ballStanderPosition;
+			}
+		}
+		#region 高压准备击球区域
+		if(position1.y<TennisSpace.game_hit_fail_high.highPressureLowLowestHigh + 0.1f)
+		{
+			float t14 = Mathf.Abs((position1_z-tennisTransform.z)/tennisVelocity.z);
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t14*tennisVelocity.x;
+			return ballStanderPosition;
+		}
+		#endregion
+		return Vector3.zero;
+	}
+	
+	///<summary >
+	///获取AI阻挡切球球场站位,如果网球经过的时候能够阻挡则返回网球将要经过位置，否则返回Vector3.zero
+	///</summary >
+	public static Vector3 GetAIPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity)
+	{
+		float g = 9.8f;
+		#region 平衡力是重力
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
+		{
+			//如果是反旋，则重力加速度变小,这个运算只用float运算
+			g = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		}
+		#endregion
+		//先预测网球经过ballStanderPosition的时间和此时网球的速度
+		Vector3 tennisTransform = GameControl.Tennis.position;  //当前网球位置
+		//求到达球网的位置position0,问题转化为只要求时间，利用SUVAT公式求解,到达TennisSpace.middleMiddle则z值一定
+		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //求出t0
+		Vector3 position0 = Vector3.zero;
+		position0.x = tennisTransform.x + tennisVelocity.x * t0;
+		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+
+		//求到达球网的速度
+		Vector3 velocity0 = tennisVelocity;//先拿初速度
+		velocity0.y = tennisVelocity.y - g*t0;
+		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
+		{
+			//如果是正旋，则重力加速度变大,这个运算只用float运算
+			g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+		}
+		//求网球达到合理击打位置的时候，网球的高度与速度
+		float position1_z = TennisSpace.closetHitZPosition_AIplayer;
+		Vector3 position1 = position0;
+		Vector3 velocity1 = velocity0;
+
+		//求网球达到合理击打位置的时候，网球的高度与速度
+		float t1 = (position1_z-TennisSpace.middleMiddle.z)/tennisVelocity.z;//求t1
+		position1.x = position0.x + velocity0.x * t1;
+		position1.y = position0.y + (velocity0.y*t1 - g*Mathf.Pow(t1,2.0f)/2.0f);
+		position1.z = position0.z + velocity0.z * t1;
+		velocity1.y = velocity0.y - g*t1;
+		//要考虑可击球高度
+		float lowestStanderHitHigh_z = TennisSpace.game_hit_fail_high.lowestBlockHigh;
+		float largestStanderHitHigh_z = TennisSpace.game_hit_fail_high.highestBlockHigh;
+
+		//网球先做网球原来轨迹，计算打在position1.z之后能达到的最高高度
+		float position1y;
+		if(velocity1.y<0)
+		{
+			position1y = position1.y;
+		}else
+		{
+			float t25 = velocity1.y/g;
+			position1y = position1.y + Mathf.Pow(t25,2.0f)*g/2.0f;
+		}
+		Vector3 ballStanderPosition = Vector3.zero;		//站位
+		
+		if(position1y<lowestStanderHitHigh_z)////如果按网球原来轨迹打到position1.z还是够不到最低击球高度，则直接打击,不调整身体位置
+		{
+			//---------判断主动阻挡---------
+			float t13 = Mathf.Abs((position1_z - tennisTransform.z)/tennisVelocity.z);
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
+			return ballStanderPosition;
+		}else if(position1.y<=largestStanderHitHigh_z)
+		{
+			float t10 = (position1_z - tennisTransform.z)/tennisVelocity.z;//求出t1
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t10*tennisVelocity.x;
+			
+			//计算到ballStanderPosition所用时间，计算网球到达ballStanderPosition所用时间
+			//求解切球自己的站位运动时间
+			Vector3 positionFlayer1 = GameLogic.AIplayer.position;
+			positionFlayer1.y = 0.0f;
+			
+			//---------判断被动阻挡---------
+			float t12 = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
+			float t121;
+			if(ballStanderPosition.x < positionFlayer1.x){
+				Vector3 posFly = ballStanderPosition;
+				posFly.x +=  PlayerMove.playerSituate.backhandHighBlock.x;
+				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
+			}else{
+				Vector3 posFly = ballStanderPosition;
+				posFly.x +=  PlayerMove.playerSituate.forehandHighBlock.x;
+				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
+			}
+			if(t12 >= t121){
+				//如果说网球到达ballStanderPosition位置的时间比跑步到ballStanderPosition的时间长，则可以考虑击打
+				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_BLOCK;
+				return ballStanderPosition;
+			}
+		}
+		#region 高压准备击球区域
+		if(position1.y<TennisSpace.game_hit_fail_high.highPressureLowLowestHigh + 0.1f)
+		{
+			float t13 = Mathf.Abs((position1_z-tennisTransform.z)/tennisVelocity.z);
+			ballStanderPosition.z = position1_z;
+			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
+			return ballStanderPosition;
+		}
+		#endregion
+		return Vector3.zero;
+	}
+}

@@ -1,0 +1,498 @@
+using UnityEngine;
+public partial class TennisHitForce
+{
+    public static Vector3 GetPlayerHighPressureHighAndLow(Vector3 tennisVelocity)
+    {
+        float playerVelocity = PlayerMove.runSpeed + PlayerMove.highPressureAddspeed;
+        float g = 9.8f;
+        if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
+        {
+            g = 9.8f- TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+        }
+        Vector3 startPosition = GameControl.Tennis.position;
+        float tStart = (TennisSpace.middleMiddle.z - startPosition.z) / (tennisVelocity.z);
+        Vector3 firstHitPosition = Vector3.zero;
+        firstHitPosition.x = startPosition.x + tennisVelocity.x * tStart;
+        firstHitPosition.y = startPosition.y + tennisVelocity.y * tStart - g * Mathf.Pow(tStart, 2) / 2;
+        firstHitPosition.z = startPosition.z + tennisVelocity.z * tStart;
+        Vector3 firstHitVelocity = tennisVelocity;
+        firstHitVelocity.y = tennisVelocity.y - g * tStart;
+        if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN)
+        {
+            g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+        }
+        float secondHitZPosition = TennisSpace.closetHitZPosition_player;
+        Vector3 secondHitPosition = firstHitPosition;
+        Vector3 secondHitVelocity = firstHitVelocity;
+        float tSecond;
+        tSecond = (secondHitZPosition - TennisSpace.middleMiddle.z) / (tennisVelocity.z);
+        secondHitPosition.x = firstHitPosition.x + firstHitVelocity.x * tSecond;
+        secondHitPosition.y = firstHitPosition.y + firstHitVelocity.y * tSecond - g * Mathf.Pow(tSecond, 2) / 2;
+        secondHitPosition.z = firstHitPosition.z + firstHitVelocity.z * tSecond;
+        secondHitVelocity.y = firstHitVelocity.y - g * tSecond;
+        float secondHitUpHigh= 10000;
+        if (secondHitVelocity.y < 0)
+        {
+            secondHitUpHigh = secondHitPosition.y;
+        }
+        else
+        {
+            float upToTopTime = secondHitVelocity.y / g;
+            secondHitUpHigh = secondHitPosition.y + Mathf.Pow(upToTopTime, 2) * g / 2;
+        }
+        float playerHighPressureLowLowestHigh = TennisSpace.game_hit_fail_high.highPressureLowLowestHigh;
+        float playerHighPressureLowLargestHigh = TennisSpace.game_hit_fail_high.highPressureLowLargestHigh;
+        float playerHighPressureLowMinTopHigh = TennisSpace.game_hit_fail_high.highPressurePassNetHigh;
+        float playerHighPressureCanHitHigh = TennisSpace.game_hit_fail_high.highPressureLowest;
+        if (secondHitUpHigh < playerHighPressureLowLowestHigh)
+        {
+            return Vector3.zero;
+        }
+        else
+        {
+            if (secondHitPosition.y < playerHighPressureLowLowestHigh &&secondHitVelocity.y<= 0)
+            {
+                return Vector3.zero;
+            }
+        }
+        Vector3 playerPosition = GameLogic.player.position;
+        Vector3 lowTargetPosition = Vector3.zero;
+        Vector3 highTargetPosition = Vector3.zero;
+        Vector3 crossTargetPosition = Vector3.zero;
+        if (secondHitUpHigh >= playerHighPressureCanHitHigh)
+        {
+            float highPressureLowest_High = playerHighPressureCanHitHigh;
+            float highPressurePassNetHigh = playerHighPressureLowMinTopHigh;
+            float g2 = g / 2;
+            float targetToGravityUp = -(secondHitVelocity.y);
+            float targetHeightMinusStart = highPressureLowest_High - secondHitPosition.y;
+            if (firstHitVelocity.y < 0)
+            {
+                float tUpSecondHitToInfinityNone = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
+                float noneHeight = secondHitPosition.z + tUpSecondHitToInfinityNone * secondHitVelocity.z;
+                float infinityNoneHeight;
+                if (secondHitPosition.y > highPressurePassNetHigh)
+                {
+                    float g2_2 = g / 2;
+                    float targetToGravityUp_2 = -(secondHitVelocity.y);
+                    float targetHeightMinusStart_2 = highPressurePassNetHigh - secondHitPosition.y;
+                    float tUpNetNone = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    infinityNoneHeight = secondHitPosition.z + tUpNetNone * secondHitVelocity.z;
+                }
+                else
+                {
+                    infinityNoneHeight = secondHitPosition.z;
+                }
+                if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                {
+                    lowTargetPosition.x = startPosition.x;
+                    lowTargetPosition.z = GameLogic.player.position.z;
+                    if (lowTargetPosition.z < infinityNoneHeight)
+                    {
+                        lowTargetPosition.z = infinityNoneHeight;
+                    }
+                    else if(lowTargetPosition.z > noneHeight)
+                    {
+                        lowTargetPosition.z = noneHeight;
+                    }
+                }
+                else
+                {
+                    float k1 = tennisVelocity.z / tennisVelocity.x;
+                    float o1 = startPosition.z - k1 * startPosition.x;
+
+                    float A = k1, B = -1, C = o1;
+                    float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                    lowTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                    if (lowTargetPosition.z < infinityNoneHeight)
+                    {
+                        lowTargetPosition.z = infinityNoneHeight;
+                    }
+                    else if (lowTargetPosition.z > noneHeight)
+                    {
+                        lowTargetPosition.z = noneHeight;
+                    }
+                    lowTargetPosition.x = (lowTargetPosition.z - o1) / k1;
+                }
+                float tNone = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                float tInfinityNone = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                if (tNone >= tInfinityNone - 0.05f)
+                {
+                    TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+                    return lowTargetPosition;
+                }
+            }
+            else
+            {
+                if (secondHitPosition.y < highPressurePassNetHigh)
+                {
+                    float g2_2 = g / 2;
+                    float targetToGravityUp_2 = -(secondHitVelocity.y);
+                    float targetHeightMinusStart_2 = highPressurePassNetHigh - secondHitPosition.y;
+                    float tNone = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    float noneMiddleHeight = secondHitPosition.z + tNone * secondHitVelocity.z;
+                    float infinityNoneHeight;
+                    if (secondHitPosition.y < highPressureLowest_High)
+                    {
+                        float g2_3 = g / 2;
+                        float targetToGravityUp_3 = -(secondHitVelocity.y);
+                        float targetHeightMinusStart_3 = highPressureLowest_High - secondHitPosition.y;
+                        float tINone = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
+                        float infinityNoneMiddleHeight = secondHitPosition.z + tINone * secondHitVelocity.z;
+                        infinityNoneHeight = infinityNoneMiddleHeight;
+                    }
+                    else
+                    {
+                        infinityNoneHeight = secondHitPosition.z;
+                    }
+                    if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                    {
+                        highTargetPosition.x = startPosition.x;
+                        highTargetPosition.z = GameLogic.player.position.z;
+                        if (highTargetPosition.z < infinityNoneHeight)
+                        {
+                            highTargetPosition.z = infinityNoneHeight;
+                        }
+                        else if (highTargetPosition.z > noneMiddleHeight)
+                        {
+                            highTargetPosition.z = noneMiddleHeight;
+                        }
+                    }
+                    else
+                    {
+                        float k1 = tennisVelocity.z / tennisVelocity.x;
+                        float o1 = startPosition.z - k1 * startPosition.x;
+
+                        float A = k1, B = -1, C = o1;
+                        float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                        highTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                        if (highTargetPosition.z < infinityNoneHeight)
+                        {
+                            highTargetPosition.z = infinityNoneHeight;
+                        }
+                        else if (highTargetPosition.z > noneMiddleHeight)
+                        {
+                            highTargetPosition.z = noneMiddleHeight;
+                        }
+                        highTargetPosition.x = (highTargetPosition.z - o1) / k1;
+                    }
+                    float tHing = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float tInfinityNone = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (tHing >= tInfinityNone - 0.05f)
+                    {
+                        TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+                        return highTargetPosition;
+                    }
+                }
+                else
+                {
+                    float firstCrossNet = highPressurePassNetHigh;
+                    float secondCrossNet = highPressureLowest_High;
+                    float tSecondHitToFirstHigh = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * (firstCrossNet - secondHitPosition.y)))) / (2 * g2);
+                    float tSecondHitToSecondHigh = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * (secondCrossNet - secondHitPosition.y)))) / (2 * g2);
+                    float zSecondHitToFirstHigh = secondHitPosition.z + tSecondHitToFirstHigh * secondHitVelocity.z;
+                    float zSecondHitToSecondHigh = secondHitPosition.z + tSecondHitToSecondHigh * secondHitVelocity.z;
+                    if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                    {
+                        crossTargetPosition.x = startPosition.x;
+                        crossTargetPosition.z = GameLogic.player.position.z;
+                        if (crossTargetPosition.z < zSecondHitToFirstHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToFirstHigh;
+                        }
+                        else if (crossTargetPosition.z > zSecondHitToSecondHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToSecondHigh;
+                        }
+                    }
+                    else
+                    {
+                        float k1 = tennisVelocity.z / tennisVelocity.x;
+                        float o1 = startPosition.z - k1 * startPosition.x;
+
+                        float A = k1, B = -1, C = o1;
+                        float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                        crossTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                        if (crossTargetPosition.z < zSecondHitToFirstHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToFirstHigh;
+                        }
+                        else if (crossTargetPosition.z > zSecondHitToSecondHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToSecondHigh;
+                        }
+                        crossTargetPosition.x = (crossTargetPosition.z - o1) / k1;
+                    }
+                    float tHing = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float tInfinityNone = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (tHing >= tInfinityNone - 0.05f)
+                    {
+                        TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+                        return crossTargetPosition;
+                    }
+                }
+            }
+        }
+        if (secondHitUpHigh >= playerHighPressureLowLowestHigh)
+        {
+            float highPressureLowest_Low = playerHighPressureLowLowestHigh;
+            float highPressureLargestHigh = playerHighPressureLowLargestHigh;
+            float g2 = g / 2;
+            float targetToGravityUp = -(secondHitVelocity.y);
+            float targetHeightMinusStart = highPressureLowest_Low - secondHitPosition.y;
+            if (firstHitVelocity.y < 0)
+            {
+                float tUpSecondHitToInfinityLow = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
+                float lowHeight = secondHitPosition.z + tUpSecondHitToInfinityLow * secondHitVelocity.z;
+                float infinityLowHeight;
+                if (secondHitPosition.y > highPressureLargestHigh)
+                {
+                    float g2_2 = g / 2;
+                    float targetToGravityUp_2 = -(secondHitVelocity.y);
+                    float targetHeightMinusStart_2 = highPressureLargestHigh - secondHitPosition.y;
+                    float tUpNetLow = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    infinityLowHeight = secondHitPosition.z + tUpNetLow * secondHitVelocity.z;
+                }
+                else
+                {
+                    infinityLowHeight = secondHitPosition.z;
+                }
+                if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                {
+                    lowTargetPosition.x = startPosition.x;
+                    lowTargetPosition.z = GameLogic.player.position.z;
+                    if (lowTargetPosition.z < infinityLowHeight)
+                    {
+                        lowTargetPosition.z = infinityLowHeight;
+                    }
+                    else if (lowTargetPosition.z > lowHeight)
+                    {
+                        lowTargetPosition.z = lowHeight;
+                    }
+                }
+                else
+                {
+                    float k1 = tennisVelocity.z / tennisVelocity.x;
+                    float o1 = startPosition.z - k1 * startPosition.x;
+
+                    float A = k1, B = -1, C = o1;
+                    float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                    lowTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                    if (lowTargetPosition.z < infinityLowHeight)
+                    {
+                        lowTargetPosition.z = infinityLowHeight;
+                    }else if (lowTargetPosition.z > lowHeight)
+                    {
+                        lowTargetPosition.z = lowHeight;
+                    }
+                    lowTargetPosition.x = (lowTargetPosition.z - o1) / k1;
+                }
+                float tLow = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                float tInfinityLow = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                if (tLow >= tInfinityLow - 0.05f)
+                {
+                    TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+                    return lowTargetPosition;
+                }
+            }
+            else
+            {
+                if (secondHitPosition.y < highPressureLargestHigh)
+                {
+                    float g2_2 = g / 2;
+                    float targetToGravityUp_2 = -(secondHitVelocity.y);
+                    float targetHeightMinusStart_2 = highPressureLargestHigh - secondHitPosition.y;
+                    float tNone = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    float noneMiddleHeight = secondHitPosition.z + tNone * secondHitVelocity.z;
+                    float infinityNoneHeight;
+                    if (secondHitPosition.y < highPressureLowest_Low)
+                    {
+                        float g2_3 = g / 2;
+                        float targetToGravityUp_3 = -(secondHitVelocity.y);
+                        float targetHeightMinusStart_3 = highPressureLowest_Low - secondHitPosition.y;
+                        float tINone = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
+                        float infinityNoneMiddleHeight = secondHitPosition.z + tINone * secondHitVelocity.z;
+                        infinityNoneHeight = infinityNoneMiddleHeight;
+                    }
+                    else
+                    {
+                        infinityNoneHeight = secondHitPosition.z;
+                    }
+                    if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                    {
+                        highTargetPosition.x = startPosition.x;
+                        highTargetPosition.z = GameLogic.player.position.z;
+                        if (highTargetPosition.z < infinityNoneHeight)
+                        {
+                            highTargetPosition.z = infinityNoneHeight;
+                        }
+                        else if (highTargetPosition.z > noneMiddleHeight)
+                        {
+                            highTargetPosition.z = noneMiddleHeight;
+                        }
+                    }
+                    else
+                    {
+                        float k1 = tennisVelocity.z / tennisVelocity.x;
+                        float o1 = startPosition.z - k1 * startPosition.x;
+
+                        float A = k1, B = -1, C = o1;
+                        float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                        highTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                        if (highTargetPosition.z < infinityNoneHeight)
+                        {
+                            highTargetPosition.z = infinityNoneHeight;
+                        }
+                        else if (highTargetPosition.z > noneMiddleHeight)
+                        {
+                            highTargetPosition.z = noneMiddleHeight;
+                        }
+                        highTargetPosition.x = (highTargetPosition.z - o1) / k1;
+                    }
+                    float tHing = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float tInfinityNone = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (tHing >= tInfinityNone - 0.05f)
+                    {
+                        TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+                        return highTargetPosition;
+                    }
+                }
+                else
+                {
+                    float firstCrossNet = highPressureLargestHigh;
+                    float secondCrossNet = highPressureLowest_Low;
+                    float tSecondHitToFirstHigh = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * (firstCrossNet - secondHitPosition.y)))) / (2 * g2);
+                    float tSecondHitToSecondHigh = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * (secondCrossNet - secondHitPosition.y)))) / (2 * g2);
+                    float zSecondHitToFirstHigh = secondHitPosition.z + tSecondHitToFirstHigh * secondHitVelocity.z;
+                    float zSecondHitToSecondHigh = secondHitPosition.z + tSecondHitToSecondHigh * secondHitVelocity.z;
+                    if (Mathf.Abs(tennisVelocity.x) < 0.1f)
+                    {
+                        crossTargetPosition.x = startPosition.x;
+                        crossTargetPosition.z = GameLogic.player.position.z;
+                        if (crossTargetPosition.z < zSecondHitToFirstHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToFirstHigh;
+                        }
+                        else if (crossTargetPosition.z > zSecondHitToSecondHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToSecondHigh;
+                        }
+                    }
+                    else
+                    {
+                        float k1 = tennisVelocity.z / tennisVelocity.x;
+                        float o1 = startPosition.z - k1 * startPosition.x;
+
+                        float A = k1, B = -1, C = o1;
+                        float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                        crossTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                        if (crossTargetPosition.z < zSecondHitToFirstHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToFirstHigh;
+                        }
+                        else if (crossTargetPosition.z > zSecondHitToSecondHigh)
+                        {
+                            crossTargetPosition.z = zSecondHitToSecondHigh;
+                        }
+                        crossTargetPosition.x = (crossTargetPosition.z - o1) / k1;
+                    }
+                    float tHing = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float tInfinityNone = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (tHing >= tInfinityNone - 0.05f)
+                    {
+                        TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+                        return crossTargetPosition;
+                    }
+                }
+            }
+        }
+        Vector3 firstLandPosition = GetLandPositionWithVelocity(tennisVelocity, startPosition,true);
+        Vector3 firstLandVelocity = GetLandPositionWithVelocity(tennisVelocity, startPosition, false);
+        float oriXSubRadio;
+        float oriZSubRadio;
+        switch (TennisScript.currentTennisFlyPattern)
+        {
+            case TennisScript.TennisFlyPattern.HIT_TOPSPIN:
+                oriZSubRadio = GroundCollisionPlane001.topspinSubRadio;
+                oriXSubRadio = GroundCollisionPlane001.topspinSubRadioX;
+                break;
+            case TennisScript.TennisFlyPattern.HIT_BACKSPIN:
+                oriZSubRadio = GroundCollisionPlane001.backspinSubRadio;
+                oriXSubRadio = GroundCollisionPlane001.backspinSubRadioX;
+                break;
+            case TennisScript.TennisFlyPattern.HIT_ZHENGPAI:
+                oriZSubRadio = GroundCollisionPlane001.zhengpaiSubRadio;
+                oriXSubRadio = GroundCollisionPlane001.zhengpaiSubRadioX;
+                break;
+            default:
+                oriZSubRadio = GroundCollisionPlane001.serveSubRadio;
+                oriXSubRadio = GroundCollisionPlane001.serveSubRadioX;
+                break;
+        }
+        firstLandVelocity.z = firstLandVelocity.z * (1- oriZSubRadio);
+        firstLandVelocity.x = firstLandVelocity.x * (1-oriXSubRadio);
+        firstLandVelocity.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * firstLandVelocity.y;
+        float firstSecondHitUpHigh = firstLandVelocity.y * firstLandVelocity.y / (2 * 9.8f);
+        if (firstSecondHitUpHigh>= playerHighPressureLowLowestHigh)
+        {
+            float g1 = 4.9f;
+            float secondzhijia = -firstLandVelocity.y;
+            float heightMinusStart = playerHighPressureLowLowestHigh;
+            float t1 = (-secondzhijia - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(secondzhijia, 2) - 4 * g1 * heightMinusStart))) / (2 * g1);
+            float t2 = (-secondzhijia + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(secondzhijia, 2) - 4 * g1 * heightMinusStart))) / (2 * g1);
+            float arriveFirstHigh = firstLandPosition.z + firstLandVelocity.z * t2;
+            float arriveSecondHigh = firstLandPosition.z + firstLandVelocity.z * t1;
+            Vector3 targetLandingBestHigh = Vector3.zero;
+            if (Mathf.Abs(firstLandVelocity.x) < 0.1f)
+            {
+                targetLandingBestHigh.x = firstLandPosition.x;
+                targetLandingBestHigh.z = GameLogic.player.position.z;
+                if (targetLandingBestHigh.z < arriveSecondHigh)
+                {
+                    targetLandingBestHigh.z = arriveSecondHigh;
+                }
+                else if (targetLandingBestHigh.z > arriveFirstHigh)
+                {
+                    targetLandingBestHigh.z = arriveFirstHigh;
+                }
+            }
+            else
+            {
+                float k1 = firstLandVelocity.z / firstLandVelocity.x;
+                float o1 = firstLandPosition.z - k1 * firstLandPosition.x;
+
+                float A = k1, B = -1, C = o1;
+                float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
+                targetLandingBestHigh.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                if (targetLandingBestHigh.z < arriveSecondHigh)
+                {
+                    targetLandingBestHigh.z = arriveSecondHigh;
+                }
+                else if (targetLandingBestHigh.z > arriveFirstHigh)
+                {
+                    targetLandingBestHigh.z = arriveFirstHigh;
+                }
+                targetLandingBestHigh.x = (targetLandingBestHigh.z - o1) / k1;
+            }
+            float t3 = Mathf.Abs((firstLandPosition.z - startPosition.z) / tennisVelocity.z);
+            float t4 = Mathf.Abs((targetLandingBestHigh.z - firstLandPosition.z) / firstLandVelocity.z);
+            float tSum = t3 + t4;
+
+            float tInfinityBestHit = Mathf.Abs((targetLandingBestHigh - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+            if (tSum >= tInfinityBestHit - 0.05f && targetLandingBestHigh.z< TennisSpace.middleBottom.z)
+            {
+                float playerHitNetHigh = firstLandVelocity.y * t4 - 9.8f * t4 * t4 / 2;
+                if (playerHitNetHigh > playerHighPressureCanHitHigh)
+                {
+                    TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
+                }
+                else
+                {
+                    TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
+                }
+                return targetLandingBestHigh;
+            }
+        }
+        return Vector3.zero;
+    }
+}
