@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class PhysicsCalculate
 {
+	public enum axis { X_AXIS = 1 }
 	public const float GravityMagnitude = 9.8f;
 	public const float gravityAcceleration = -9.8f;
 	public const float rightHandTheDistanceBetweenFrontFootAndTennis = 0.6f;

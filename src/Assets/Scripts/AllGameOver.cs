@@ -28,7 +28,7 @@ public class AllGameOver : MonoBehaviour {
 		int rank = 0;
 
 		switch (GameRule.currentGameMode) {
-			case GameRule.GameMode.WORLD_TOUR:
+			case GameRule.GameMode.WT_1000:
 				switch (GameRule.WT1000CurrentMatch) {
 				case 1:
 					rank = GameRule.coinWTSixteenPlace;

@@ -32,7 +32,9 @@ public class BillingManager : MonoBehaviour {
 
 	public void closeBilling() {}
 
-	public void callBilling(int id) {}
+	public void callBilling(int id) {
+		BillingPlugin.Purchase(GOODS_ID[id]);
+	}
 
 
 	public void onPurcaseSuccess(string purchaseSku) {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Tennis;
 using System.Collections;
 
 

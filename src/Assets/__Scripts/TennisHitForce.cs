@@ -162,7 +162,7 @@ public partial class TennisHitForce
 		playerRacketAngle = 0;
 		playerRacketHitVelocity = Vector3.zero;
 
-		if (TennisScript.playerCurrentHitMethod == TennisScript.playerHitMethod.PLAYER_HIT_METHOD_NONE && hitMethod != TennisScript.TennisFlyPattern.HIT_SERVE_ZHENGPAI && hitMethod != TennisScript.TennisFlyPattern.HIT_SERVE_BACKSPIN) {
+		if (TennisScript.playerCurrentHitMethod == TennisScript.playerHitMethod.PLAYER_HIT_METHOD_NULL && hitMethod != TennisScript.TennisFlyPattern.HIT_SERVE_ZHENGPAI && hitMethod != TennisScript.TennisFlyPattern.HIT_SERVE_BACKSPIN) {
 			return;
 		}
 			

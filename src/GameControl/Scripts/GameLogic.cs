@@ -1,4 +1,5 @@
 using UnityEngine;
+using Tennis;
 using System.Collections;
 
 public class GameLogic : MonoBehaviour
@@ -710,7 +711,7 @@ public class GameLogic : MonoBehaviour
 				force = force + subVelocity / deltaTime;
 				Vector3 currentTestVelocity2 = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
 				Vector3 currentLandPosition2 = TennisHitForce.GetLandPositionWithVelocity (currentTestVelocity2, GameControl.Tennis.position, true);
-				if (racketAngle > 1.0f && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW && TennisSpace.AIplayerCurrentStandPosition != TennisSpace.TennisCanStandPosition.Middle) {
+				if (racketAngle > 1.0f && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW && TennisSpace.AIplayerCurrentStandPosition != TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_FAR_FROM_BOTTOM_USE_VOLLEY_OR_AFTER_LAND) {
 					if (GameRule.currentGameMode != GameRule.GameMode.TRANNING) {
 						Vector3 tennisLastVelocity = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
 						Vector3 speed = PhysicsCalculate.AIplayerDecideThePastNetHigh (GameControl.Tennis.position, landPosition, tennisLastVelocity);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Tennis;
-using UI_Loading;
+using static UI_Loading;
 
 
 public class GameFinish : MonoBehaviour {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Tennis;
 
 public class UI_Playing_Controller : MonoBehaviour {
 

@@ -92,6 +92,7 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
     public void OnClick_Next()
     {
 
+        GameData.saveWorldTourMode(chooseSetList.chooseWorldTourNumber);
         GameRule.GSCurrentMatch = 0;
         GameRule.WT1000CurrentMatch = 1;
 
@@ -120,7 +121,6 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
             GameRule.coinGSSixteenPlace = (sCoin * 3) / 128;
             GameRule.coinGSThirtyTwoPlace = (sCoin * 3) / 256;
         }
-        GameData.saveWorldTourMode(GameData.readWorldTourMode());
         GameData.saveNumberOfCourt(GameRule.WorldTourGroud[GameData.readWorldTourMode()]);
 
 

@@ -175,6 +175,7 @@ public class UI_ChooseSetList : MonoBehaviour
             WT_Choose = 0;
             GameData.saveWorldTourMode(0);
         }
+        chooseWorldTourNumber = WT_Choose;
         int currentWt = WT_Choose;
 
         if (currentWt > 10)
@@ -246,6 +247,7 @@ public class UI_ChooseSetList : MonoBehaviour
 
     public void ShowChoosed(int chooseWorldTourNumber)
     {
+        this.chooseWorldTourNumber = chooseWorldTourNumber;
         for (int i = 0; i < setNumber; i++)
         {
             setItemList[i].Choosed(false);

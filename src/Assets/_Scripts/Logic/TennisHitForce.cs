@@ -3,7 +3,6 @@ using UnityEngine;
 public partial class TennisHitForce
 {
 
-	public static bool isAfterFall;
 	//是否在落地后，把受力方向转变为立即回球到  落点和网的下沿的最低点的距离，立即撞网的方向，最低点到落点和网的上沿的同一个点的力方向
 
 	public static Vector3 GetPlayerOrAIafterLandStandPosition (Vector3 Force, float mass, float time, Vector3 currentPosition, TennisScript.TennisFlyPattern currentMethod, bool isPlayer)

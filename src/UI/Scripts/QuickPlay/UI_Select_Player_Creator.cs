@@ -22,7 +22,7 @@ public class UI_Select_Player_Creator : MonoBehaviour {
 		IEnumerator WaitShow()
 		{
 				yield return null;
-				if(MonoInstance<UI_SelectPlayer>.instance == null)
+				if(MonoInstance<UI_SelectPlayer>.instance != null)
 				{
 						MonoInstance<UI_SelectPlayer>.instance.gameObject.SetActiveRecursively (false);
 				}

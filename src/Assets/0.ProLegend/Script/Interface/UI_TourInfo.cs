@@ -131,7 +131,7 @@ public class UI_TourInfo : MonoBehaviour
         int index = GameData.readWorldTourMode();//play mode
         switch (GameRule.currentGameMode)
         {
-            case GameRule.GameMode.GRAND_1000:
+            case GameRule.GameMode.WT_1000:
                 difficulty.text = "4 Games";            
                 prize.text = GameRule.GetCoinString(GameRule.WorldTourSumCoin[index]);
                 guiCup.sprite=cupNoWin[1];
@@ -247,7 +247,7 @@ public class UI_TourInfo : MonoBehaviour
         UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;//根据当前时间产生随机数
         switch (GameRule.currentGameMode)//模式
         {
-            case GameRule.GameMode.GRAND_1000://在world tour 里选择1000分比赛
+            case GameRule.GameMode.WT_1000://在world tour 里选择1000分比赛
                 switch (GameRule.WT1000CurrentMatch)//第几轮比赛
                 {
                     case 1://第一轮生成对手
@@ -587,7 +587,7 @@ public class UI_TourInfo : MonoBehaviour
     {
         switch (GameRule.currentGameMode)
         {
-            case GameRule.GameMode.GRAND_1000:
+            case GameRule.GameMode.WT_1000:
                 switch (GameRule.WT1000CurrentMatch)
                 {
                     case 1:

@@ -1,4 +1,3 @@
-using UI_Loading;
 
 
 namespace Tennis

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Tennis;
 
 public class SingleGameOver : MonoBehaviour
 {

@@ -1,0 +1,28 @@
+// The match sounds that AudioController plays.
+public enum AudioName
+{
+	All,
+	Advatange,
+	ButtonPress,
+	BuyProps,
+	Clamp,
+	Deuce,
+	Double,
+	Fault,
+	HitOut,
+	HitTennis,
+	LoseGame_1,
+	LoseGame_2,
+	Out,
+	Receiver,
+	Scores0,
+	Scores15,
+	Scores30,
+	Scores40,
+	Server,
+	Surprise,
+	TennisCrapNet,
+	TennisLand,
+	WinGland,
+	WinOneGame,
+}
