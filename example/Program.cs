@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+// Starts the game and feeds it the player's input, one action a line, from standard input.
+public static class Program
+{
+	public static void Main ()
+	{
+		EngineHost.Log = Console.Error;
+		Host.Start ();
+		string line;
+		while (!EngineHost.QuitRequested && (line = Console.ReadLine ()) != null) {
+			Console.Write (Host.Do (line));
+		}
+	}
+}
