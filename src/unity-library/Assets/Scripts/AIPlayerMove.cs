@@ -146,11 +146,11 @@ public class AIPlayerMove : MonoBehaviour {
 			//AIPlayer先向前跳
 			if (reachRunTime < jumpTime)
 			{
-				staticTransform.Translate(jumpVelocity * Time.deltaTime);
+				staticTransform.Translate(jumpVelocity * Time.deltaTime, Space.World);
 			}//之后再返回去
 			else if (reachRunTime < (jumpTime + loadTime))
 			{
-				staticTransform.Translate (loadVelocity * Time.deltaTime);
+				staticTransform.Translate (loadVelocity * Time.deltaTime, Space.World);
 			}
 			else
 			{
@@ -175,7 +175,7 @@ public class AIPlayerMove : MonoBehaviour {
 			break;
 		default:
 			runtime += Time.deltaTime;
-			staticTransform.Translate (realVelocity * Time.deltaTime);
+			staticTransform.Translate (realVelocity * Time.deltaTime, Space.World);
 			if (runtime >= allRuntime)//到达位置
 			{
 				runtime = 0.0f;
