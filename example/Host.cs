@@ -170,6 +170,8 @@ public static partial class Host
 		RawImage raw = t.GetComponent<RawImage> ();
 		GUITexture guiTexture = t.GetComponent<GUITexture> ();
 		AudioSource audio = t.GetComponent<AudioSource> ();
+		Toggle toggle = t.GetComponent<Toggle> ();
+		Renderer renderer = t.GetComponent<Renderer> ();
 		if (text != null && text.enabled) {
 			s.Append (" \"").Append (text.text).Append ('"');
 		}
@@ -185,8 +187,14 @@ public static partial class Host
 		if (guiTexture != null && guiTexture.enabled && guiTexture.texture != null) {
 			s.Append (" <").Append (guiTexture.texture.name).Append ('>');
 		}
+		if (renderer != null && renderer.enabled && renderer.sharedMaterial != null && renderer.sharedMaterial.mainTexture != null) {
+			s.Append (" <").Append (renderer.sharedMaterial.mainTexture.name).Append ('>');
+		}
 		if (audio != null && audio.isPlaying) {
 			s.Append (" (playing)");
+		}
+		if (toggle != null && toggle.isOn) {
+			s.Append (" [on]");
 		}
 		s.Append ('\n');
 		for (int i = 0; i < t.childCount; i++) {
