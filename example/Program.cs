@@ -12,5 +12,7 @@ public static class Program
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine ()) != null) {
 			Console.Write (Host.Do (line));
 		}
+		// the input has ended: the player closed the game, and Unity writes PlayerPrefs when the application quits
+		PlayerPrefs.Save ();
 	}
 }
