@@ -12,7 +12,9 @@ public static class Program
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine ()) != null) {
 			Console.Write (Host.Do (line));
 		}
-		// the input has ended: the player closed the game, and Unity writes PlayerPrefs when the application quits
+		// the input has ended: the player leaves the game as on a phone: the app is paused (the game saves the tour
+		// it is in), then closed (Unity writes PlayerPrefs when the application quits)
+		EngineHost.ApplicationPause (true);
 		PlayerPrefs.Save ();
 	}
 }
