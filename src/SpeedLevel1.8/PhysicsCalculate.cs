@@ -239,7 +239,7 @@ public class PhysicsCalculate
 		}
 		else if (getCurrentSeperateTime>(hitPosition-playerMoveStartRunRadio-getFixTime-playerMoveGetTimeRadio))
 		{
-			GameLogic.bestHitTime=(hitPosition-playerMoveStartRunRadio-getFixTime-getCurrentSeperateTime)/playerMoveGetTimeRadio-1;
+			GameLogic.bestHitTime=-(hitPosition-playerMoveStartRunRadio-getFixTime-getCurrentSeperateTime)/playerMoveGetTimeRadio;
 		}
 		else
 		{
