@@ -52,7 +52,7 @@ public static partial class Host
 		ball.tag = "Tennis";
 		ball.transform.position = new Vector3 (0, 10, 30);
 		SphereCollider sphere = ball.GetComponent<SphereCollider> ();
-		sphere.radius = 0.035f;
+		sphere.radius = 0.005f;	// the code's predictions take the ball for a point reaching the ground at y = 0
 		sphere.material = new PhysicMaterial ("Tennis") { bounciness = 1 };	// the value PhysicsCalculate.tennisMaterialBounce starts with
 		TrailRenderer trail = ball.GetComponent<TrailRenderer> ();
 		trail.time = 0.3f;

@@ -275,6 +275,8 @@ namespace UnityEngine
 			g.live = false;
 			foreach (Component c in g.components.ToArray())
 			{
+				// as Unity takes an inactive body out of the simulation, a force added before is dropped
+				if (c is Rigidbody r) r.force = Vector3.zero;
 				if (c is Behaviour b) Disable(b);
 				if (c is MonoBehaviour m) StopCoroutines(m, false);
 			}

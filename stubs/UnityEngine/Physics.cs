@@ -93,15 +93,17 @@ namespace UnityEngine
 			List<Hit> hits = new List<Hit>();
 			foreach (Rigidbody rb in bodies)
 			{
+				// Forces change the velocity at the start of the step; gravity acts through it, so a flight follows its parabola exactly.
 				Vector3 v = rb.velocity;
-				if (rb.useGravity) v.y -= Gravity * dt;
 				if (rb.mass > 0) v += rb.force * (dt / rb.mass);
 				rb.force = Vector3.zero;
+				float g = rb.useGravity ? Gravity : 0;
 				Transform t = rb.transform;
 				SphereCollider sphere = rb.go.GetComponent<SphereCollider>();
 				if ((object)sphere == null || !sphere.enabled)
 				{
-					t.position += v * dt;
+					t.position += v * dt + Vector3.down * (g * dt * dt / 2);
+					v.y -= g * dt;
 					rb.velocity = v;
 					continue;
 				}
@@ -112,7 +114,8 @@ namespace UnityEngine
 				float h = dt / n;
 				for (int i = 0; i < n; i++)
 				{
-					c += v * h;
+					c += v * h + Vector3.down * (g * h * h / 2);
+					v.y -= g * h;
 					foreach (Box b in boxes)
 					{
 						if (b.c.go == rb.go) continue;

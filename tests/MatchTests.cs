@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// A Quick Play match played with taps and swipes: a serve fault, a rally the AI keeps going, a stroke hit out, the first-launch training.
+// (The serve that lands in is HostMatchTests.ATapTossesTheBallAndAnUpwardSwipeServesItOverTheNetIntoTheAIsServiceBox.)
+// Chance: the menu shuffles the opponents from the clock, so the tests save the opponent as the menu does (the inputs give the same
+// outcome against each of the 32); UnityEngine.Random is seeded before the first point, and again once the AI has returned a serve,
+// as that reseeds it from the clock (Scripts/TennisHitForce.cs:213).
+public class MatchTests : GameTest
+{
+	const float NetZ = 13.77915f;	// TennisSpace.middleMiddle.z
+
+	// Quick Play against opponent 0, the camera turn stopped with a tap; returns when the player may toss.
+	static void ToTheServe (bool trained)
+	{
+		GameData.saveHasTrainning (trained);
+		Host.Start ();
+		foreach (string line in new[] { "click MainMenu OnClick_QuickPlay", "wait 1", "click ChoosePlayer(Clone) OnClick_Next", "wait 1", "click SelectPlayer onClick_Next", "wait 1" }) {
+			Host.Do (line);
+		}
+		GameData.saveCurrentAIDressNumber (0);
+		Host.Do ("click QuickPlay OnClick_Play");
+		Host.Do ("wait 2");
+		UnityEngine.Random.seed = 1;
+		Host.Do ("tap 640 360");
+		WaitFor (() => TennisState.currentState == TennisState.state.TENNIS_STATE_PLAYER_HAS_NOT_SERVE, 3);
+	}
+
+	// Toss, then an upward swipe while the ball rises: a 36 m/s serve, under the 39.5 m/s above which the AI may let it pass.
+	static void Serve ()
+	{
+		Host.Do ("tap 640 360");
+		Host.Do ("wait 0.5");
+		Host.Do ("swipe 640 100 640 500 0.15");
+	}
+
+	// The AI has returned the ball and it has crossed the net towards the player.
+	static bool ComingBack ()
+	{
+		return TennisState.currentState == TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME && GameControl.Tennis.velocity.z > 0 && GameControl.Tennis.position.z > NetZ;
+	}
+
+	static void WaitFor (Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done (); t += Host.FrameTime) {
+			Host.Frame ();
+		}
+		Assert.True (done ());
+	}
+
+	[Fact]
+	public void AServeSwipedAcrossTheWholeScreenLandsBeyondTheServiceLineAndIsAFaultThenTheSecondServeIsUp ()
+	{
+		ToTheServe (true);
+		Host.Do ("tap 640 360");
+		Host.Do ("wait 0.7");
+		Host.Do ("swipe 640 0 640 720 0.15");	// 2.2 in at 326 dpi; 1.2 in serves to the middle of the box
+		WaitFor (() => GameRule.currentServeFailNum == 1, 3);
+
+		Vector3 landed = GroundCollisionPlane001.collisionPoint;
+		Assert.InRange (landed.z, TennisSpace.middleTop.z, TennisSpace.middleSecondTop.z - 0.2f);	// long, behind the AI's service line
+		Assert.InRange (landed.x, TennisSpace.middleSecondTop.x, TennisSpace.leftSecondTop.x);
+		WaitFor (() => TennisState.currentState == TennisState.state.TENNIS_STATE_PLAYER_HAS_NOT_SERVE, 3);
+		Assert.Equal (1, GameRule.currentServeFailNum);
+		Assert.Equal (GameRule.servePlace.SERVE_PLACE_4_RIGHT, GameRule.serve_place);
+		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
+		Assert.Empty (EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ThePlayerRunsToTheReturnedServeAndItsUpwardSwipeSendsTheBallBackWhichTheAIReturnsOverTheNet ()
+	{
+		ToTheServe (true);
+		Serve ();
+		WaitFor (ComingBack, 4);
+		UnityEngine.Random.seed = 2;
+		Host.Do ("swipe 640 100 640 400 0.1");
+
+		WaitFor (() => TennisState.currentState == TennisState.state.TENNIS_STATE_IS_RUNNING_TO_AI && GameControl.Tennis.velocity.z < 0, 3);
+		Vector3 apart = GameLogic.player.position - GameControl.Tennis.position;
+		Assert.True (new Vector2 (apart.x, apart.z).magnitude < 2, "the player ran to the ball");
+		Assert.NotEqual (TennisSpace.PlayerServePosition4, GameLogic.player.position);
+		Vector3 predicted = TennisHitForce.GetLandPositionWithVelocity (GameControl.Tennis.velocity, GameControl.Tennis.position, true);
+		WaitFor (ComingBack, 4);
+		Assert.True (GroundCollisionPlane001.CollisionAIPlayerSide);	// the player's shot bounced in the AI's court first,
+		Assert.True ((GroundCollisionPlane001.collisionPoint - predicted).magnitude < 0.05f);	// where the game predicted it
+		Assert.False (GameControl.gameOver);
+		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
+		Assert.Empty (EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AStrokeSwipedLongLandsBehindTheAIsBaselineAndThePointGoesToTheAI ()
+	{
+		ToTheServe (true);
+		Serve ();
+		WaitFor (ComingBack, 4);
+		UnityEngine.Random.seed = 2;
+		Host.Do ("swipe 900 0 380 720 0.3");	// slow, so flat: 2.7 in where 1.4 in reaches the middle of the court
+		WaitFor (() => TennisState.currentState == TennisState.state.TENNIS_STATE_IS_RUNNING_TO_AI && GameControl.Tennis.velocity.z < 0, 3);
+		Vector3 predicted = TennisHitForce.GetLandPositionWithVelocity (GameControl.Tennis.velocity, GameControl.Tennis.position, true);
+
+		WaitFor (() => Tennis.GameInning.AI_player_scores == 1, 4);
+		Assert.Equal (0, Tennis.GameInning.player_scores);
+		Assert.Equal (GameRule.failPlayer.PLAYER, GameRule.fail_Player);
+		Vector3 landed = GroundCollisionPlane001.collisionPoint;
+		Assert.True (landed.z < TennisSpace.middleTop.z - 0.11f, "landed at " + landed);
+		Assert.True ((landed - predicted).magnitude < 0.05f);	// where the game predicted it
+		Assert.Empty (EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheFirstMatchIsTrainingWhoseStepsFollowTheTapsAndSwipesAndWhoseEndStartsTheQuickPlayMatch ()
+	{
+		// statics as a launch starts them, whatever an earlier test left: Trainning_UI ends the training at once while gameOver is set
+		GroundCollisionPlane001.tranningNum = 0;
+		GameControl.gameOver = false;
+		ToTheServe (false);
+		Assert.Equal (GameRule.GameMode.TRANNING, GameRule.currentGameMode);
+		Assert.Equal (Trainning_UI.TranningStep.step3_Serve_ThrowTennis, Trainning_UI.currentState);
+
+		Host.Do ("tap 640 360");
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step4_Serve_HitTennis, 2);
+		Assert.Equal (0, Time.timeScale);
+		Host.Do ("swipe 640 100 640 500 0.15");
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step5_MoveUp, 5);	// the AI's return bounced on the player's side
+		Assert.Equal (0, Time.timeScale);
+		UnityEngine.Random.seed = 2;
+		Host.Do ("swipe 640 100 640 400 0.1");
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step6_MoveDown, 6);
+		Host.Do ("swipe 640 400 640 100 0.1");
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step7_Finish, 6);	// the slice bounced on the AI's side
+		Assert.False (GameData.readHasTranning ());
+		Host.Do ("tap 640 360");
+
+		Assert.True (GameData.readHasTranning ());
+		Assert.Equal (GameRule.GameMode.QUICK_PLAYER, GameRule.currentGameMode);
+		Assert.Null (Host.FindActive ("Trainning_UI"));
+		WaitFor (() => TennisState.currentState == TennisState.state.TENNIS_STATE_PLAYER_HAS_NOT_SERVE, 3);
+		Host.Wait (1);
+		Assert.InRange (GameControl.Tennis.position.z, GameLogic.player.position.z - 1, GameLogic.player.position.z + 1);	// bounced by the server
+		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
+		Assert.Empty (EngineHost.Errors);
+	}
+}
