@@ -19,14 +19,6 @@ public class HostMatchTests : GameTest
 		Host.Wait (1.2f);
 	}
 
-	static void WaitFor (Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done (); t += Host.FrameTime) {
-			Host.Frame ();
-		}
-		Assert.True (done ());
-	}
-
 	[Fact]
 	public void TheGameReachesTheHardcourtSceneThroughLoadingWithTheBallGroundNetsBothPlayersAndTheControllersInPlace ()
 	{

@@ -38,11 +38,6 @@ public class HostMenuTests : GameTest
 		Assert.Empty (EngineHost.Errors);
 	}
 
-	static void Click (string line)
-	{
-		Assert.Equal ("", Host.Do ("click " + line));
-	}
-
 	static void Open (string handler, string panel)
 	{
 		Click ("MainMenu " + handler);

@@ -17,19 +17,6 @@ public class MatchHudTests : GameTest
 		get { return MonoInstance<GameOver_UI>.instance; }
 	}
 
-	static void Click (string line)
-	{
-		Assert.Equal ("", Host.Do ("click " + line));
-	}
-
-	static void WaitFor (Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done (); t += Host.FrameTime) {
-			Host.Frame ();
-		}
-		Assert.True (done ());
-	}
-
 	// Quick Play with the training done: player, opponent, the length (OnClick_Game1/2/3 = 1, 3, 5 games), Play; a tap ends the camera intro.
 	static void ToQuickPlay (string length)
 	{

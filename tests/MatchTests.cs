@@ -41,14 +41,6 @@ public class MatchTests : GameTest
 		return TennisState.currentState == TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME && GameControl.Tennis.velocity.z > 0 && GameControl.Tennis.position.z > NetZ;
 	}
 
-	static void WaitFor (Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done (); t += Host.FrameTime) {
-			Host.Frame ();
-		}
-		Assert.True (done ());
-	}
-
 	[Fact]
 	public void AServeSwipedAcrossTheWholeScreenLandsBeyondTheServiceLineAndIsAFaultThenTheSecondServeIsUp ()
 	{
@@ -113,9 +105,6 @@ public class MatchTests : GameTest
 	[Fact]
 	public void TheFirstMatchIsTrainingWhoseStepsFollowTheTapsAndSwipesAndWhoseEndStartsTheQuickPlayMatch ()
 	{
-		// statics as a launch starts them, whatever an earlier test left: Trainning_UI ends the training at once while gameOver is set
-		GroundCollisionPlane001.tranningNum = 0;
-		GameControl.gameOver = false;
 		ToTheServe (false);
 		Assert.Equal (GameRule.GameMode.TRANNING, GameRule.currentGameMode);
 		Assert.Equal (Trainning_UI.TranningStep.step3_Serve_ThrowTennis, Trainning_UI.currentState);

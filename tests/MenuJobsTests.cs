@@ -138,13 +138,6 @@ public class MenuJobsTests : GameTest
 		Assert.Empty (EngineHost.Errors);
 	}
 
-	static void Run (params string[] lines)
-	{
-		foreach (string line in lines) {
-			Assert.Equal ("", Host.Do (line));
-		}
-	}
-
 	static int[] Row (int[,] table, int row)
 	{
 		int[] r = new int[table.GetLength (1)];

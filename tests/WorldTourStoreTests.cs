@@ -7,13 +7,6 @@ using Xunit;
 public class WorldTourStoreTests : GameTest
 {
 	// Runs input lines as a user types them; each click must find its object on the screen.
-	static void Do (params string[] lines)
-	{
-		foreach (string line in lines) {
-			Assert.Equal ("", Host.Do (line));
-		}
-	}
-
 	// The text of a panel's child, as the screen shows it (uGUI Text, or legacy GUIText).
 	static string TextOf (string panel, string child)
 	{
@@ -48,20 +41,20 @@ public class WorldTourStoreTests : GameTest
 	static void ToTheTournaments (params string[] chooseGender)
 	{
 		Host.Start ();
-		Do ("click MainMenu OnClick_WorldTour", "wait 1", "click PlayerCard(Clone)#5 OnClick_btn");
-		Do (chooseGender);
-		Do ("click ChoosePlayer(Clone) OnClick_Next", "wait 1");
+		Run ("click MainMenu OnClick_WorldTour", "wait 1", "click PlayerCard(Clone)#5 OnClick_btn");
+		Run (chooseGender);
+		Run ("click ChoosePlayer(Clone) OnClick_Next", "wait 1");
 		Assert.True (Shown ("ChooseSet"));
 	}
 
 	// Toss, then the match after the coin has shown who serves (about 3 s, then Loading).
 	static void TossToTheMatch ()
 	{
-		Do ("click ServeReady OnClick_Reay");
+		Run ("click ServeReady OnClick_Reay");
 		for (float t = 0; t < 8 && EngineHost.CurrentScene != "hardcourt"; t += Host.FrameTime) {
 			Host.Frame ();
 		}
-		Do ("wait 0.5");
+		Run ("wait 0.5");
 		Assert.Equal ("hardcourt", EngineHost.CurrentScene);
 	}
 
@@ -87,13 +80,13 @@ public class WorldTourStoreTests : GameTest
 		ToTheTournaments ();
 		Assert.True (Chosen (0));
 
-		Do ("click Tournament3 OnChooseClick");
+		Run ("click Tournament3 OnChooseClick");
 		Assert.False (Chosen (0));
 		Assert.True (Chosen (3));
 		// the arrows: Left starts the list's move (nothing in the code reads it), Right is empty; the choice stays
-		Do ("click ChooseSet OnClick_Btn_Left", "click ChooseSet OnClick_Btn_Rigth");
+		Run ("click ChooseSet OnClick_Btn_Left", "click ChooseSet OnClick_Btn_Rigth");
 		Assert.True (Chosen (3));
-		Do ("click ChooseSet OnClick_Next", "wait 1");
+		Run ("click ChooseSet OnClick_Next", "wait 1");
 		Assert.Equal (3, GameData.readWorldTourMode ());
 		Assert.Equal (GameRule.GameMode.WT_1000, GameRule.currentGameMode);
 		Assert.Equal ("4 Games", TextOf ("TourInfo", "Rounds"));
@@ -101,13 +94,13 @@ public class WorldTourStoreTests : GameTest
 		Assert.Equal ("160,000", TextOf ("TourInfo", "State"));
 
 		// back, the Australian Open (a Grand Slam): its tour info, and its match
-		Do ("click TourInfo OnClick_Back", "wait 1", "click Tournament2 OnChooseClick", "click ChooseSet OnClick_Next", "wait 1");
+		Run ("click TourInfo OnClick_Back", "wait 1", "click Tournament2 OnChooseClick", "click ChooseSet OnClick_Next", "wait 1");
 		Assert.Equal (2, GameData.readWorldTourMode ());
 		Assert.Equal (GameRule.GameMode.GRAND_SLIM, GameRule.currentGameMode);
 		Assert.Equal ("5 Games", TextOf ("TourInfo", "Rounds"));
 		Assert.Equal ("9,720,000", TextOf ("TourInfo", "Prize"));
 		Assert.Equal ("607,000", TextOf ("TourInfo", "State"));
-		Do ("click TourInfo OnClickPlay", "wait 1");
+		Run ("click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (700000 - 607000, GameData.readPlayerSumCoin ());
 		TossToTheMatch ();
 		Assert.Equal (GameRule.GameMode.GRAND_SLIM, GameRule.currentGameMode);
@@ -121,13 +114,13 @@ public class WorldTourStoreTests : GameTest
 		ToTheTournaments ();
 		int me = GameData.readChooseWhichPlayer ();
 		// enter a tour (the ranking before it is kept), come back, and earn points as a won match gives them
-		Do ("click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1",
+		Run ("click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1",
 			"click ServeReady OnClick_Back", "wait 1", "click TourInfo OnClick_Back", "wait 1");
 		int[] before = GameData.readScoresRankingBefore ();
 		GameData.AICurrentScores [me] += 10000;
 		GameData.saveAICurrentScores ();
 
-		Do ("click ChooseSet OnClick_Cup", "wait 1");
+		Run ("click ChooseSet OnClick_Cup", "wait 1");
 		Assert.False (Shown ("ChooseSet"));
 		int you = 0, last = int.MaxValue;
 		for (int rank = 1; rank <= 32; rank++) {
@@ -147,7 +140,7 @@ public class WorldTourStoreTests : GameTest
 		Assert.Equal ("You", TextOf ("Row1", "Name"));
 		Assert.Equal (before [me] > 1 ? "up" : "same", Host.FindActive ("Row1").transform.Find ("Move").GetComponent<Image> ().sprite.name);
 
-		Do ("click Ranking OnClick_bcak", "wait 1");
+		Run ("click Ranking OnClick_bcak", "wait 1");
 		Assert.False (Shown ("Ranking"));
 		Assert.True (Shown ("ChooseSet"));
 		Assert.Empty (EngineHost.Errors);
@@ -160,7 +153,7 @@ public class WorldTourStoreTests : GameTest
 		GameData.savePlayerSumCoin (240000);	// less than Indian Wells' entry fee of 250,000
 		ToTheTournaments ();
 		int me = GameData.readChooseWhichPlayer ();
-		Do ("click ChooseSet OnClick_Next", "wait 1");
+		Run ("click ChooseSet OnClick_Next", "wait 1");
 		int opponent = UI_TourInfo.playerVsAI [0, 1];
 		Assert.Equal (me, UI_TourInfo.playerVsAI [0, 0]);
 		Assert.InRange (GameData.scoresRanking [opponent], 23, 31);
@@ -175,32 +168,32 @@ public class WorldTourStoreTests : GameTest
 		Assert.Equal ("line_black", Host.FindActive ("Round2").transform.GetChild (0).GetComponent<Image> ().sprite.name);
 
 		// too few coins: the video offer; No leaves everything as it was
-		Do ("click TourInfo OnClickPlay");
+		Run ("click TourInfo OnClickPlay");
 		Assert.True (Shown ("CoinOffer"));
 		Assert.True (Shown ("TourInfo"));
-		Do ("click CoinOffer OnClickNo");
+		Run ("click CoinOffer OnClickNo");
 		Assert.False (Shown ("CoinOffer"));
 		Assert.Equal (240000, GameData.readPlayerSumCoin ());
-		Do ("click TourInfo OnClickPlay", "click CoinOffer OnClickYes");
+		Run ("click TourInfo OnClickPlay", "click CoinOffer OnClickYes");
 		Assert.Equal ("255,000", TextOf ("TourInfo", "Coins"));
 
 		// Play pays the fee; Back from the toss keeps it paid
-		Do ("click TourInfo OnClickPlay", "wait 1");
+		Run ("click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (5000, GameData.readPlayerSumCoin ());
 		Assert.False (Shown ("TourInfo"));
 		Assert.Equal (AIPlayerInfo.AI_Man_Name [opponent], TextOf ("ServeReady", "OpponentName"));
 		Assert.Equal (Store.manFaceDir + (opponent + 1), Host.FindActive ("ServeReady").transform.Find ("Opponent").GetComponent<RawImage> ().texture.name);
-		Do ("click ServeReady OnClick_Back", "wait 1");
+		Run ("click ServeReady OnClick_Back", "wait 1");
 		Assert.Equal ("First-Round", TextOf ("TourInfo", "State"));
-		Do ("click TourInfo OnClickPlay", "wait 1");
+		Run ("click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (5000, GameData.readPlayerSumCoin ());
 
 		// the toss: the coin spins and lands, the serve marker goes to whoever serves first, then the match
-		Do ("click ServeReady OnClick_Reay", "wait 2");
+		Run ("click ServeReady OnClick_Reay", "wait 2");
 		Transform serve = Host.FindActive ("Serves").transform;
 		string server = GameData.readFirstServePlayer () ? "ServeYou" : "ServeOpponent";
 		Assert.Equal (Host.FindActive ("ServeReady").transform.Find (server).localPosition, serve.localPosition);
-		Do ("wait 3");
+		Run ("wait 3");
 		Assert.Equal ("hardcourt", EngineHost.CurrentScene);
 		Assert.Equal (GameRule.GameMode.WT_1000, GameRule.currentGameMode);
 		Assert.Equal (-1, GameData.readWorldTourSaveState (0));
@@ -213,7 +206,7 @@ public class WorldTourStoreTests : GameTest
 	{
 		GameData.saveHasTrainning (true);
 		ToTheTournaments ();
-		Do ("click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1");
+		Run ("click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1");
 		TossToTheMatch ();
 		int coins = GameData.readPlayerSumCoin ();
 
@@ -223,7 +216,7 @@ public class WorldTourStoreTests : GameTest
 		GameRule.shouldShowGameOver = false;
 		GameOver_UI.currentGameOverMode = GameOver_UI.ShowGameOverMode.GAME_OVER;
 		UI_Playing_Controller.instance.ShowGameOver ();
-		Do ("click GameFinish OnClick_Next_Match", "wait 2");
+		Run ("click GameFinish OnClick_Next_Match", "wait 2");
 		Assert.Equal ("main_start_UI", EngineHost.CurrentScene);
 		Assert.Equal ("Quarter-Final", TextOf ("TourInfo", "State"));
 		Assert.Equal ("line_yellow", Host.FindActive ("Round2").transform.GetChild (0).GetComponent<Image> ().sprite.name);	// the draw: on to round 2
@@ -231,29 +224,29 @@ public class WorldTourStoreTests : GameTest
 		string name = TextOf ("TourInfo", "Opponent");
 
 		// Back saves the round and the draw; a later start continues there, without a new fee
-		Do ("click TourInfo OnClick_Back", "wait 1");
+		Run ("click TourInfo OnClick_Back", "wait 1");
 		Assert.Equal (0, GameData.readWorldTourSaveState (0));
 		Assert.Equal (2, GameData.readWorldTourSaveCurrentMatchNumber (0));
 		Restart ();
-		Do ("click MainMenu OnClick_WorldTour", "wait 1", "click ChooseSet OnClick_Next", "wait 1");
+		Run ("click MainMenu OnClick_WorldTour", "wait 1", "click ChooseSet OnClick_Next", "wait 1");
 		Assert.Equal ("Quarter-Final", TextOf ("TourInfo", "State"));
 		Assert.Equal (opponent, UI_TourInfo.playerVsAI [0, 1]);
 		Assert.Equal (name, TextOf ("TourInfo", "Opponent"));
-		Do ("click TourInfo OnClickPlay", "wait 1");
+		Run ("click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (coins, GameData.readPlayerSumCoin ());
 		TossToTheMatch ();
 		Assert.Equal (2, GameRule.WT1000CurrentMatch);
 
 		// pause, Save & Quit (3000 coins): the match is kept; a later start goes straight back into it
-		Do ("click Playing_UI OnClick_Pause", "wait 1", "click GamePause SaveAndQuit", "wait 3");
+		Run ("click Playing_UI OnClick_Pause", "wait 1", "click GamePause SaveAndQuit", "wait 3");
 		Assert.Equal ("main_start_UI", EngineHost.CurrentScene);
 		Assert.Equal (1, GameData.readWorldTourSaveState (0));
 		Assert.Equal (coins - GameRule.saveCostCoin, GameData.readPlayerSumCoin ());
 		GameRule.servePlayer server = GameData.readWorldTourSaveAIPlayerServer (0) > 0 ? GameRule.servePlayer.PLAYER : GameRule.servePlayer.AI_PLAYER;
 		Restart ();
-		Do ("click MainMenu OnClick_WorldTour", "wait 1", "click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay");
+		Run ("click MainMenu OnClick_WorldTour", "wait 1", "click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay");
 		Assert.False (Shown ("ServeReady"));
-		Do ("wait 2");
+		Run ("wait 2");
 		Assert.Equal ("hardcourt", EngineHost.CurrentScene);
 		Assert.Equal (2, GameRule.WT1000CurrentMatch);
 		Assert.Equal (GameRule.GameMode.WT_1000, GameRule.currentGameMode);
@@ -267,7 +260,7 @@ public class WorldTourStoreTests : GameTest
 	{
 		GameData.saveHasTrainning (true);
 		ToTheTournaments ();
-		Do ("click ChooseSet OnClick_store", "wait 1");
+		Run ("click ChooseSet OnClick_store", "wait 1");
 		int[] outfit = (int[])GameData.readBoyPlayerCurrentDress ().Clone ();
 		model_man man = Host.FindActive ("Man").GetComponent<model_man> ();
 		Renderer racket = man.body_limb [10];
@@ -280,39 +273,39 @@ public class WorldTourStoreTests : GameTest
 		int[] rackets = GameData.readManRacketEquip ();
 		int index = NotOwned (rackets, 2, 1);	// 400,000 each
 		string item = Item (index);
-		Do ("click " + item + " OnClick_Choose");
+		Run ("click " + item + " OnClick_Choose");
 		Assert.Equal (Store.racket [index], racket.material.mainTexture.name);
 		Assert.Equal (outfit, GameData.readBoyPlayerCurrentDress ());
 
 		// buy through the confirm window, then equip
-		Do ("click " + item + " OnClick_Buy");
+		Run ("click " + item + " OnClick_Buy");
 		Assert.Equal ("Prize: 400,000", TextOf ("BuyWindow", "Cost"));
-		Do ("click BuyWindow OnClick_Yes");
+		Run ("click BuyWindow OnClick_Yes");
 		Assert.False (Shown ("BuyWindow"));
 		Assert.Equal (100000, GameData.readPlayerSumCoin ());
 		Assert.Equal ("100,000", TextOf ("UI_Store", "Coins"));
 		Assert.Equal (1, rackets [index]);
 		Assert.Equal ("Equip", TextOf (item, "BuyButton/Equip"));
-		Do ("click " + item + " OnClick_Buy");
+		Run ("click " + item + " OnClick_Buy");
 		Assert.Equal (index, GameData.readBoyPlayerCurrentDress () [10]);
 		Assert.True (Host.FindActive (item).transform.Find ("Equipped").gameObject.activeSelf);
 
 		// too few coins for a dearer racket: the video offer instead of the confirm window
-		Do ("click " + Item (NotOwned (rackets, 6, 5)) + " OnClick_Buy");
+		Run ("click " + Item (NotOwned (rackets, 6, 5)) + " OnClick_Buy");
 		Assert.True (Shown ("CoinOffer"));
 		Assert.False (Shown ("BuyWindow"));
-		Do ("click CoinOffer OnClickNo");
+		Run ("click CoinOffer OnClickNo");
 
 		// another tab: the clothes tried on change the model's clothes
-		Do ("click UI_Store OnClick_Cloth true");
+		Run ("click UI_Store OnClick_Cloth true");
 		Assert.True (Host.FindActive ("UI_Store").transform.Find ("Clothes").GetComponent<Image> ().enabled);
 		Assert.False (Host.FindActive ("UI_Store").transform.Find ("Rackets").GetComponent<Image> ().enabled);
 		Assert.True (Shown (Item (5)) && !Shown (Item (6)));	// six clothes
-		Do ("click " + Item (3) + " OnClick_Choose");
+		Run ("click " + Item (3) + " OnClick_Choose");
 		Assert.Equal (Store.clothes [Store.AI_Man_Picture_to_clothes [3]], man.body_limb [1].material.mainTexture.name);
 
 		// a match (Quick Play, no entry fee): the player holds the equipped racket
-		Do ("click UI_Store OnClick_Back", "wait 1", "click ChooseSet OnClick_back", "wait 1", "click MainMenu OnClick_QuickPlay", "wait 1",
+		Run ("click UI_Store OnClick_Back", "wait 1", "click ChooseSet OnClick_back", "wait 1", "click MainMenu OnClick_QuickPlay", "wait 1",
 			"click SelectPlayer onClick_Next", "wait 1", "click QuickPlay OnClick_Play", "wait 2");
 		Assert.Equal ("hardcourt", EngineHost.CurrentScene);
 		Assert.Equal (Store.racket [index], GameObject.FindWithTag ("Man_Racket").renderer.sharedMaterial.mainTexture.name);
@@ -325,44 +318,44 @@ public class WorldTourStoreTests : GameTest
 		GameData.saveHasTrainning (true);
 		GameData.savePlayerSumCoin (236700);
 		ToTheTournaments ("click ChoosePlayer(Clone) OnClick_Female");
-		Do ("click ChooseSet OnClick_store", "wait 1");
+		Run ("click ChooseSet OnClick_store", "wait 1");
 		// the girl model, dressed as the saved outfit, walking
 		Assert.False (Shown ("Man"));
 		model_girl girl = Host.FindActive ("Girl").GetComponent<model_girl> ();
 		Assert.Equal (Store.racket [GameData.readGirlPlayerCurrentDress () [6]], girl.body_limb [6].material.mainTexture.name);
 		Assert.True (girl.animation.IsPlaying ("walk"));
-		Do ("click " + Item (1) + " OnClick_Choose");
+		Run ("click " + Item (1) + " OnClick_Choose");
 		Assert.Equal (Store.racket [1], girl.body_limb [6].material.mainTexture.name);
 
 		// the Store's video (+300), and the video offer when coins are short (+15000)
-		Do ("click UI_Store OnClickVedio", "wait 0.1");
+		Run ("click UI_Store OnClickVedio", "wait 0.1");
 		Assert.Equal (237000, GameData.readPlayerSumCoin ());
 		Assert.Equal ("237,000", TextOf ("UI_Store", "Coins"));
-		Do ("click " + Item (NotOwned (GameData.readGirlRacketEquip (), 6, 5)) + " OnClick_Buy", "click CoinOffer OnClickYes", "wait 0.1");
+		Run ("click " + Item (NotOwned (GameData.readGirlRacketEquip (), 6, 5)) + " OnClick_Buy", "click CoinOffer OnClickYes", "wait 0.1");
 		Assert.Equal (252000, GameData.readPlayerSumCoin ());
 		Assert.Equal ("252,000", TextOf ("UI_Store", "Coins"));
 		Assert.Equal (2, CytarenSdk.VideosShown);
 
 		// into a match with 2000 coins left after the entry fee
-		Do ("click UI_Store OnClick_Back", "wait 1", "click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1");
+		Run ("click UI_Store OnClick_Back", "wait 1", "click ChooseSet OnClick_Next", "wait 1", "click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (2000, GameData.readPlayerSumCoin ());
 		TossToTheMatch ();
 
 		// Save & Quit costs 3000: the coin packs open instead; the billing stand-in answers unpaid
-		Do ("click Playing_UI OnClick_Pause", "wait 1", "click GamePause SaveAndQuit", "wait 0.5");
+		Run ("click Playing_UI OnClick_Pause", "wait 1", "click GamePause SaveAndQuit", "wait 0.5");
 		Assert.True (Shown ("UI_BuyCoin(Clone)"));
 		Assert.Equal ("2,000", TextOf ("UI_BuyCoin(Clone)", "SumCoin"));
-		Do ("click Pack1 OnMouseUpAsButton", "wait 0.1");
+		Run ("click Pack1 OnMouseUpAsButton", "wait 0.1");
 		Assert.Equal (1, BillingPlugin.Requests);
 		Assert.Equal (2000, GameData.readPlayerSumCoin ());
 
 		// only when the test makes the plug-in answer paid does the pack bring its coins
 		BillingPlugin.AnswerPaid = true;
-		Do ("click Pack2 OnMouseUpAsButton", "wait 0.1");
+		Run ("click Pack2 OnMouseUpAsButton", "wait 0.1");
 		Assert.Equal (2, BillingPlugin.Requests);
 		Assert.Equal (2000 + BillingManager.COINS_ADD [1], GameData.readPlayerSumCoin ());
 		Assert.Equal ("552,000", TextOf ("UI_BuyCoin(Clone)", "SumCoin"));
-		Do ("click BuyCoinBack OnMouseUpAsButton", "wait 0.5");
+		Run ("click BuyCoinBack OnMouseUpAsButton", "wait 0.5");
 		Assert.False (Shown ("UI_BuyCoin(Clone)"));
 		Assert.Equal ("hardcourt", EngineHost.CurrentScene);
 		Assert.Empty (EngineHost.Errors);
