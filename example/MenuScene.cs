@@ -36,6 +36,10 @@ public static partial class Host
 		UI_MainMenu menu = ctrl.uiMainMenu = Make<UI_MainMenu> ("MainMenu", ui);
 		menu.uiCtrl = ctrl;
 		menu.uiBackground = bg;
+		// the menu's buttons call OnClick_QuickPlay, OnClick_WorldTour, OnClick_Setting and OnClick_Store on MainMenu
+		foreach (string button in new[] { "QuickPlay", "WorldTour", "Settings", "Store" }) {
+			Label (button + "Button", menu.transform, button);
+		}
 		UI_QuitGame quit = Make<UI_QuitGame> ("QuitGame", ui);
 		quit.uiMainMenu = menu;
 		quit.title = Label ("QuitTitle", quit.transform, "Quit the game?").gameObject;
