@@ -171,6 +171,7 @@ public static partial class Host
 		GUITexture guiTexture = t.GetComponent<GUITexture> ();
 		AudioSource audio = t.GetComponent<AudioSource> ();
 		Toggle toggle = t.GetComponent<Toggle> ();
+		Slider slider = t.GetComponent<Slider> ();
 		Renderer renderer = t.GetComponent<Renderer> ();
 		if (text != null && text.enabled) {
 			s.Append (" \"").Append (text.text).Append ('"');
@@ -195,6 +196,12 @@ public static partial class Host
 		}
 		if (toggle != null && toggle.isOn) {
 			s.Append (" [on]");
+		}
+		if (t.GetComponent<Rigidbody> () != null) {
+			s.Append (" at ").Append (t.position);
+		}
+		if (slider != null) {
+			s.Append (" [").Append (slider.value.ToString ("0.##", CultureInfo.InvariantCulture)).Append (']');
 		}
 		s.Append ('\n');
 		for (int i = 0; i < t.childCount; i++) {
