@@ -230,6 +230,8 @@ public class MatchHudTests : GameTest
 		Click ("GameFinish OnClick_Next_Match");
 		Assert.NotNull (Host.FindActive ("AllGameOver"));
 		Assert.Equal ("You are in first round!", Over.uiAllGameOver.textYouAre.text);
+		Assert.NotNull (Host.FindActive ("KnockedOut"));
+		Assert.Null (Host.FindActive ("Champion"));
 		Assert.Equal ("+90", Over.uiAllGameOver.textPointsEarned.text);
 		Assert.Equal ("+63,000", Over.uiAllGameOver.textPrizeMoney.text);
 		Assert.StartsWith ("rank ", Over.uiAllGameOver.textWorldRanking.text);

@@ -29,6 +29,8 @@ public class AllGameOver : MonoBehaviour {
 
 		switch (GameRule.currentGameMode) {
 			case GameRule.GameMode.WT_1000:
+				winArr[0].SetActive(GameRule.WT1000CurrentMatch == 5);
+				winArr[1].SetActive(!(GameRule.WT1000CurrentMatch == 5));
 				switch (GameRule.WT1000CurrentMatch) {
 				case 1:
 					rank = GameRule.coinWTSixteenPlace;
