@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The girl shown in the Store: wears the saved outfit, and tries on an item (preview only, nothing is saved).
-public class model_girl : MonoBehaviour {
+public class model_girl : model_base {
 
 	public enum girlAni
 	{
@@ -9,17 +9,9 @@ public class model_girl : MonoBehaviour {
 	}
 
 	//slots as GameControl.LoadResources: 0 arms and legs, 1 clothes, 2 hair (braid), 3 cap, 4 scarf (Cap2), 5 face, 6 racket
-	public Renderer[] body_limb = new Renderer[7];
-
-	int[] dress;
-
-	public void readDressAndOn()
+	protected override int[] SavedDress()
 	{
-		dress = (int[])GameData.readGirlPlayerCurrentDress().Clone();
-		for (int i = 0; i < body_limb.Length; i++)
-		{
-			ShowPart(i);
-		}
+		return GameData.readGirlPlayerCurrentDress();
 	}
 
 	public void dressRacket(int index)
@@ -50,36 +42,12 @@ public class model_girl : MonoBehaviour {
 		switch (ani)
 		{
 			case girlAni.ANI_WALK:
-				animation["walk"].wrapMode = WrapMode.Loop;
-				animation.CrossFade("walk", 0.1f);
+				Walk();
 				break;
 		}
 	}
 
-	void SetPart(int slot, int index)
-	{
-		if (dress == null)
-			readDressAndOn();
-		dress[slot] = index;
-		ShowPart(slot);
-	}
-
-	//-1 hides the part
-	void ShowPart(int slot)
-	{
-		Renderer part = body_limb[slot];
-		if (part == null)
-			return;
-		if (dress[slot] == Store.NOT)
-		{
-			part.gameObject.active = false;
-			return;
-		}
-		part.gameObject.active = true;
-		part.material.mainTexture = Resources.Load(TexturePath(slot)) as Texture2D;
-	}
-
-	string TexturePath(int slot)
+	protected override string TexturePath(int slot)
 	{
 		switch (slot)
 		{

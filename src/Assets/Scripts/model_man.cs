@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The boy shown in the Store: wears the saved outfit, and tries on an item (preview only, nothing is saved).
-public class model_man : MonoBehaviour {
+public class model_man : model_base {
 
 	public enum manAni
 	{
@@ -10,17 +10,9 @@ public class model_man : MonoBehaviour {
 
 	//slots as GameControl.LoadResources: 0 arms and legs, 1 clothes, 2 sleeve, 3 neck, 4 face,
 	//5 cap, 6 scarf (Cap2), 7-9 hair, 10 racket
-	public Renderer[] body_limb = new Renderer[11];
-
-	int[] dress;
-
-	public void readDressAndOn()
+	protected override int[] SavedDress()
 	{
-		dress = (int[])GameData.readBoyPlayerCurrentDress().Clone();
-		for (int i = 0; i < body_limb.Length; i++)
-		{
-			ShowPart(i);
-		}
+		return GameData.readBoyPlayerCurrentDress();
 	}
 
 	public void dressRacket(int index)
@@ -63,36 +55,12 @@ public class model_man : MonoBehaviour {
 		switch (ani)
 		{
 			case manAni.ANI_WALK:
-				animation["walk"].wrapMode = WrapMode.Loop;
-				animation.CrossFade("walk", 0.1f);
+				Walk();
 				break;
 		}
 	}
 
-	void SetPart(int slot, int index)
-	{
-		if (dress == null)
-			readDressAndOn();
-		dress[slot] = index;
-		ShowPart(slot);
-	}
-
-	//-1 hides the part
-	void ShowPart(int slot)
-	{
-		Renderer part = body_limb[slot];
-		if (part == null)
-			return;
-		if (dress[slot] == Store.NOT)
-		{
-			part.gameObject.active = false;
-			return;
-		}
-		part.gameObject.active = true;
-		part.material.mainTexture = Resources.Load(TexturePath(slot)) as Texture2D;
-	}
-
-	string TexturePath(int slot)
+	protected override string TexturePath(int slot)
 	{
 		switch (slot)
 		{
