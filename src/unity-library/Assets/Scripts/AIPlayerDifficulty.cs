@@ -46,21 +46,13 @@ public static class AIPlayerDifficulty
 			return;
 		}
 		int i = GameData.readCurrentAINumber();
-		if (GameData.readIsBoyPlaying()) {
-			forehand = Rank(AIPlayerInfo.AI_Man_Forehand, i);
-			backhand = Rank(AIPlayerInfo.AI_Man_Backhand, i);
-			serve = Rank(AIPlayerInfo.AI_Man_Serveice, i);
-			netAttack = Rank(AIPlayerInfo.AI_Man_NetAttack, i);
-			precision = Rank(AIPlayerInfo.AI_Man_Precision, i);
-			SetRunSpeed(Rank(AIPlayerInfo.AI_Man_Speed, i));
-		} else {
-			forehand = Rank(AIPlayerInfo.AI_Girl_Forehand, i);
-			backhand = Rank(AIPlayerInfo.AI_Girl_Backhand, i);
-			serve = Rank(AIPlayerInfo.AI_Girl_Serveice, i);
-			netAttack = Rank(AIPlayerInfo.AI_Girl_NetAttack, i);
-			precision = Rank(AIPlayerInfo.AI_Girl_Precision, i);
-			SetRunSpeed(Rank(AIPlayerInfo.AI_Girl_Speed, i));
-		}
+		bool boy = GameData.readIsBoyPlaying();
+		forehand = Rank(boy ? AIPlayerInfo.AI_Man_Forehand : AIPlayerInfo.AI_Girl_Forehand, i);
+		backhand = Rank(boy ? AIPlayerInfo.AI_Man_Backhand : AIPlayerInfo.AI_Girl_Backhand, i);
+		serve = Rank(boy ? AIPlayerInfo.AI_Man_Serveice : AIPlayerInfo.AI_Girl_Serveice, i);
+		netAttack = Rank(boy ? AIPlayerInfo.AI_Man_NetAttack : AIPlayerInfo.AI_Girl_NetAttack, i);
+		precision = Rank(boy ? AIPlayerInfo.AI_Man_Precision : AIPlayerInfo.AI_Girl_Precision, i);
+		SetRunSpeed(Rank(boy ? AIPlayerInfo.AI_Man_Speed : AIPlayerInfo.AI_Girl_Speed, i));
 		serveSpeedAddForAI = 0.3f - 0.6f * serve;
 		hasInit = true;
 	}
