@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The boy shown in the Store: wears the saved outfit, and tries on an item (preview only, nothing is saved).
-public class model_man : model_base {
+public class model_man : MonoBehaviour {
 
 	public enum manAni
 	{
@@ -10,9 +10,17 @@ public class model_man : model_base {
 
 	//slots as GameControl.LoadResources: 0 arms and legs, 1 clothes, 2 sleeve, 3 neck, 4 face,
 	//5 cap, 6 scarf (Cap2), 7-9 hair, 10 racket
-	protected override int[] SavedDress()
+	public Renderer[] body_limb = new Renderer[11];
+
+	int[] dress;
+
+	public void readDressAndOn()
 	{
-		return GameData.readBoyPlayerCurrentDress();
+		dress = (int[])GameData.readBoyPlayerCurrentDress().Clone();
+		for (int i = 0; i < body_limb.Length; i++)
+		{
+			ShowPart(i);
+		}
 	}
 
 	public void dressRacket(int index)
@@ -55,12 +63,36 @@ public class model_man : model_base {
 		switch (ani)
 		{
 			case manAni.ANI_WALK:
-				Walk();
+				animation["walk"].wrapMode = WrapMode.Loop;
+				animation.CrossFade("walk", 0.1f);
 				break;
 		}
 	}
 
-	protected override string TexturePath(int slot)
+	void SetPart(int slot, int index)
+	{
+		if (dress == null)
+			readDressAndOn();
+		dress[slot] = index;
+		ShowPart(slot);
+	}
+
+	//-1 hides the part
+	void ShowPart(int slot)
+	{
+		Renderer part = body_limb[slot];
+		if (part == null)
+			return;
+		if (dress[slot] == Store.NOT)
+		{
+			part.gameObject.active = false;
+			return;
+		}
+		part.gameObject.active = true;
+		part.material.mainTexture = Resources.Load(TexturePath(slot)) as Texture2D;
+	}
+
+	string TexturePath(int slot)
 	{
 		switch (slot)
 		{
