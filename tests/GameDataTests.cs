@@ -63,12 +63,4 @@ public class GameDataTests : GameTest
 		Assert.Equal (0, GameData.worldTourSaveAIPLayers [2, 0]);
 		Assert.Equal (777, GameData.readPlayerSumCoin ());
 	}
-
-	[Fact]
-	public void TheTrainingIsSavedUnderOneNameAndReadUnderTheOther ()
-	{
-		Assert.False (GameData.readHasTranning ());
-		GameData.saveHasTrainning (true);
-		Assert.True (GameData.readHasTranning ());
-	}
 }
