@@ -13,9 +13,8 @@ namespace DG.Tweening
 		internal float delay;
 		internal int loops = 1;
 		internal LoopType loopType;
-		internal bool independentUpdate, killed;
+		internal bool independentUpdate;
 
-		public void Kill() { killed = true; }
 		// False once finished.
 		internal abstract bool Advance(float dt);
 	}
@@ -44,7 +43,7 @@ namespace DG.Tweening
 
 		internal override bool Advance(float dt)
 		{
-			if (killed || target == null) return false;
+			if (target == null) return false;
 			if (delay > 0)
 			{
 				delay -= dt;

@@ -39,8 +39,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool isPlaying { get { return true; } }
-		public static string loadedLevelName { get { return EngineHost.CurrentScene; } }
 		// Queued: the scene is replaced at the end of the current frame.
 		public static void LoadLevel(string name) { EngineHost.pendingScene = name; }
 		// Unity writes PlayerPrefs when the application quits.

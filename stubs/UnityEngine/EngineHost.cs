@@ -101,7 +101,7 @@ namespace UnityEngine
 		// Input for the next frame only.
 		public static void SetTouch(TouchPhase phase, Vector2 position, Vector2 deltaPosition)
 		{
-			Input.touchList = new[] { new Touch { phase = phase, position = position, deltaPosition = deltaPosition, tapCount = 1 } };
+			Input.touchList = new[] { new Touch { phase = phase, position = position, deltaPosition = deltaPosition } };
 		}
 		public static void ButtonUp(string name) { Input.buttonsUp.Add(name); }
 		public static void KeyDown(KeyCode key) { Input.keysDown.Add(key); }
@@ -340,7 +340,7 @@ namespace UnityEngine
 			List<(Component, Component)> pairs = new List<(Component, Component)>();
 			foreach (GameObject s in Subtree(src))
 			{
-				GameObject d = new GameObject(s.name) { tag = s.tag, layer = s.layer };
+				GameObject d = new GameObject(s.name) { tag = s.tag };
 				d.self = s.self;
 				d.live = false;
 				map[s] = d;

@@ -23,7 +23,6 @@ namespace UnityEngine
 		}
 
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public Transform transform { get { return t; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && ((object)t.par == null || t.par.go.activeInHierarchy); } }
@@ -56,11 +55,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in components) if (c is T found) return found;
 			return default(T);
-		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
 		}
 		public Component GetComponent(string type)
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -21,7 +20,6 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetButtonUp(string buttonName) { return buttonsUp.Contains(buttonName); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 
 		// Equals stays reference identity (consistent with GetHashCode); == and bool follow Unity's "destroyed is null".
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
@@ -57,7 +56,6 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public Animation animation { get { return go.animation; } }
@@ -101,7 +99,6 @@ namespace UnityEngine
 		{
 			EngineHost.coroutines.Add(new Coroutine { owner = this, routine = InvokeLater(methodName), isInvoke = true, frame = Time.frameCount, wake = Time.time + time });
 		}
-		public void CancelInvoke() { EngineHost.StopCoroutines(this, true); }
 		IEnumerator InvokeLater(string methodName)
 		{
 			EngineHost.Send(this, methodName, null);
@@ -138,8 +135,4 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }

@@ -40,24 +40,19 @@ namespace UnityEngine
 
 	public class PhysicMaterial : Object
 	{
-		public float bounciness, dynamicFriction = 0.6f, staticFriction = 0.6f;
+		public float bounciness;
 		public PhysicMaterial() { }
 		public PhysicMaterial(string name) { this.name = name; }
 	}
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 	}
 
 	public class Collision
 	{
 		public ContactPoint[] contacts;
-		public Collider collider;
-		public GameObject gameObject;
-		public Rigidbody rigidbody;
-		public Vector3 relativeVelocity;
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	static class PhysicsWorld
@@ -66,7 +61,7 @@ namespace UnityEngine
 		static HashSet<(Rigidbody, BoxCollider)> touching = new HashSet<(Rigidbody, BoxCollider)>();
 
 		struct Box { public BoxCollider c; public Vector3 min, max; }
-		struct Hit { public Rigidbody body; public SphereCollider sphere; public BoxCollider box; public ContactPoint point; public Vector3 velocity; }
+		struct Hit { public Rigidbody body; public BoxCollider box; public ContactPoint point; }
 
 		internal static void Reset() { touching.Clear(); }
 
@@ -119,11 +114,10 @@ namespace UnityEngine
 					foreach (Box b in boxes)
 					{
 						if (b.c.go == rb.go) continue;
-						Vector3 before = v;
 						if (!Push(ref c, ref v, radius, b, (sphere.Bounciness + b.c.Bounciness) / 2, out ContactPoint cp)) continue;
 						var key = (rb, b.c);
 						if (now.Add(key) && !touching.Contains(key))
-							hits.Add(new Hit { body = rb, sphere = sphere, box = b.c, point = cp, velocity = before });
+							hits.Add(new Hit { body = rb, box = b.c, point = cp });
 					}
 				}
 				t.position = c - offset;
@@ -136,8 +130,8 @@ namespace UnityEngine
 			foreach (Hit hit in hits)
 			{
 				ContactPoint[] contacts = { hit.point };
-				Notify(hit.body.go, new Collision { contacts = contacts, collider = hit.box, gameObject = hit.box.go, relativeVelocity = hit.velocity });
-				Notify(hit.box.go, new Collision { contacts = contacts, collider = hit.sphere, gameObject = hit.body.go, rigidbody = hit.body, relativeVelocity = hit.velocity });
+				Notify(hit.body.go, new Collision { contacts = contacts });
+				Notify(hit.box.go, new Collision { contacts = contacts });
 			}
 		}
 
@@ -180,7 +174,6 @@ namespace UnityEngine
 			float vn = Vector3.Dot(v, n);
 			if (vn < 0) v -= n * (vn > -1 ? vn : vn * (1 + bounciness));
 			contact.point = q;
-			contact.normal = n;
 			return true;
 		}
 	}

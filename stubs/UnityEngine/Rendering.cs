@@ -73,7 +73,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		const float ClipLength = 1;
-		public bool loop, mute;
+		public bool loop;
 		public float volume = 1;
 		[NonSerialized] public float time;
 		[NonSerialized] bool playing;
@@ -116,7 +116,6 @@ namespace UnityEngine
 		public TextAlignment alignment;
 		public TextAnchor anchor;
 		public float lineSpacing = 1;
-		public Vector2 pixelOffset;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
 	}

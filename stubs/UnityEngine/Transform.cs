@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform: the object hierarchy with local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform par;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -40,7 +39,6 @@ namespace UnityEngine
 		public Transform root { get { return (object)par == null ? this : par.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		// A child name or a relative path "a/b".
 		public Transform Find(string name)
 		{
@@ -56,9 +54,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return (object)par == null ? ls : Vector3.Scale(par.lossyScale, ls); } }
 
 		public Vector3 position
@@ -72,9 +68,9 @@ namespace UnityEngine
 			set { lr = (object)par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.FromToRotation(Vector3.forward, value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
 		{

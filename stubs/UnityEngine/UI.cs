@@ -14,15 +14,12 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize = 14;
 		public TextAnchor alignment;
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 	}
 
 	public class RawImage : MaskableGraphic
@@ -32,7 +29,6 @@ namespace UnityEngine.UI
 
 	public class Selectable : UIBehaviour
 	{
-		public bool interactable = true;
 	}
 
 	public class Button : Selectable { }
