@@ -278,7 +278,7 @@ namespace UnityEngine
 				// as Unity takes an inactive body out of the simulation, a force added before is dropped
 				if (c is Rigidbody r) r.force = Vector3.zero;
 				if (c is Behaviour b) Disable(b);
-				if (c is MonoBehaviour m) StopCoroutines(m, false);
+				if (c is MonoBehaviour m) StopCoroutines(m);
 			}
 		}
 
@@ -298,9 +298,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour m, bool invokes)
+		internal static void StopCoroutines(MonoBehaviour m)
 		{
-			foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, m) && c.isInvoke == invokes) c.done = true;
+			foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, m) && !c.isInvoke) c.done = true;
 		}
 
 		// Runs to the next yield and records what to wait for.

@@ -94,7 +94,7 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, false); }
+		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 		public void Invoke(string methodName, float time)
 		{
 			EngineHost.coroutines.Add(new Coroutine { owner = this, routine = InvokeLater(methodName), isInvoke = true, frame = Time.frameCount, wake = Time.time + time });
