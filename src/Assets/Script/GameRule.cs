@@ -393,11 +393,11 @@ public class GameRule
         if (JudgeWinOneMatch())
         {
 
-            switch (GameRule.lastWinner)
+            switch (GameRule.fail_Player)
             {
-                case GameRule.failPlayer.PLAYER:
-                    break;
                 case GameRule.failPlayer.AI_PLAYER:
+                    break;
+                case GameRule.failPlayer.PLAYER:
                     interval = -2;
                     break;
             }
