@@ -60,8 +60,8 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 		if(staticPlayer) {
 			Resources.UnloadAsset(staticPlayer);
 		}
-		if(objectAIplayer) {
-			Resources.UnloadAsset(objectAIplayer);
+		if(staticAI) {
+			Resources.UnloadAsset(staticAI);
 		}
 		
 		//切换资源
@@ -74,8 +74,8 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 		}
 		else {
 			//玩家性别为女
-			objectPlayer = Resources.Load(Store.girl_player) as GameObject;	
-			objectAIplayer = Resources.Load(Store.AI_girl_player) as GameObject;	
+			staticPlayer = Resources.Load(Store.girl_player) as GameObject;	
+			staticAI 	 = Resources.Load(Store.AI_girl_player) as GameObject;	
 		}
 	}
 	
