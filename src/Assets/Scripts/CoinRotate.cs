@@ -65,7 +65,7 @@ public class CoinRotate : MonoBehaviour {
 				runtime += Time.deltaTime;
 				moveDisTool +=  velocity * Time.deltaTime;
 				if (runtime >= turnTime || Mathf.Abs(moveDisTool) >= moveDisMax) {
-					transform.position = new Vector3(moveDisMax * Mathf.Sign(moveDisTool), transform.position.y, transform.position.z);
+					transform.position = new Vector3(conPosition.x + moveDisMax * Mathf.Sign(moveDisTool), transform.position.y, transform.position.z);
 					runtime = 0;
 					turnTime = 0.0F;
 					moveDisTool = 0;
@@ -74,7 +74,7 @@ public class CoinRotate : MonoBehaviour {
 					//run to game
 					StartCoroutine(StartGame(1.2F));
 				} else {
-					transform.Translate(velocity * Time.deltaTime, 0, 0);
+					transform.Translate(velocity * Time.deltaTime, 0, 0, Space.World);
 				}
 			}
 		}
