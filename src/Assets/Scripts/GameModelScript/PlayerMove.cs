@@ -145,7 +145,7 @@ public class PlayerMove : MonoBehaviour {
 			}
 			else
 			{
-				if(staticTransform.position.y<0)
+				if(staticTransform.position.y!=0)
 				{
 					staticTransform.position = new Vector3(staticTransform.position.x,
 					                                       0,staticTransform.position.z);

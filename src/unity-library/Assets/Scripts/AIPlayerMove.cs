@@ -155,7 +155,7 @@ public class AIPlayerMove : MonoBehaviour {
 			else
 			{
 				//离开地面的话，就让其回到地面上
-				if (staticTransform.position.y < 0)
+				if (staticTransform.position.y != 0)
 				{
 					staticTransform.position = new Vector3 (staticTransform.position.x, 0, staticTransform.position.z);
 				}
@@ -274,7 +274,7 @@ public class AIPlayerMove : MonoBehaviour {
 				AIplayerCurrentMoveState = AIPlayerMoveState.AIPLAYER_TOWARDS_BACKWARD;
 				realVelocity = AIPlayerDifficulty.runBackSpeed * towardsBackward;
 				//用于精确向其返回位置跑动
-				if (diff.z > 0.1f)
+				if (diff.z < -0.1f)
 				{
 					realVelocity.x = (diff.x) / (diff.z / realVelocity.z);
 				}
