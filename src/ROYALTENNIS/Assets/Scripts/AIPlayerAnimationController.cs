@@ -9,7 +9,8 @@ public class AIPlayerAnimationController {
 
 	public static void PlayAIAnimation(AIPlayerAnimationControl.AIPlayerAnimationState currentAnimation){
 		if (!AIAnCtrl) {
-			AIAnCtrl = GameObject.FindWithTag ("AIPlayer").GetComponent<AIPlayerAnimationControl> ();
+			GameObject AIPlayer = GameObject.FindWithTag ("AIPlayer");
+			if (AIPlayer) AIAnCtrl = AIPlayer.GetComponent<AIPlayerAnimationControl> ();
 		}
 		if (AIAnCtrl) {
 			AIAnCtrl.PlayAIAnimation(currentAnimation);

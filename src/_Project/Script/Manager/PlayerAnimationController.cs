@@ -26,7 +26,8 @@ public class PlayerAnimationController
     /// <param name="currentAnimation"></param>
     public static void PlayPlayerAnimation(PlayerAnimationControl.PlayerAnimationState currentAnimation) {
         if (!playerAnCtrl) {
-            playerAnCtrl = GameObject.FindWithTag("Player").GetComponent<PlayerAnimationControl>();
+            GameObject player = GameObject.FindWithTag("Player");
+            if (player) playerAnCtrl = player.GetComponent<PlayerAnimationControl>();
         }
         if (playerAnCtrl) {
             playerAnCtrl.PlayPlayerAnimation(currentAnimation);
