@@ -227,12 +227,25 @@ public class AudioController : MonoBehaviour {
         if (audioSurprise.isPlaying)          audioSurprise.Stop();
         if (audioTennisLand.isPlaying)        audioTennisLand.Stop();
         if (audioHitTennis.isPlaying)         audioHitTennis.Stop();
+        if (audioHitOut.isPlaying)            audioHitOut.Stop();
         if (audioTennisCrapNet.isPlaying)     audioTennisCrapNet.Stop();
         if (audioLoseGame_1.isPlaying)        audioLoseGame_1.Stop();
         if (audioLoseGame_2.isPlaying)        audioLoseGame_2.Stop();
         if (audioWinGland.isPlaying)          audioWinGland.Stop();
         if (audioWinOneGame.isPlaying)        audioWinOneGame.Stop();
         if (audioBuyProps.isPlaying)          audioBuyProps.Stop();
+        if (audioAdvantage.isPlaying)         audioAdvantage.Stop();
+        if (audioAll.isPlaying)               audioAll.Stop();
+        if (audioDeuce.isPlaying)             audioDeuce.Stop();
+        if (audioDouble.isPlaying)            audioDouble.Stop();
+        if (audioFault.isPlaying)             audioFault.Stop();
+        if (audioOut.isPlaying)               audioOut.Stop();
+        if (audioReceiver.isPlaying)          audioReceiver.Stop();
+        if (audioScores0.isPlaying)           audioScores0.Stop();
+        if (audioScores15.isPlaying)          audioScores15.Stop();
+        if (audioScores30.isPlaying)          audioScores30.Stop();
+        if (audioScores40.isPlaying)          audioScores40.Stop();
+        if (audioServer.isPlaying)            audioServer.Stop();
 	}
 
     public void StopSound(AudioName soundType) {
