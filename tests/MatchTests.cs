@@ -132,4 +132,20 @@ public class MatchTests : GameTest
 		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
 		Assert.Empty (EngineHost.Errors);
 	}
+
+	// The Play button stands for the upward flick of the serve and forehand steps, as it does for their taps.
+	[Fact]
+	public void TheTrainingsUpwardFlickStepsAlsoFollowThePlayButton ()
+	{
+		ToTheServe (false);
+		Host.Do ("tap 640 360");
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step4_Serve_HitTennis, 2);
+		Host.Do ("button Play");
+		Assert.Equal (GlobalDefine.timeScaleSpeed, Time.timeScale);
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step5_MoveUp, 5);
+		Host.Do ("button Play");
+		Assert.Equal (GlobalDefine.timeScaleSpeed, Time.timeScale);
+		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step6_MoveDown, 6);
+		Assert.Empty (EngineHost.Errors);
+	}
 }

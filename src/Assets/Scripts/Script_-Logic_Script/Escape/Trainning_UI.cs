@@ -119,7 +119,7 @@ public class Trainning_UI : MonoInstance<Trainning_UI>  {
 			{
 				touchEnd = true;
 				touchStartPosition = Vector3.zero;
-				touchEndPosition = Vector3.zero;
+				touchEndPosition = Vector3.up;
 			}
 			if (touchEnd && touchEndPosition.y - touchStartPosition.y > 0)
 			{
@@ -145,7 +145,7 @@ public class Trainning_UI : MonoInstance<Trainning_UI>  {
 			{
 				touchEnd = true;
 				touchStartPosition = Vector3.zero;
-				touchEndPosition = Vector3.zero;
+				touchEndPosition = Vector3.up;
 			}
 			if (touchEnd && touchEndPosition.y - touchStartPosition.y > 0)
 			{
