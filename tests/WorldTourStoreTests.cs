@@ -201,6 +201,34 @@ public class WorldTourStoreTests : GameTest
 		Assert.Empty (EngineHost.Errors);
 	}
 
+	// The different players in the draw's first rows.
+	static int Entrants (int rows)
+	{
+		System.Collections.Generic.HashSet<int> ids = new System.Collections.Generic.HashSet<int> ();
+		for (int i = 0; i < rows; i++) {
+			ids.Add (UI_TourInfo.playerVsAI [i, 0]);
+			ids.Add (UI_TourInfo.playerVsAI [i, 1]);
+		}
+		return ids.Count;
+	}
+
+	// Players 30 and 31 end the pool the first round's draw takes from.
+	[Fact]
+	public void TheFirstRoundDrawHoldsEachPlayerOnceAlsoWhenYouArePlayer30 ()
+	{
+		Host.Start ();
+		Run ("click MainMenu OnClick_WorldTour", "wait 1");
+		Run ("click PlayerCard(Clone)#" + (System.Array.IndexOf (UI_ChoosePlayerList.AI_rand, 30) + 1) + " OnClick_btn", "click ChoosePlayer(Clone) OnClick_Next", "wait 1");
+		Assert.Equal (30, GameData.readChooseWhichPlayer ());
+		Run ("click Tournament2 OnChooseClick", "click ChooseSet OnClick_Next", "wait 1");
+		Assert.Equal (32, Entrants (16));	// a Grand Slam: all 32
+		for (int i = 0; i < 15; i++) {	// a Masters 1000 draws 14 of the other 30, so a second you would come in one draw of two
+			Run ("click TourInfo OnClick_Back", "wait 1", "click Tournament3 OnChooseClick", "click ChooseSet OnClick_Next", "wait 1");
+			Assert.Equal (16, Entrants (8));
+		}
+		Assert.Empty (EngineHost.Errors);
+	}
+
 	[Fact]
 	public void BackSavesTheTourSoALaterStartContinuesAtTheNextRoundAndAMatchSavedMidwayResumes ()
 	{

@@ -268,8 +268,8 @@ public class UI_TourInfo : MonoBehaviour
                             }
                             playerVsAI[0, 1] = GameData.worldRanking[num];
                             //设置当前玩家与第一个对手进入比赛后将从数组中移除
-                            a[playerVsAI[0, 0]] = 31;
-                            a[playerVsAI[0, 1]] = 30;
+                            a[playerVsAI[0, 0]] = a[31];
+                            a[Array.IndexOf(a, playerVsAI[0, 1])] = a[30];
                             UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;
                             //生成其余对手
                             for (int i = 0; i < 7; i++)
@@ -377,8 +377,8 @@ public class UI_TourInfo : MonoBehaviour
                                 position = UnityEngine.Random.Range(22, 31);
                             }
                             playerVsAI[0, 1] = GameData.worldRanking[position];
-                            groundArray[playerVsAI[0, 0]] = 31;
-                            groundArray[playerVsAI[0, 1]] = 30;
+                            groundArray[playerVsAI[0, 0]] = groundArray[31];
+                            groundArray[Array.IndexOf(groundArray, playerVsAI[0, 1])] = groundArray[30];
                             for (int i = 0; i < 15; i++)
                             {
                                 int randomValue = UnityEngine.Random.Range(0, 29 - 2 * i);
