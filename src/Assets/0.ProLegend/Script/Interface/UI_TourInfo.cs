@@ -307,7 +307,7 @@ public class UI_TourInfo : MonoBehaviour
                                 playerVsAI[1, 0] = playerVsAI[num6, 0];
                                 playerVsAI[num6, 0] = num7;
                             }
-                            for (int x = 0; x <= 4; x++)
+                            for (int x = 0; x < 4; x++)
                             {
                                 playerVsAI[x, 0] = playerVsAI[2 * x, 0];
                                 playerVsAI[x, 1] = playerVsAI[2 * x + 1, 0];
@@ -324,7 +324,7 @@ public class UI_TourInfo : MonoBehaviour
                     case 3://4进2 半决赛轮次
                         //半决赛，玩家默认胜利，生成随机数来生成对手
                         {
-                            int index = UnityEngine.Random.Range(2, 4);
+                            int index = UnityEngine.Random.Range(2, 5);
                             int num2 = playerVsAI[1, 0];
                             int num3 = playerVsAI[2, 0];
                             int num4 = playerVsAI[3, 0];
@@ -459,7 +459,7 @@ public class UI_TourInfo : MonoBehaviour
 
                     case 3://半决赛与1000比赛环境下代码一样
                         {
-                            int index = UnityEngine.Random.Range(2, 4);
+                            int index = UnityEngine.Random.Range(2, 5);
                             int num2 = playerVsAI[1, 0];
                             int num3 = playerVsAI[2, 0];
                             int num4 = playerVsAI[3, 0];
