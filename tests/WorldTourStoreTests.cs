@@ -100,6 +100,7 @@ public class WorldTourStoreTests : GameTest
 		Assert.Equal ("5 Games", TextOf ("TourInfo", "Rounds"));
 		Assert.Equal ("9,720,000", TextOf ("TourInfo", "Prize"));
 		Assert.Equal ("607,000", TextOf ("TourInfo", "State"));
+		Assert.Equal ("Round0", Host.FindActive ("Ball").transform.parent.parent.name);	// the draw's ball, in the first column
 		Run ("click TourInfo OnClickPlay", "wait 1");
 		Assert.Equal (700000 - 607000, GameData.readPlayerSumCoin ());
 		TossToTheMatch ();

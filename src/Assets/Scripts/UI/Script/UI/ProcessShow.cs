@@ -329,6 +329,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						startMovePosition.x = moveXpostion1;
 						startMovePosition.y = movePostion1Y[randNum];
 						
+						startMoveTrans = GetTransformPos(0, randNum / 32);
+						
 						playTennisAni();
 					}
 					break;
@@ -340,6 +342,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						endMovePosition.y = movePostion3Y[randNum/2];
 						secondMovePosition.x = moveXpostion2;
 						secondMovePosition.y = endMovePosition.y;
+						
+						startMoveTrans = GetTransformPos(1, randNum / 16);
 					}
 					break;
 				case 2:
@@ -350,6 +354,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						endMovePosition.y = movePostion5Y[randNum /4];
 						secondMovePosition.x = moveXpostion4;
 						secondMovePosition.y = endMovePosition.y;
+						
+						startMoveTrans = GetTransformPos(2, randNum / 8);
 					}
 					break;
 				case 3:
@@ -360,6 +366,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						endMovePosition.y = movePostion7Y[randNum/8];
 						secondMovePosition.x = moveXpostion6;
 						secondMovePosition.y = endMovePosition.y;
+						
+						startMoveTrans = GetTransformPos(3, randNum / 4);
 					}
 					break;
 				case 4:
@@ -370,6 +378,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						endMovePosition.y = movePostion9Y[randNum /16];
 						secondMovePosition.x = moveXpostion8;
 						secondMovePosition.y = endMovePosition.y;
+						
+						startMoveTrans = GetTransformPos(4, randNum / 2);
 					}
 					break;
 				case 5:
@@ -380,6 +390,8 @@ public class UI_ProcessShow : MonoBehaviour {
 						endMovePosition.y = moveYpostion11;
 						secondMovePosition.x = moveXpostion10;
 						secondMovePosition.y = endMovePosition.y;
+						
+						startMoveTrans = GetTransformPos(5, randNum / 2);
 					}
 					break;
 				}
