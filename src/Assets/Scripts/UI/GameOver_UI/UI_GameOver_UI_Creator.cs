@@ -16,7 +16,7 @@ public class UI_GameOver_UI_Creator : MonoBehaviour
             abc.transform.localPosition = Vector3.zero;
             abc.transform.localScale = Vector3.one;
         }
-        MonoInstance<GameOver_UI>.instance.Show( uiPlayingCtrl  );        
+        MonoInstance<GameOver_UI>.instance.Show( uiPlayCtrl );        
     }
 
     public void DestroyObject()
