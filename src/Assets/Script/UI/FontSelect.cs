@@ -32,6 +32,7 @@ public class FontSelect : MonoBehaviour
 		}
 		
 		textSize = Mathf.Clamp(textSize, 0, fonts.Length - 1);
+		guiText.font = fonts[textSize];
 		
 		if (txtShadow != null)
 		{
