@@ -62,7 +62,7 @@ public class UI_ChoosePlayer : MonoInstance<UI_ChoosePlayer>
         this.uiWorldTour = uiWorldTour1;
         this.uiSelectPlayer = uiSelectPlayer1;
 
-        showMale = true;
+        showMale = GameData.readIsBoyPlaying();
         whichCall = currentCall;
         gameObject.SetActiveRecursively(true);
         uiChoosePlayerList.Show();
