@@ -52,6 +52,7 @@ public class UI_CancelWorldTour : MonoBehaviour {
 			{
 			case WhoShowMe.UI_SERVE_CHOOSE:
 				Hide ();
+				Time.timeScale = GlobalDefine.timeScaleSpeed;
 				uiServe.coin.active= true;
 				break;
 			}
