@@ -91,7 +91,7 @@ public class UI_Playing_Controller : MonoBehaviour {
             {
                 if (GameInning.AIPlayerWinSmallInningNum == 4 && GameInning.PlayerWinSmallInningNum == 4)
                 {
-                    int num = Random.Range(0, 15);
+                    int num = Random.Range(0, 16);
                     int tem = UI_TourInfo.playerVsAI[0, 1];
                     UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[num, 1];
                     UI_TourInfo.playerVsAI[num, 1] = tem;
@@ -102,7 +102,7 @@ public class UI_Playing_Controller : MonoBehaviour {
             {
                 if (GameInning.AIPlayerWinSmallInningNum == 0 && GameInning.PlayerWinSmallInningNum == 0)
                 {
-                    int num = Random.Range(0, 15);
+                    int num = Random.Range(0, 16);
                     int tem = UI_TourInfo.playerVsAI[0, 1];
                     UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[num, 1];
                     UI_TourInfo.playerVsAI[num, 1] = tem;
