@@ -15,6 +15,7 @@ public class UIHideSwitcher : MonoBehaviour {
 			isTextureItSelf = true;
 		}
 		if(null == mainChildTexture){
+			enabled = false;
 			return;
 		}
 		if(null == renderCamera){
