@@ -91,6 +91,7 @@ public class UI_Store : MonoInstance<UI_Store> {
 				uiBUY = uiBuy;
 				gameObject.SetActiveRecursively(true);
 				cameraModel.Show ();
+				SetActiveDis(0);
 				changeButtonColor (UI_Store.WhichButton.racket);
 				storeItemList.Show(StoreItemList.ShowPart.RACKET ,uiBuy);
 				guiTextSumCoin.text = GameRule.GetCoinString(GameData.readPlayerSumCoin());
