@@ -268,8 +268,8 @@ public class UI_TourInfo : MonoBehaviour
                             }
                             playerVsAI[0, 1] = GameData.worldRanking[num];
                             //设置当前玩家与第一个对手进入比赛后将从数组中移除
-                            a[playerVsAI[0, 0]] = 31;
-                            a[playerVsAI[0, 1]] = 30;
+                            a[playerVsAI[0, 0]] = a[31];
+                            a[Array.IndexOf(a, playerVsAI[0, 1])] = a[30];
                             UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;
                             //生成其余对手
                             for (int i = 0; i < 7; i++)
@@ -307,7 +307,7 @@ public class UI_TourInfo : MonoBehaviour
                                 playerVsAI[1, 0] = playerVsAI[num6, 0];
                                 playerVsAI[num6, 0] = num7;
                             }
-                            for (int x = 0; x <= 4; x++)
+                            for (int x = 0; x < 4; x++)
                             {
                                 playerVsAI[x, 0] = playerVsAI[2 * x, 0];
                                 playerVsAI[x, 1] = playerVsAI[2 * x + 1, 0];
@@ -324,7 +324,7 @@ public class UI_TourInfo : MonoBehaviour
                     case 3://4进2 半决赛轮次
                         //半决赛，玩家默认胜利，生成随机数来生成对手
                         {
-                            int index = UnityEngine.Random.Range(2, 4);
+                            int index = UnityEngine.Random.Range(2, 5);
                             int num2 = playerVsAI[1, 0];
                             int num3 = playerVsAI[2, 0];
                             int num4 = playerVsAI[3, 0];
@@ -377,8 +377,8 @@ public class UI_TourInfo : MonoBehaviour
                                 position = UnityEngine.Random.Range(22, 31);
                             }
                             playerVsAI[0, 1] = GameData.worldRanking[position];
-                            groundArray[playerVsAI[0, 0]] = 31;
-                            groundArray[playerVsAI[0, 1]] = 30;
+                            groundArray[playerVsAI[0, 0]] = groundArray[31];
+                            groundArray[Array.IndexOf(groundArray, playerVsAI[0, 1])] = groundArray[30];
                             for (int i = 0; i < 15; i++)
                             {
                                 int randomValue = UnityEngine.Random.Range(0, 29 - 2 * i);
@@ -459,7 +459,7 @@ public class UI_TourInfo : MonoBehaviour
 
                     case 3://半决赛与1000比赛环境下代码一样
                         {
-                            int index = UnityEngine.Random.Range(2, 4);
+                            int index = UnityEngine.Random.Range(2, 5);
                             int num2 = playerVsAI[1, 0];
                             int num3 = playerVsAI[2, 0];
                             int num4 = playerVsAI[3, 0];
