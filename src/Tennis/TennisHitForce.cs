@@ -82,7 +82,7 @@ public partial class TennisHitForce  {
 		//---------判断击高球---------
 		if(position1y>=highest_z)
 		{
-			if(velocity0.y<0)
+			if(velocity1.y<0)
 			{
 				float t4 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
 				float highestPosition_z = position1.z+t4*velocity1.z;
@@ -231,7 +231,7 @@ public partial class TennisHitForce  {
 		#region 求出击低高压球的范围
 		if(position1y>=lowest_z)
 		{
-			if(velocity0.y<0)
+			if(velocity1.y<0)
 			{
 				float t1_1 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
 				float lowestPosition_z = position1.z+t1_1*velocity1.z;

@@ -66,7 +66,7 @@ public partial class TennisHitForce
             float g2 = g / 2;
             float targetToGravityUp = -(secondHitVelocity.y);
             float targetHeightMinusStart = highPressureLowest_High - secondHitPosition.y;
-            if (firstHitVelocity.y < 0)
+            if (secondHitVelocity.y < 0)
             {
                 float tUpSecondHitToInfinityNone = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
                 float noneHeight = secondHitPosition.z + tUpSecondHitToInfinityNone * secondHitVelocity.z;
@@ -240,7 +240,7 @@ public partial class TennisHitForce
             float g2 = g / 2;
             float targetToGravityUp = -(secondHitVelocity.y);
             float targetHeightMinusStart = highPressureLowest_Low - secondHitPosition.y;
-            if (firstHitVelocity.y < 0)
+            if (secondHitVelocity.y < 0)
             {
                 float tUpSecondHitToInfinityLow = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
                 float lowHeight = secondHitPosition.z + tUpSecondHitToInfinityLow * secondHitVelocity.z;
