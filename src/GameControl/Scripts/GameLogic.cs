@@ -503,6 +503,7 @@ public class GameLogic : MonoBehaviour
 				lastVelocity.z = (TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / t2;
 				force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
 			}
+			lastForce = lastVelocity / deltatime;
 		}
 		GameControl.Tennis.AddForce (force);
 		Vector3 AIBestHitPlace = TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (lastForce, GameControl.Tennis.mass, deltatime, GameControl.Tennis.position, Player.currentMethod);
@@ -740,6 +741,7 @@ public class GameLogic : MonoBehaviour
 						lastVelocity.z = (landPosition.z - GameControl.Tennis.position.z) / t2;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					}
+					lastForce = lastVelocity / deltaTime;
 				}
 				GameControl.Tennis.AddForce (force);
 				TennisState.SetCurrentState (TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME);
