@@ -729,8 +729,8 @@ public class GameLogic : MonoBehaviour
 				if (lastVelocity.z > 37 || lastVelocity.y > 8) {
 					if (lastVelocity.z > 37) {
 						lastVelocity.z = 37;
-						float t = Mathf.Abs ((TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
-						lastVelocity.x = (TennisHitForce.longestPosition.x - GameControl.Tennis.position.x) / t;
+						float t = Mathf.Abs ((landPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
+						lastVelocity.x = (landPosition.x - GameControl.Tennis.position.x) / t;
 						lastVelocity.y = -(GameControl.Tennis.position.y - 9.8f * Mathf.Pow (t, 2) / 2) / t;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					} else {
