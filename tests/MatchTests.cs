@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// A Quick Play match played with taps and swipes: a serve fault, a rally the AI keeps going, a stroke hit out, the first-launch training.
+// A Quick Play match played with taps and swipes: a serve fault, a serve swiped too late, a rally the AI keeps going, a stroke hit out, the first-launch training.
 // (The serve that lands in is HostMatchTests.ATapTossesTheBallAndAnUpwardSwipeServesItOverTheNetIntoTheAIsServiceBox.)
 // Chance: the menu shuffles the opponents from the clock, so the tests save the opponent as the menu does (the inputs give the same
 // outcome against each of the 32); UnityEngine.Random is seeded before the first point, and again once the AI has returned a serve,
@@ -57,6 +57,23 @@ public class MatchTests : GameTest
 		Assert.Equal (1, GameRule.currentServeFailNum);
 		Assert.Equal (GameRule.servePlace.SERVE_PLACE_4_RIGHT, GameRule.serve_place);
 		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
+		Assert.Empty (EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AServeSwipedWhenTheTossedBallHasFallenTooLowIsNotHitTheBallDropsForAFault ()
+	{
+		ToTheServe (true);
+		Host.Do ("tap 640 360");
+		WaitFor (() => GameControl.Tennis.velocity.y < 0 && GameControl.Tennis.position.y < 2.6f, 2);
+		Host.Do ("swipe 640 100 640 500 0.15");	// the racket comes 0.26 s later, below the 1.6 m a serve needs
+		bool served = false;
+		WaitFor (() => {
+			served |= TennisState.currentState == TennisState.state.TENNIS_STATE_PLAYER_HAS_SERVE;
+			return GameRule.currentServeFailNum == 1;
+		}, 3);
+		Assert.False (served);
+		Assert.True (GroundCollisionPlane001.collisionPoint.z > NetZ);
 		Assert.Empty (EngineHost.Errors);
 	}
 

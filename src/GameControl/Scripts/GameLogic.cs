@@ -357,7 +357,7 @@ public class GameLogic : MonoBehaviour
 		if (GameControl.Tennis.position.y < TennisSpace.game_hit_fail_high.serveHitNetLowestHigh) {
 			AIPlayerMove.stopMove ();
 			TennisState.SetCurrentState (TennisState.state.TENNIS_STATE_NULL);
-			yield return 0;
+			yield break;
 		}
 		Vector3 destination = GameRule.GetDestinationPoint ();
 		destination.z += 0.5f;
