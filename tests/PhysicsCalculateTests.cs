@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // The predictions the match rests on: the timing grade of a swipe's release (PhysicsCalculate.SetPlayerBestHitTimeRadio),
-// from the ball's z against the hit point; where a high ball is smashed (TennisHitForce.Get(AI)PlayerHighPressureHighAndLow).
+// from the ball's z against the hit point; where a high ball is smashed (TennisHitForce.Get(AI)PlayerHighPressureHighAndLow);
+// a landing spot drawn inside an area of the court (TennisSpace.getPositionAtDestination).
 public class PhysicsCalculateTests : GameTest
 {
 	const float HitZ = 23.9f;	// the player's run destination + 0.3
@@ -54,5 +55,16 @@ public class PhysicsCalculateTests : GameTest
 		Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH, TennisScript.AIplayerCurrentHitMethod);
 		Assert.Equal (NetZ - 1.72f, Smash (2.3f, true).z, 3);
 		Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW, TennisScript.AIplayerCurrentHitMethod);
+	}
+
+	// PLACE_5: the service box half at x below the centre mark and z from the net to the service line (TennisSpace.getTennisPostion)
+	[Fact]
+	public void ALandingSpotDrawnForAServiceBoxHalfLiesInsideItNotOnItsServiceLine ()
+	{
+		UnityEngine.Random.seed = 1;
+		Vector3 spot = TennisSpace.getPositionAtDestination (TennisSpace.severPosition.PLACE_5, 0);
+		Assert.InRange (spot.x, TennisSpace.rightSecondBottom.x, TennisSpace.middleSecondBottom.x);
+		Assert.InRange (spot.z, NetZ, TennisSpace.middleSecondBottom.z - 0.1f);
+		Assert.Equal (TennisSpace.severPosition.PLACE_5, TennisSpace.getTennisPostion (spot));
 	}
 }

@@ -522,7 +522,7 @@ public class TennisSpace
 				break;
 			case severPosition.PLACE_5:
 				tempPos1.x = middleSecondBottom.x;
-				tempPos1.y = middleSecondBottom.z;
+				tempPos1.y = middleMiddle.z;
 				tempPos2.x = rightSecondBottom.x;
 				tempPos2.y = rightSecondBottom.z;
 				break;
