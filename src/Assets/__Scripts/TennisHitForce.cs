@@ -296,7 +296,7 @@ public partial class TennisHitForce
 				playerRacketAngle = ServeBackspinSetAngle (tennisPosition, tennisVelocity);
 				if (GameRule.currentGameMode == GameRule.GameMode.TRANNING) {
 					playerRacketAngle = 92; // 92  91  not touching the net
-					longestPosition = TennisSpace.middleSecondTop + TennisSpace.leftSecondTop;
+					longestPosition = (TennisSpace.middleSecondTop + TennisSpace.leftSecondTop) / 2;
 					longestPosition.z += 0.4f;
 				}
 				break;
