@@ -357,7 +357,7 @@ public class GameLogic : MonoBehaviour
 		if (GameControl.Tennis.position.y < TennisSpace.game_hit_fail_high.serveHitNetLowestHigh) {
 			AIPlayerMove.stopMove ();
 			TennisState.SetCurrentState (TennisState.state.TENNIS_STATE_NULL);
-			yield return 0;
+			yield break;
 		}
 		Vector3 destination = GameRule.GetDestinationPoint ();
 		destination.z += 0.5f;
@@ -503,6 +503,7 @@ public class GameLogic : MonoBehaviour
 				lastVelocity.z = (TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / t2;
 				force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
 			}
+			lastForce = lastVelocity / deltatime;
 		}
 		GameControl.Tennis.AddForce (force);
 		Vector3 AIBestHitPlace = TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (lastForce, GameControl.Tennis.mass, deltatime, GameControl.Tennis.position, Player.currentMethod);
@@ -728,8 +729,8 @@ public class GameLogic : MonoBehaviour
 				if (lastVelocity.z > 37 || lastVelocity.y > 8) {
 					if (lastVelocity.z > 37) {
 						lastVelocity.z = 37;
-						float t = Mathf.Abs ((TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
-						lastVelocity.x = (TennisHitForce.longestPosition.x - GameControl.Tennis.position.x) / t;
+						float t = Mathf.Abs ((landPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
+						lastVelocity.x = (landPosition.x - GameControl.Tennis.position.x) / t;
 						lastVelocity.y = -(GameControl.Tennis.position.y - 9.8f * Mathf.Pow (t, 2) / 2) / t;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					} else {
@@ -740,6 +741,7 @@ public class GameLogic : MonoBehaviour
 						lastVelocity.z = (landPosition.z - GameControl.Tennis.position.z) / t2;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					}
+					lastForce = lastVelocity / deltaTime;
 				}
 				GameControl.Tennis.AddForce (force);
 				TennisState.SetCurrentState (TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME);
