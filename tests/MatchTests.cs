@@ -132,4 +132,43 @@ public class MatchTests : GameTest
 		Assert.Equal (0, Tennis.GameInning.player_scores + Tennis.GameInning.AI_player_scores);
 		Assert.Empty (EngineHost.Errors);
 	}
+
+	// Where each side runs for a flat ball the other has just hit, and how it means to hit it (start: the ball's position and velocity).
+	static Vector3 PlayerStand (Vector3 player, Vector3 start, Vector3 velocity)
+	{
+		GameLogic.player.position = player;
+		GameControl.Tennis.position = start;
+		return TennisHitForce.GetPlayerBestStandPositionAndSetHitMethod (velocity, 1, 1, start, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+	}
+
+	static Vector3 AIStand (Vector3 AI, Vector3 start, Vector3 velocity)
+	{
+		GameLogic.AIplayer.position = AI;
+		GameControl.Tennis.position = start;
+		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;	// its last stroke was no volley
+		return TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (velocity, 1, 1, start, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+	}
+
+	[Fact]
+	public void NearTheNetEachSideVolleysABallItCanReachInTimeAndLetsOneTooLowToVolleyBounce ()
+	{
+		ToTheServe (true);
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		Vector3 stand = PlayerStand (new Vector3 (0.57f, 0, 21), new Vector3 (0.57f, 1.2f, 3), new Vector3 (0, 5, 12));
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY, TennisScript.playerCurrentHitMethod);
+		Assert.InRange (stand.z, 16.5f, 17.5f);
+		stand = PlayerStand (new Vector3 (-4, 0, 21), new Vector3 (0.57f, 0.8f, 3), new Vector3 (1.5f, 7, 8));	// drops under the volley height behind the net
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);
+		Assert.InRange (stand.z, NetZ, 17);
+
+		Vector3 start = new Vector3 (0.57f, 1.2f, 23.5f);
+		stand = AIStand (new Vector3 (0.57f, 0, 7), start, new Vector3 (0, 5, -12));
+		Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY, TennisScript.AIplayerCurrentHitMethod);
+		Assert.InRange (stand.z, 9, 10);
+		foreach (float z in new[] { 5f, 11f }) {	// behind the service line, and at the net
+			stand = AIStand (new Vector3 (0.57f, 0, z), start, new Vector3 (0, 6, -8));	// drops under the volley height behind the net
+			Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND, TennisScript.AIplayerCurrentHitMethod);
+			Assert.InRange (stand.z, 10, NetZ);
+		}
+	}
 }

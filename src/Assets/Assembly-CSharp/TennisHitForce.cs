@@ -56,7 +56,7 @@ public partial class TennisHitForce
 			}
 			float aiVolleyReachHitTime2 = (aiStandPositionIfVolley - GameLogic.AIplayer.position).magnitude / (AIPlayerDifficulty.runSpeed + AIPlayerMove.velloyAddspeed) + aiVolleyReachHitTime;
 			float hitTime = Mathf.Abs((aiStandPositionIfVolley.z - GameControl.Tennis.position.z) / movedistanceif.z);
-			if (hitTime <= aiVolleyReachHitTime2)
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f && hitTime >= aiVolleyReachHitTime2)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
@@ -81,7 +81,7 @@ public partial class TennisHitForce
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
 				return aiStandPositionIfAfterLandReal;
 			}
-			if (aiStandPositionIfVolley.magnitude > 0.1f)
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
@@ -119,7 +119,7 @@ public partial class TennisHitForce
 			}
 			aiStandPositionIfAfterLand2.y = 0f;
 			aiStandPositionIfVolley2.y = 0f;
-			if (aiStandPositionIfVolley2.magnitude > 0.1f)
+			if (aiStandPositionIfVolleyReal2.magnitude > 0.1f)
 			{
 				if (aiStandPositionIfAfterLand2.magnitude <= 0.1f)
 				{

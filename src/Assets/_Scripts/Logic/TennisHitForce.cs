@@ -616,7 +616,7 @@ public partial class TennisHitForce
 				
 				float ballReachVollyPostionTime = Mathf.Abs ((playerVolleyStandPosition.z - GameControl.Tennis.position.z) / tennisVelocity.z);
 
-				if (ballReachVollyPostionTime <= playerReachVolleyPositionTime) {
+				if (ballReachVollyPostionTime >= playerReachVolleyPositionTime) {
 					TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
 					return playerVolleyStandPosition2;//截拍不会站玩家身旁的位置所以直接开始不考虑先后
 				} else //计算落下后撞地反弹的位置 让后计算到反弹位置直接站在直接表
@@ -645,7 +645,7 @@ public partial class TennisHitForce
 						return playerAfterLandPosition2;
 					}
 					//判断有没有截拍解，在根据判断落地后能否击球 这个是判定向上必然可以击球截拍的位置 有截拍解 或 落地击球解 就截拍否则落地击球
-					if(playerVolleyStandPosition.magnitude > 0.1f)
+					if(playerVolleyStandPosition2.magnitude > 0.1f)
 					{
 						TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
 						return playerVolleyStandPosition2;//截拍不会站玩家身旁的位置所以直接开始不考虑先后
@@ -685,7 +685,7 @@ public partial class TennisHitForce
 				playerAfterLandPosition.y = 0;
 				playerVolleyPosition.y = 0;
 
-				if (playerVolleyPosition.magnitude > 0.1f)
+				if (playerVolleyStandPosition2.magnitude > 0.1f)
 				{
 					if (playerAfterLandPosition.magnitude <= 0.1f) {
 						TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
