@@ -170,5 +170,8 @@ public class MatchTests : GameTest
 			Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND, TennisScript.AIplayerCurrentHitMethod);
 			Assert.InRange (stand.z, 10, NetZ);
 		}
+		AIStand (new Vector3 (0.57f, 0, 6), start, new Vector3 (0, 7, -7));	// neither a volley nor a bounce in time: the AI's last choice
+		Assert.NotEqual (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL, TennisScript.AIplayerCurrentHitMethod);
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);	// the player's stays
 	}
 }

@@ -88,11 +88,11 @@ public partial class TennisHitForce
 			}
 			if (aiVolleyReachHitTime2 <= aiafterlandReachHitTime2)
 			{
-				TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
+				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
 			}
-			TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND;
-			return TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, true);
+			TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
+			return TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, false);
 		}
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_FAR_FROM_BOTTOM_USE_VOLLEY_OR_AFTER_LAND:
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_CLOSE_BOTTOM_USE_AFTER_LAND_OR_VOLLEY:
