@@ -174,4 +174,26 @@ public class MatchTests : GameTest
 		Assert.NotEqual (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL, TennisScript.AIplayerCurrentHitMethod);
 		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);	// the player's stays
 	}
+
+	static float HeightAt (float z, Vector3 start, Vector3 velocity)
+	{
+		float t = (z - start.z) / velocity.z;
+		return start.y + velocity.y * t - 4.9f * t * t;
+	}
+
+	[Fact]
+	public void ABallStillRisingPastTheNetIsVolleyedWhereItComesDownToTheHighestVolleyHeight ()
+	{
+		GameLogic.player = new GameObject ("player").transform;
+		GameLogic.AIplayer = new GameObject ("AIplayer").transform;
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		float highest = TennisSpace.game_hit_fail_high.volleyLargestHigh;
+		Vector3 start = new Vector3 (0.57f, 0.5f, 3), velocity = new Vector3 (0, 6, 22);	// 2.3 m high and rising where the player may volley first
+		GameLogic.player.position = new Vector3 (0.57f, 0, 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
+		start.z = 2 * NetZ - start.z;
+		velocity.z = -velocity.z;
+		GameLogic.AIplayer.position = new Vector3 (0.57f, 0, 2 * NetZ - 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetAIPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
+	}
 }

@@ -306,7 +306,7 @@ public partial class TennisHitForce
 			tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time3;
 			tennisPosition1.y = tennisPosition1.y + Mathf.Pow (time3, 2f) * g / 2;
 			tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time3;
-
+			tennisPosition1SF.y = 0;
 		}
 		//设置最高最低高度
 		float MinVolleyHigh = TennisSpace.game_hit_fail_high.volleyLowestHigh;
@@ -409,7 +409,7 @@ public partial class TennisHitForce
 			tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time3;
 			tennisPosition1.y = tennisPosition1.y + Mathf.Pow (time3, 2f) * g / 2;
 			tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time3;
-			
+			tennisPosition1SF.y = 0;
 		}
 		//设置最高最低高度
 		float MinVolleyHigh = TennisSpace.game_hit_fail_high.volleyLowestHigh;
