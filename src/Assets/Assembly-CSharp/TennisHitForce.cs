@@ -523,7 +523,7 @@ public partial class TennisHitForce
 		}
 		else
 		{
-			playerRacketHitBallAngle = 76f + 3f * (tennisPosition.y - normalMinHitHeight1) / (normalMinHitHeight1 - zhengpaiNormalminHitLow);
+			playerRacketHitBallAngle = 76f + 3f * (tennisPosition.y - zhengpaiNormalminHitLow) / (normalMinHitHeight1 - zhengpaiNormalminHitLow);
 		}
 		float littleMiddle = 15.05229f;
 		float outerLittleMiddle = 17.82401f;

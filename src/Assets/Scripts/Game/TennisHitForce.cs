@@ -769,7 +769,7 @@ public partial class TennisHitForce
 			float z =  middlePosition.z;
 			float x = (z - beta) / (k);
 			
-			if(x > TennisSpace.leftTop.x - 0.2f)
+			if(x > TennisSpace.leftTop.x - 0.5f)
 				x = TennisSpace.leftTop.x - 0.5f;
 			else if(x < TennisSpace.rightTop.x + 0.5f)
 				x = TennisSpace.rightTop.x + 0.5f;

@@ -251,7 +251,7 @@ public partial class TennisHitForce
 					}
 
 					if((GameLogic.AIplayer.position-tempPositionUse1).magnitude > (GameLogic.AIplayer.position-tempPositionUse2).magnitude 
-						&&tempPositionUse1.x < 5.54711f && tempPositionUse1.x > -4.366076f)
+						&&tempPositionUse2.x < 5.54711f && tempPositionUse2.x > -4.366076f)
 					{
 						isAfterFall = true;
 						playerStandPosition = playerStandPosition1;
