@@ -145,7 +145,8 @@ public class MatchTests : GameTest
 	{
 		GameLogic.AIplayer.position = AI;
 		GameControl.Tennis.position = start;
-		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;	// its last stroke was no volley
+		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;	// its last stroke was no volley,
+		AIPlayerMove.AIplayerHitMethod = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;	// and it means to hit flat
 		return TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (velocity, 1, 1, start, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
 	}
 
