@@ -165,4 +165,69 @@ public class MatchTests : GameTest
 		WaitFor (() => Trainning_UI.currentState == Trainning_UI.TranningStep.step6_MoveDown, 6);
 		Assert.Empty (EngineHost.Errors);
 	}
+
+	// Where each side runs for a flat ball the other has just hit, and how it means to hit it (start: the ball's position and velocity).
+	static Vector3 PlayerStand (Vector3 player, Vector3 start, Vector3 velocity)
+	{
+		GameLogic.player.position = player;
+		GameControl.Tennis.position = start;
+		return TennisHitForce.GetPlayerBestStandPositionAndSetHitMethod (velocity, 1, 1, start, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+	}
+
+	static Vector3 AIStand (Vector3 AI, Vector3 start, Vector3 velocity)
+	{
+		GameLogic.AIplayer.position = AI;
+		GameControl.Tennis.position = start;
+		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;	// its last stroke was no volley,
+		AIPlayerMove.AIplayerHitMethod = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;	// and it means to hit flat
+		return TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (velocity, 1, 1, start, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+	}
+
+	[Fact]
+	public void NearTheNetEachSideVolleysABallItCanReachInTimeAndLetsOneTooLowToVolleyBounce ()
+	{
+		ToTheServe (true);
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		Vector3 stand = PlayerStand (new Vector3 (0.57f, 0, 21), new Vector3 (0.57f, 1.2f, 3), new Vector3 (0, 5, 12));
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY, TennisScript.playerCurrentHitMethod);
+		Assert.InRange (stand.z, 16.5f, 17.5f);
+		stand = PlayerStand (new Vector3 (-4, 0, 21), new Vector3 (0.57f, 0.8f, 3), new Vector3 (1.5f, 7, 8));	// drops under the volley height behind the net
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);
+		Assert.InRange (stand.z, NetZ, 17);
+
+		Vector3 start = new Vector3 (0.57f, 1.2f, 23.5f);
+		stand = AIStand (new Vector3 (0.57f, 0, 7), start, new Vector3 (0, 5, -12));
+		Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY, TennisScript.AIplayerCurrentHitMethod);
+		Assert.InRange (stand.z, 9, 10);
+		foreach (float z in new[] { 5f, 11f }) {	// behind the service line, and at the net
+			stand = AIStand (new Vector3 (0.57f, 0, z), start, new Vector3 (0, 6, -8));	// drops under the volley height behind the net
+			Assert.Equal (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND, TennisScript.AIplayerCurrentHitMethod);
+			Assert.InRange (stand.z, 10, NetZ);
+		}
+		AIStand (new Vector3 (0.57f, 0, 6), start, new Vector3 (0, 7, -7));	// neither a volley nor a bounce in time: the AI's last choice
+		Assert.NotEqual (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL, TennisScript.AIplayerCurrentHitMethod);
+		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);	// the player's stays
+	}
+
+	static float HeightAt (float z, Vector3 start, Vector3 velocity)
+	{
+		float t = (z - start.z) / velocity.z;
+		return start.y + velocity.y * t - 4.9f * t * t;
+	}
+
+	[Fact]
+	public void ABallStillRisingPastTheNetIsVolleyedWhereItComesDownToTheHighestVolleyHeight ()
+	{
+		GameLogic.player = new GameObject ("player").transform;
+		GameLogic.AIplayer = new GameObject ("AIplayer").transform;
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		float highest = TennisSpace.game_hit_fail_high.volleyLargestHigh;
+		Vector3 start = new Vector3 (0.57f, 0.5f, 3), velocity = new Vector3 (0, 6, 22);	// 2.3 m high and rising where the player may volley first
+		GameLogic.player.position = new Vector3 (0.57f, 0, 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
+		start.z = 2 * NetZ - start.z;
+		velocity.z = -velocity.z;
+		GameLogic.AIplayer.position = new Vector3 (0.57f, 0, 2 * NetZ - 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetAIPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
+	}
 }

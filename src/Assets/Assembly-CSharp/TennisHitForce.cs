@@ -56,7 +56,7 @@ public partial class TennisHitForce
 			}
 			float aiVolleyReachHitTime2 = (aiStandPositionIfVolley - GameLogic.AIplayer.position).magnitude / (AIPlayerDifficulty.runSpeed + AIPlayerMove.velloyAddspeed) + aiVolleyReachHitTime;
 			float hitTime = Mathf.Abs((aiStandPositionIfVolley.z - GameControl.Tennis.position.z) / movedistanceif.z);
-			if (hitTime <= aiVolleyReachHitTime2)
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f && hitTime >= aiVolleyReachHitTime2)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
@@ -81,18 +81,18 @@ public partial class TennisHitForce
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
 				return aiStandPositionIfAfterLandReal;
 			}
-			if (aiStandPositionIfVolley.magnitude > 0.1f)
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
 			}
 			if (aiVolleyReachHitTime2 <= aiafterlandReachHitTime2)
 			{
-				TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
+				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
 			}
-			TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND;
-			return TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, true);
+			TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
+			return TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, false);
 		}
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_FAR_FROM_BOTTOM_USE_VOLLEY_OR_AFTER_LAND:
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_CLOSE_BOTTOM_USE_AFTER_LAND_OR_VOLLEY:
@@ -119,7 +119,7 @@ public partial class TennisHitForce
 			}
 			aiStandPositionIfAfterLand2.y = 0f;
 			aiStandPositionIfVolley2.y = 0f;
-			if (aiStandPositionIfVolley2.magnitude > 0.1f)
+			if (aiStandPositionIfVolleyReal2.magnitude > 0.1f)
 			{
 				if (aiStandPositionIfAfterLand2.magnitude <= 0.1f)
 				{
@@ -523,7 +523,7 @@ public partial class TennisHitForce
 		}
 		else
 		{
-			playerRacketHitBallAngle = 76f + 3f * (tennisPosition.y - normalMinHitHeight1) / (normalMinHitHeight1 - zhengpaiNormalminHitLow);
+			playerRacketHitBallAngle = 76f + 3f * (tennisPosition.y - zhengpaiNormalminHitLow) / (normalMinHitHeight1 - zhengpaiNormalminHitLow);
 		}
 		float littleMiddle = 15.05229f;
 		float outerLittleMiddle = 17.82401f;
