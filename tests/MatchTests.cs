@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// A Quick Play match played with taps and swipes: a serve fault, a serve swiped too late, a rally the AI keeps going, a stroke hit out, the first-launch training.
+// A Quick Play match played with taps and swipes: a serve fault, a serve swiped too late, a rally the AI keeps going, a stroke hit out, the first-launch training
+// (also with the Play button); where each side runs near the net for a ball hit during the match.
 // (The serve that lands in is HostMatchTests.ATapTossesTheBallAndAnUpwardSwipeServesItOverTheNetIntoTheAIsServiceBox.)
 // Chance: the menu shuffles the opponents from the clock, so the tests save the opponent as the menu does (the inputs give the same
 // outcome against each of the 32); UnityEngine.Random is seeded before the first point, and again once the AI has returned a serve,
@@ -207,27 +208,5 @@ public class MatchTests : GameTest
 		AIStand (new Vector3 (0.57f, 0, 6), start, new Vector3 (0, 7, -7));	// neither a volley nor a bounce in time: the AI's last choice
 		Assert.NotEqual (TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL, TennisScript.AIplayerCurrentHitMethod);
 		Assert.Equal (TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);	// the player's stays
-	}
-
-	static float HeightAt (float z, Vector3 start, Vector3 velocity)
-	{
-		float t = (z - start.z) / velocity.z;
-		return start.y + velocity.y * t - 4.9f * t * t;
-	}
-
-	[Fact]
-	public void ABallStillRisingPastTheNetIsVolleyedWhereItComesDownToTheHighestVolleyHeight ()
-	{
-		GameLogic.player = new GameObject ("player").transform;
-		GameLogic.AIplayer = new GameObject ("AIplayer").transform;
-		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
-		float highest = TennisSpace.game_hit_fail_high.volleyLargestHigh;
-		Vector3 start = new Vector3 (0.57f, 0.5f, 3), velocity = new Vector3 (0, 6, 22);	// 2.3 m high and rising where the player may volley first
-		GameLogic.player.position = new Vector3 (0.57f, 0, 18);
-		Assert.Equal (highest, HeightAt (TennisHitForce.GetPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
-		start.z = 2 * NetZ - start.z;
-		velocity.z = -velocity.z;
-		GameLogic.AIplayer.position = new Vector3 (0.57f, 0, 2 * NetZ - 18);
-		Assert.Equal (highest, HeightAt (TennisHitForce.GetAIPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
 	}
 }

@@ -3,7 +3,8 @@ using Xunit;
 
 // The predictions the match rests on: the timing grade of a swipe's release (PhysicsCalculate.SetPlayerBestHitTimeRadio),
 // from the ball's z against the hit point; where a high ball is smashed (TennisHitForce.Get(AI)PlayerHighPressureHighAndLow);
-// a landing spot drawn inside an area of the court (TennisSpace.getPositionAtDestination).
+// a landing spot drawn inside an area of the court (TennisSpace.getPositionAtDestination); where a ball still rising past the net
+// is volleyed (TennisHitForce.Get(AI)PlayerVolleyStandPosition).
 public class PhysicsCalculateTests : GameTest
 {
 	const float HitZ = 23.9f;	// the player's run destination + 0.3
@@ -66,5 +67,27 @@ public class PhysicsCalculateTests : GameTest
 		Assert.InRange (spot.x, TennisSpace.rightSecondBottom.x, TennisSpace.middleSecondBottom.x);
 		Assert.InRange (spot.z, NetZ, TennisSpace.middleSecondBottom.z - 0.1f);
 		Assert.Equal (TennisSpace.severPosition.PLACE_5, TennisSpace.getTennisPostion (spot));
+	}
+
+	static float HeightAt (float z, Vector3 start, Vector3 velocity)
+	{
+		float t = (z - start.z) / velocity.z;
+		return start.y + velocity.y * t - 4.9f * t * t;
+	}
+
+	[Fact]
+	public void ABallStillRisingPastTheNetIsVolleyedWhereItComesDownToTheHighestVolleyHeight ()
+	{
+		GameLogic.player = new GameObject ("player").transform;
+		GameLogic.AIplayer = new GameObject ("AIplayer").transform;
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		float highest = TennisSpace.game_hit_fail_high.volleyLargestHigh;
+		Vector3 start = new Vector3 (0.57f, 0.5f, 3), velocity = new Vector3 (0, 6, 22);	// 2.3 m high and rising where the player may volley first
+		GameLogic.player.position = new Vector3 (0.57f, 0, 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
+		start.z = 2 * NetZ - start.z;
+		velocity.z = -velocity.z;
+		GameLogic.AIplayer.position = new Vector3 (0.57f, 0, 2 * NetZ - 18);
+		Assert.Equal (highest, HeightAt (TennisHitForce.GetAIPlayerVolleyStandPosition (velocity, start).z, start, velocity), 2);
 	}
 }
