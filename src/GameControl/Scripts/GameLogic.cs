@@ -487,7 +487,6 @@ public class GameLogic : MonoBehaviour
 			}
 		}
 		Vector3 lastVelocity = force * deltatime + GameControl.Tennis.mass * GameControl.Tennis.velocity;
-		Vector3 lastForce = lastVelocity / deltatime;
 		if (lastVelocity.z < -40f || lastVelocity.y > 8f) {
 			if (lastVelocity.z < -40f) {
 				lastVelocity.z = -40;
@@ -503,8 +502,8 @@ public class GameLogic : MonoBehaviour
 				lastVelocity.z = (TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / t2;
 				force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
 			}
-			lastForce = lastVelocity / deltatime;
 		}
+		Vector3 lastForce = lastVelocity / deltatime;
 		GameControl.Tennis.AddForce (force);
 		Vector3 AIBestHitPlace = TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod (lastForce, GameControl.Tennis.mass, deltatime, GameControl.Tennis.position, Player.currentMethod);
 		StartCoroutine (WaitAIActionTime (AIBestHitPlace, lastVelocity, IsHit));
@@ -725,7 +724,6 @@ public class GameLogic : MonoBehaviour
 					}
 				}
 				Vector3 lastVelocity = force * deltaTime + GameControl.Tennis.mass * GameControl.Tennis.velocity;
-				Vector3 lastForce = lastVelocity / deltaTime;
 				if (lastVelocity.z > 37 || lastVelocity.y > 8) {
 					if (lastVelocity.z > 37) {
 						lastVelocity.z = 37;
@@ -741,8 +739,8 @@ public class GameLogic : MonoBehaviour
 						lastVelocity.z = (landPosition.z - GameControl.Tennis.position.z) / t2;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					}
-					lastForce = lastVelocity / deltaTime;
 				}
+				Vector3 lastForce = lastVelocity / deltaTime;
 				GameControl.Tennis.AddForce (force);
 				TennisState.SetCurrentState (TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME);
 				Vector3 PlayerBestHitPlace = TennisHitForce.GetPlayerBestStandPositionAndSetHitMethod (lastForce, GameControl.Tennis.mass, deltaTime, GameControl.Tennis.position, AIPlayerMove.AIplayerHitMethod);
