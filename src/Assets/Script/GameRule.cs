@@ -530,7 +530,7 @@ public class GameRule
                                         case 3:
                                             for (int i = 0; i < 2; ++i)
                                             {
-                                                GameData.AICurrentScores[UI_TourInfo.playerVsAI[i, 0]] += 600;
+                                                GameData.AICurrentScores[UI_TourInfo.playerVsAI[i, 0]] += GameRule.scoresGSFourPlace;
                                             }
                                             GSCurrentMatch++;
                                             GameData.saveWorldTourHasPass(GameData.readWorldTourMode());
@@ -1537,7 +1537,7 @@ public class GameRule
                         break;
                     case 4:
                         playerNumberOfRound = 1;
-                        ScoreGettedCurRound = 600;
+                        ScoreGettedCurRound = GameRule.scoresWTSecondPlace;
                         break;
 
                 }
@@ -1565,7 +1565,7 @@ public class GameRule
                         break;
                     case 3:
                         playerNumberOfRound = 2;
-                        ScoreGettedCurRound =  600;
+                        ScoreGettedCurRound =  GameRule.scoresGSFourPlace;
                         break;
                     case 4:
                         playerNumberOfRound = 1;
@@ -1591,7 +1591,7 @@ public class GameRule
                 }
                 else if (i < 4)
                 {
-                    GameData.AICurrentScores[AIplayersRanking[i]] += (600 - ScoreGettedCurRound);
+                    GameData.AICurrentScores[AIplayersRanking[i]] += (GameRule.scoresGSFourPlace - ScoreGettedCurRound);
                 }
                 else if (i < 8)
                 {
@@ -1613,7 +1613,7 @@ public class GameRule
                 }
                 else if (i < 2)
                 {
-                    GameData.AICurrentScores[AIplayersRanking[i]] += (600 - ScoreGettedCurRound);
+                    GameData.AICurrentScores[AIplayersRanking[i]] += (GameRule.scoresWTSecondPlace - ScoreGettedCurRound);
                 }
                 else if (i < 4)
                 {
