@@ -254,7 +254,7 @@ public class GameRule
     public static void CountPlayerAndAIplayerScores()
     {
 
-        int interval = -3;
+        int outcome = -3;
         if (isSetDetermineVictory == false)
         {
             if (GameInning.AI_player_scores == 3)
@@ -385,7 +385,7 @@ public class GameRule
                 GameInning.TotalPointWon_AI++;
                 break;
             case GameRule.failPlayer.AI_PLAYER:
-                interval = 0;
+                outcome = 0;
                 GameInning.player_scores++;
                 GameInning.TotalPointWon_player++;
                 break;
@@ -398,7 +398,7 @@ public class GameRule
                 case GameRule.failPlayer.AI_PLAYER:
                     break;
                 case GameRule.failPlayer.PLAYER:
-                    interval = -2;
+                    outcome = -2;
                     break;
             }
 
@@ -447,7 +447,7 @@ public class GameRule
                             switch (GameRule.lastWinner)
                             {
                                 case failPlayer.PLAYER:
-                                    interval = 1;
+                                    outcome = 1;
                                     switch (WT1000CurrentMatch)
                                     {
                                         case 1:
@@ -479,14 +479,14 @@ public class GameRule
                                             GameData.saveWorldTourWinChampion(GameData.readWorldTourMode());
                                             GameData.AICurrentScores[UI_TourInfo.playerVsAI[0, 0]] += 400;
                                             WT1000CurrentMatch++;
-                                            interval = 2;
+                                            outcome = 2;
                                             shouldShowGameOver = true;
                                             break;
 
                                     }
                                     break;
                                 case failPlayer.AI_PLAYER:
-                                    interval = -1;
+                                    outcome = -1;
                                     CalculateLeftScores();
                                     shouldShowGameOver = true;
 
@@ -500,7 +500,7 @@ public class GameRule
                             switch (lastWinner)
                             {
                                 case failPlayer.PLAYER:
-                                    interval = 1;
+                                    outcome = 1;
                                     switch (GSCurrentMatch)
                                     {
                                         case 0:
@@ -541,7 +541,7 @@ public class GameRule
                                             GameData.AICurrentScores[UI_TourInfo.playerVsAI[0, 0]] += 800;
 
                                             GSCurrentMatch++;
-                                            interval = 2;
+                                            outcome = 2;
                                             shouldShowGameOver = true;
 
                                             break;
@@ -549,7 +549,7 @@ public class GameRule
                                     }
                                     break;
                                 case failPlayer.AI_PLAYER:
-                                    interval = -1;
+                                    outcome = -1;
                                     CalculateLeftScores();
                                     shouldShowGameOver = true;
                                     break;
@@ -561,10 +561,10 @@ public class GameRule
                             switch (lastWinner)
                             {
                                 case failPlayer.PLAYER:
-                                    interval = 1;
+                                    outcome = 1;
                                     break;
                                 case failPlayer.AI_PLAYER:
-                                    interval = -1;
+                                    outcome = -1;
                                     break;
                             }
                             break;
@@ -936,7 +936,7 @@ public class GameRule
                 }
             }
         }
-        switch (interval + 2)
+        switch (outcome + 2)
         {
             case 0:
             case 1:
@@ -1503,7 +1503,7 @@ public class GameRule
         int playerNumberOfRound = 0;
         int curPlayerIndex = GameData.readChooseWhichPlayer();
         int ScoreGettedCurRound = 0;
-        bool gameMode = false;
+        bool isGrandSlam = false;
 
         //存储对应16个位置上的AI玩家序号
         for (int i = 0; i < 16; ++i)
@@ -1519,7 +1519,7 @@ public class GameRule
         {
             case GameMode.WT_1000:
 
-                gameMode = false;
+                isGrandSlam = false;
 
                 switch (WT1000CurrentMatch)
                 {
@@ -1547,7 +1547,7 @@ public class GameRule
                 
             case GameRule.GameMode.GRAND_SLIM:
 
-                gameMode = true;
+                isGrandSlam = true;
 
                 switch (GSCurrentMatch)
                 {
@@ -1577,7 +1577,7 @@ public class GameRule
 
 
         AIplayersRanking = sortArray(AIplayersRanking, playerNumberOfRound);
-        if (gameMode == true)
+        if (isGrandSlam == true)
         {
             for (int i = 0; i < playerNumberOfRound; ++i)
             {
