@@ -145,7 +145,7 @@ public static class AIPlayerDifficulty
 			x = (centre + side) / 2 + Random.Range(-0.6f, 0.6f);
 		}
 		// the serve's starting vertical speed, as in TennisHitForce.getTheSpeed: a faster serve must land deeper to clear the net
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		float vy = serveSpeedAddForAI;
 		switch (serveMethod) {
 		case TennisScript.TennisFlyPattern.HIT_FAQIU1: vy -= 1f; break;

@@ -749,13 +749,13 @@ public class AIPlayerMove : MonoBehaviour {
 				}
 				else  //网球的位置小于0
 				{
-					float g = 9.8f; //重力加速度
+					float g = PhysicsCalculate.GravityMagnitude; //重力加速度
 					if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) //上旋加速
 					{
-						g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+						g = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 					} else if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)//向后加速
 					{
-						g = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+						g = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 					}
 					//网球从最高点到落地的时间
 					float timeToDrop;

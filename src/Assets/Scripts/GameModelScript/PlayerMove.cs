@@ -817,16 +817,16 @@ public class PlayerMove : MonoBehaviour {
 				}
 				else
 				{
-					float gravity = 9.8f;
+					float gravity = PhysicsCalculate.GravityMagnitude;
 					if(TennisScript.currentTennisFlyPattern
 					   == TennisScript.TennisFlyPattern.HIT_TOPSPIN)
 					{
-						gravity = 9.8f - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
+						gravity = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
 					}
 					else if(TennisScript.currentTennisFlyPattern
 					        == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
 					{
-						gravity = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+						gravity = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
 					}
 
 					float timecal;
