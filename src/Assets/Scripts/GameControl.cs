@@ -199,7 +199,7 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 			AIPlayerMove.staticTransform = objectAIplayer.transform;
 			MainCamera.follow = objectPlayer.transform;
 			
-			GameObject[] Body1_limb = new GameObject[11]{GameObject.FindWithTag("Man_ArmsAndLegs"),
+			GameObject[] Body1_limb = new GameObject[GlobalDefine.MAN_LIMB]{GameObject.FindWithTag("Man_ArmsAndLegs"),
 															GameObject.FindWithTag("Man_Clothes"),
 															GameObject.FindWithTag("Man_Sleeve"),
 															GameObject.FindWithTag("Man_Necks"),
@@ -302,7 +302,7 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 			}	
 			
 			//AI Player
-			GameObject[] AIBody1_limb = new GameObject[11]{GameObject.FindWithTag("AI_Man_ArmsAndLegs"),
+			GameObject[] AIBody1_limb = new GameObject[GlobalDefine.MAN_LIMB]{GameObject.FindWithTag("AI_Man_ArmsAndLegs"),
 															GameObject.FindWithTag("AI_Man_Clothes"),
 															GameObject.FindWithTag("AI_Man_Sleeve"),
 															GameObject.FindWithTag("AI_Man_Necks"),
@@ -423,7 +423,7 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 			MainCamera.follow = objectPlayer.transform;
 			
 			
-			GameObject[] Body1_limb = new GameObject[7]{GameObject.FindWithTag("Girl_ArmsAndLegs"),
+			GameObject[] Body1_limb = new GameObject[GlobalDefine.GIRL_LIMB]{GameObject.FindWithTag("Girl_ArmsAndLegs"),
 															GameObject.FindWithTag("Girl_Clothes"),
 															GameObject.FindWithTag("Girl_Braid"),											
 															GameObject.FindWithTag("Girl_Cap1"),
@@ -488,7 +488,7 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 			}	
 			
 			//AI Player
-			GameObject[] AIBody1_limb = new GameObject[7]{GameObject.FindWithTag("AI_Girl_ArmsAndLegs"),
+			GameObject[] AIBody1_limb = new GameObject[GlobalDefine.GIRL_LIMB]{GameObject.FindWithTag("AI_Girl_ArmsAndLegs"),
 															GameObject.FindWithTag("AI_Girl_Clothes"),
 															GameObject.FindWithTag("AI_Girl_Braid"),											
 															GameObject.FindWithTag("AI_Girl_Cap1"),
@@ -807,7 +807,7 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 		GameInning.currentSetsNumber = 0;
 		
 		//statistic init
-		for(int i=0; i<5; i++) {
+		for(int i=0; i<GameInning.SETS_LARGEST_NUMBER; i++) {
 			GameInning.SetsStatistic_player[i] = 0;
 			GameInning.SetsStatistic_AI[i] = 0;
 		}

@@ -9,7 +9,7 @@ public class model_girl : MonoBehaviour {
 	}
 
 	//slots as GameControl.LoadResources: 0 arms and legs, 1 clothes, 2 hair (braid), 3 cap, 4 scarf (Cap2), 5 face, 6 racket
-	public Renderer[] body_limb = new Renderer[7];
+	public Renderer[] body_limb = new Renderer[GlobalDefine.GIRL_LIMB];
 
 	int[] dress;
 

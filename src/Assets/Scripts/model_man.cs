@@ -10,7 +10,7 @@ public class model_man : MonoBehaviour {
 
 	//slots as GameControl.LoadResources: 0 arms and legs, 1 clothes, 2 sleeve, 3 neck, 4 face,
 	//5 cap, 6 scarf (Cap2), 7-9 hair, 10 racket
-	public Renderer[] body_limb = new Renderer[11];
+	public Renderer[] body_limb = new Renderer[GlobalDefine.MAN_LIMB];
 
 	int[] dress;
 

@@ -19,8 +19,8 @@ namespace Tennis
 
         public static int currentSetsNumber = 0; 
 
-        public static int[] SetsStatistic_player=new int[5];
-        public static int[] SetsStatistic_AI = new int[5];
+        public static int[] SetsStatistic_player=new int[SETS_LARGEST_NUMBER];
+        public static int[] SetsStatistic_AI = new int[SETS_LARGEST_NUMBER];
 
         public static int firstServeSum_player = 0;
         public static int firstServeSuccess_player = 0;
