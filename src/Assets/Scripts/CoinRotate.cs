@@ -123,8 +123,8 @@ public class CoinRotate : MonoBehaviour {
 
 	public int GetWhoServe() {
 		UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
-		float flt = UnityEngine.Random.Range(0.0F, 1.0F);
-		if (flt < 0.5) return 1;
+		float coin = UnityEngine.Random.Range(0.0F, 1.0F);
+		if (coin < 0.5) return 1;
 		else return -1;
 	}
 

@@ -96,21 +96,21 @@ public static class GameData
 		PlayerPrefs.SetInt("ChooseWhichPlayer", v);
 		LoadDress();
 		// the chosen character's own outfit comes with it: owned (0), without the bonus of a bought item
-		int[] d = PlayerCurrentAddress;
+		int[] dress = PlayerCurrentAddress;
 		if (readIsBoyPlaying())
 		{
-			Own(man_store_racket, d[10], "ManRacketEquip");
-			Own(man_store_clothes, d[1] < 0 ? -1 : Store.AI_Man_clothes_to_Picture[d[1]], "ManClothesEquip");
-			Own(man_store_cap, d[5], "ManCapEquip");
-			Own(man_store_scarf, d[6], "ManScarfEquip");
+			Own(man_store_racket, dress[10], "ManRacketEquip");
+			Own(man_store_clothes, dress[1] < 0 ? -1 : Store.AI_Man_clothes_to_Picture[dress[1]], "ManClothesEquip");
+			Own(man_store_cap, dress[5], "ManCapEquip");
+			Own(man_store_scarf, dress[6], "ManScarfEquip");
 		}
 		else
 		{
-			d = playerGirlCurrentDress;
-			Own(girl_store_racket, d[6], "GirlRacketEquip");
-			Own(girl_store_clothes, d[1] < 0 ? -1 : Store.AI_Girl_clothes_to_picture[d[1]], "GirlClothesEquip");
-			Own(girl_store_cap, d[3], "GirlCapEquip");
-			Own(girl_store_scarf, d[4], "GirlScarfEquip");
+			dress = playerGirlCurrentDress;
+			Own(girl_store_racket, dress[6], "GirlRacketEquip");
+			Own(girl_store_clothes, dress[1] < 0 ? -1 : Store.AI_Girl_clothes_to_picture[dress[1]], "GirlClothesEquip");
+			Own(girl_store_cap, dress[3], "GirlCapEquip");
+			Own(girl_store_scarf, dress[4], "GirlScarfEquip");
 		}
 	}
 
@@ -318,21 +318,21 @@ public static class GameData
 
 	public static void ResetWorldTourStatistInfo(int mode)
 	{
-		int[] s = LoadInts("WorldTourStatistInfo" + mode, new int[14]);
-		GameInning.firstServeSum_player = s[0];
-		GameInning.firstServeSuccess_player = s[1];
-		GameInning.firstServeSum_AI = s[2];
-		GameInning.firstServeSuccess_AI = s[3];
-		GameInning.aces_player = s[4];
-		GameInning.aces_AI = s[5];
-		GameInning.winners_player = s[6];
-		GameInning.winners_AI = s[7];
-		GameInning.BreakPointsSum_player = s[8];
-		GameInning.BreakPointsSuccess_player = s[9];
-		GameInning.BreakPointsSum_AI = s[10];
-		GameInning.BreakPointsSuccess_AI = s[11];
-		GameInning.TotalPointWon_player = s[12];
-		GameInning.TotalPointWon_AI = s[13];
+		int[] statistics = LoadInts("WorldTourStatistInfo" + mode, new int[14]);
+		GameInning.firstServeSum_player = statistics[0];
+		GameInning.firstServeSuccess_player = statistics[1];
+		GameInning.firstServeSum_AI = statistics[2];
+		GameInning.firstServeSuccess_AI = statistics[3];
+		GameInning.aces_player = statistics[4];
+		GameInning.aces_AI = statistics[5];
+		GameInning.winners_player = statistics[6];
+		GameInning.winners_AI = statistics[7];
+		GameInning.BreakPointsSum_player = statistics[8];
+		GameInning.BreakPointsSuccess_player = statistics[9];
+		GameInning.BreakPointsSum_AI = statistics[10];
+		GameInning.BreakPointsSuccess_AI = statistics[11];
+		GameInning.TotalPointWon_player = statistics[12];
+		GameInning.TotalPointWon_AI = statistics[13];
 		GameInning.serveFastest_player = PlayerPrefs.GetFloat("WorldTourStatistInfoServeFastestPlayer" + mode, 0f);
 		GameInning.serveFastest_AI = PlayerPrefs.GetFloat("WorldTourStatistInfoServeFastestAI" + mode, 0f);
 	}
@@ -430,8 +430,8 @@ public static class GameData
 
 	static int[] LoadInts(string key, int[] def)
 	{
-		string[] s = PlayerPrefs.GetString(key, "").Split(',');
-		return s.Length == def.Length ? System.Array.ConvertAll(s, int.Parse) : def;
+		string[] parts = PlayerPrefs.GetString(key, "").Split(',');
+		return parts.Length == def.Length ? System.Array.ConvertAll(parts, int.Parse) : def;
 	}
 
 	static void SaveInts(string key, int[] v)

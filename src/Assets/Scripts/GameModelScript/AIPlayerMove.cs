@@ -634,8 +634,8 @@ public class AIPlayerMove : MonoBehaviour {
 	*/
 	public static void LetPlayerReachTennisWhenServe()
 	{
-		Vector3 diff = GameLogic.AIplayer.transform.position;
-		diff.y = 2.8f;//手离地面的高度
+		Vector3 handPosition = GameLogic.AIplayer.transform.position;
+		handPosition.y = 2.8f;//手离地面的高度
 		//到达接球的确定位置
 		Vector3 touchPlace = PhysicsCalculate.GetThePositionWithTimeAndVelocity (GameControl.Tennis.velocity, GameControl.Tennis.position, PlayerAnimationControl.jumpTime);
 		if (TennisSpace.game_hit_fail_high.serveLowestHigh < touchPlace.y)//向上
@@ -643,7 +643,7 @@ public class AIPlayerMove : MonoBehaviour {
 			jumpTime = PlayerAnimationControl.jumpTime; //跳跃时间
 			loadTime = PlayerAnimationControl.loadTime; //返回时间
 			//计算出跳跃的方向
-			Vector3 distance = touchPlace - diff; //从当前位置至接球点的位置
+			Vector3 distance = touchPlace - handPosition; //从当前位置至接球点的位置
 			jumpVelocity = distance / jumpTime; //跳跃方向
 			distance = -distance;
 			loadVelocity = distance / loadTime;//返回方向
