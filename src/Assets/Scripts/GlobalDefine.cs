@@ -59,7 +59,7 @@ public class GlobalDefine  {
 			return DEAULT_SCREEN_DPI;
 	}
 
-	public static Vector3 SetWorldToScreenPoint(Camera cam,Vector3 screenPoint){
+	public static Vector3 SetScreenToWorldPoint(Camera cam,Vector3 screenPoint){
 		return cam.ScreenToWorldPoint(screenPoint);
 	
 	}
