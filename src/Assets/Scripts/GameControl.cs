@@ -183,8 +183,6 @@ public static Vector3 bounceForce = new Vector3(0,-180,0);
 		int clearNumber = -1;
         isBoyPlaying = GameData.readIsBoyPlaying();
 		if(isBoyPlaying) {
-			string suffixion = Store.man_player;
-			
 			//新建对象
 			objectPlayer = Instantiate(Resources.Load(Store.man_player)) as GameObject;
 			objectAIplayer = Instantiate(Resources.Load(Store.AI_man_player)) as GameObject;
