@@ -782,9 +782,9 @@ public class PlayerMove : MonoBehaviour {
 
 				if(currentPosition.z <= TennisSpace.middleMiddle.z)
 				{
-					Vector3 lp = TennisHitForce.GetLandPositionWithVelocity(currentVelocity,currentPosition,true);
+					Vector3 landPosition = TennisHitForce.GetLandPositionWithVelocity(currentVelocity,currentPosition,true);
 
-					waitTimeConst = ((lp.z-currentPosition.z)/currentVelocity.z);
+					waitTimeConst = ((landPosition.z-currentPosition.z)/currentVelocity.z);
 					float sub;
 					float subx;
 					
@@ -812,7 +812,7 @@ public class PlayerMove : MonoBehaviour {
 					currentVelocity.x *= (1-subx);
 					
 					waitTimeConst += ((realSituateZ
-					                  - lp.z)
+					                  - landPosition.z)
 					                    /currentVelocity.z);
 				}
 				else
