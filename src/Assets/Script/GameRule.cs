@@ -1631,12 +1631,12 @@ public class GameRule
         playerAfterMatchRanking = GameData.scoresRanking[GameData.readChooseWhichPlayer()];
     }
 
-    public static int[] sortArray(int[] a, int num)
+    public static int[] sortArray(int[] a, int count)
     {
 
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < count; ++i)
         {
-            for (int j = 0; j < num - 1 - i; ++j)
+            for (int j = 0; j < count - 1 - i; ++j)
             {
                 if (a[j] > a[j + 1])
                 {
@@ -1649,16 +1649,16 @@ public class GameRule
         return a ;
     }
 
-    public static string GetCoinString(long num)
+    public static string GetCoinString(long coins)
     {
-        if (num < 0)
+        if (coins < 0)
             return string.Empty;
-        if (num < 1000)
-            return num.ToString();
+        if (coins < 1000)
+            return coins.ToString();
 
         string str = string.Empty;
-        int right = (int)num % 1000;
-        num /= 1000;
+        int right = (int)coins % 1000;
+        coins /= 1000;
         if (right < 10)
         {
             str = "00" + right.ToString();
@@ -1671,12 +1671,12 @@ public class GameRule
         {
             str = right.ToString();
         }
-        while (num > 0)
+        while (coins > 0)
         {
 
-            right = (int)num % 1000;
-            num /= 1000;
-            if (num == 0)
+            right = (int)coins % 1000;
+            coins /= 1000;
+            if (coins == 0)
             {
                 str = right.ToString() + "," + str;
             }
