@@ -34,8 +34,8 @@ public class UI_TourInfo : MonoBehaviour
     {
         Store.SetPlayerDifficulty();
 		
-        int playerIndex = GameData.readWorldTourMode();
-        int lastGameState = GameData.readWorldTourSaveState(playerIndex);
+        int tourMode = GameData.readWorldTourMode();
+        int lastGameState = GameData.readWorldTourSaveState(tourMode);
         if (lastGameState == 1) //上一次退出游戏时，有未进行完的比赛
         {
             Hide();
@@ -242,8 +242,8 @@ public class UI_TourInfo : MonoBehaviour
     public void GetAIToMatch()
     {
         //玩家player
-        int playerRank = GameData.readChooseWhichPlayer();
-        GameRule.playerAfterMatchRanking = GameData.scoresRanking[playerRank];//人物上次比赛名次，默认为以前名字
+        int playerId = GameData.readChooseWhichPlayer();
+        GameRule.playerAfterMatchRanking = GameData.scoresRanking[playerId];//人物上次比赛名次，默认为以前名字
         UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;//根据当前时间产生随机数
         switch (GameRule.currentGameMode)//模式
         {
@@ -252,34 +252,34 @@ public class UI_TourInfo : MonoBehaviour
                 {
                     case 1://第一轮生成对手
                         {
-                            int[] a = new int[32] {
+                            int[] groundArray = new int[32] {
                             0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14,
                             15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27,
                             28, 29, 30, 31
                           };
                             int[] b = new int[14];
                             //默认为玩家在world ranking中的名次为玩家与第一个对手的名次
-                            playerVsAI[0, 0] = playerRank;
-                            int num = UnityEngine.Random.Range(22, 31);
+                            playerVsAI[0, 0] = playerId;
+                            int position = UnityEngine.Random.Range(22, 31);
                             //第一个对手需要在world ranking 22到31名中寻找
-                            while (GameData.worldRanking[num] == playerVsAI[0, 0])
+                            while (GameData.worldRanking[position] == playerVsAI[0, 0])
                             {
-                                num = UnityEngine.Random.Range(22, 31);
+                                position = UnityEngine.Random.Range(22, 31);
                             }
-                            playerVsAI[0, 1] = GameData.worldRanking[num];
+                            playerVsAI[0, 1] = GameData.worldRanking[position];
                             //设置当前玩家与第一个对手进入比赛后将从数组中移除
-                            a[playerVsAI[0, 0]] = a[31];
-                            a[Array.IndexOf(a, playerVsAI[0, 1])] = a[30];
+                            groundArray[playerVsAI[0, 0]] = groundArray[31];
+                            groundArray[Array.IndexOf(groundArray, playerVsAI[0, 1])] = groundArray[30];
                             UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;
                             //生成其余对手
                             for (int i = 0; i < 7; i++)
                             {
-                                int num1 = UnityEngine.Random.Range(0, 29 - 2 * i);
-                                playerVsAI[i + 1, 0] = a[num1];
-                                a[num1] = a[29 - 2 * i];
-                                num1 = UnityEngine.Random.Range(0, 28 - 2 * i);
-                                playerVsAI[i + 1, 1] = a[num1];
-                                a[num1] = a[28 - 2 * i];
+                                int randomValue = UnityEngine.Random.Range(0, 29 - 2 * i);
+                                playerVsAI[i + 1, 0] = groundArray[randomValue];
+                                groundArray[randomValue] = groundArray[29 - 2 * i];
+                                randomValue = UnityEngine.Random.Range(0, 28 - 2 * i);
+                                playerVsAI[i + 1, 1] = groundArray[randomValue];
+                                groundArray[randomValue] = groundArray[28 - 2 * i];
                                 //如果生成的两个人能力值差距大于等于2，并且前一个能力值比后一个能力值大，则交换
                                 if ((Mathf.Abs(AIPlayerInfo.capacityRank[playerVsAI[i + 1, 0]] - AIPlayerInfo.capacityRank[playerVsAI[i + 1, 1]]) >= 2) && (AIPlayerInfo.capacityRank[playerVsAI[i + 1, 0]] > AIPlayerInfo.capacityRank[playerVsAI[i + 1, 1]]))
                                 {
@@ -293,19 +293,19 @@ public class UI_TourInfo : MonoBehaviour
 
                     case 2://8进4的轮次生成对手
                         {
-                            int num6 = 1;
-                            for (; num6 < 8; num6++)
+                            int weakRow = 1;
+                            for (; weakRow < 8; weakRow++)
                             {
-                                if ((AIPlayerInfo.capacityRank[playerVsAI[num6, 0]] >= 5))
+                                if ((AIPlayerInfo.capacityRank[playerVsAI[weakRow, 0]] >= 5))
                                 {
                                     break;
                                 }
                             }
-                            if (num6 < 8)
+                            if (weakRow < 8)
                             {
-                                int num7 = playerVsAI[1, 0];
-                                playerVsAI[1, 0] = playerVsAI[num6, 0];
-                                playerVsAI[num6, 0] = num7;
+                                int temp = playerVsAI[1, 0];
+                                playerVsAI[1, 0] = playerVsAI[weakRow, 0];
+                                playerVsAI[weakRow, 0] = temp;
                             }
                             for (int x = 0; x < 4; x++)
                             {
@@ -313,9 +313,9 @@ public class UI_TourInfo : MonoBehaviour
                                 playerVsAI[x, 1] = playerVsAI[2 * x + 1, 0];
                                 if ((x != 0) && (Mathf.Abs(AIPlayerInfo.capacityRank[playerVsAI[x, 0]] - AIPlayerInfo.capacityRank[playerVsAI[x, 1]]) >= 2) && (AIPlayerInfo.capacityRank[playerVsAI[x, 0]] > AIPlayerInfo.capacityRank[playerVsAI[x, 1]]))
                                 {
-                                    int num9 = playerVsAI[x, 0];
+                                    int temp = playerVsAI[x, 0];
                                     playerVsAI[x, 0] = playerVsAI[x, 1];
-                                    playerVsAI[x, 1] = num9;
+                                    playerVsAI[x, 1] = temp;
                                 }
                             }
                         }
@@ -325,32 +325,32 @@ public class UI_TourInfo : MonoBehaviour
                         //半决赛，玩家默认胜利，生成随机数来生成对手
                         {
                             int index = UnityEngine.Random.Range(2, 5);
-                            int num2 = playerVsAI[1, 0];
-                            int num3 = playerVsAI[2, 0];
-                            int num4 = playerVsAI[3, 0];
+                            int semiFinalist1 = playerVsAI[1, 0];
+                            int semiFinalist2 = playerVsAI[2, 0];
+                            int semiFinalist3 = playerVsAI[3, 0];
                             if (index == 2)
                             {
-                                playerVsAI[0, 1] = num2;
-                                playerVsAI[1, 0] = num3;
-                                playerVsAI[1, 1] = num4;
+                                playerVsAI[0, 1] = semiFinalist1;
+                                playerVsAI[1, 0] = semiFinalist2;
+                                playerVsAI[1, 1] = semiFinalist3;
                             }
                             else if (index == 3)
                             {
-                                playerVsAI[0, 1] = num3;
-                                playerVsAI[1, 0] = num2;
-                                playerVsAI[1, 1] = num4;
+                                playerVsAI[0, 1] = semiFinalist2;
+                                playerVsAI[1, 0] = semiFinalist1;
+                                playerVsAI[1, 1] = semiFinalist3;
                             }
                             else
                             {
-                                playerVsAI[0, 1] = num4;
-                                playerVsAI[1, 0] = num2;
-                                playerVsAI[1, 1] = num3;
+                                playerVsAI[0, 1] = semiFinalist3;
+                                playerVsAI[1, 0] = semiFinalist1;
+                                playerVsAI[1, 1] = semiFinalist2;
                             }
                             if (AIPlayerInfo.capacityRank[playerVsAI[1, 0]] > AIPlayerInfo.capacityRank[playerVsAI[1, 1]])
                             {
-                                int num5 = playerVsAI[1, 0];
+                                int temp = playerVsAI[1, 0];
                                 playerVsAI[1, 0] = playerVsAI[1, 1];
-                                playerVsAI[1, 1] = num5;
+                                playerVsAI[1, 1] = temp;
                             }
                         }
                         break;
@@ -370,7 +370,7 @@ public class UI_TourInfo : MonoBehaviour
                                 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27,
                                 28, 29, 30, 31
                             };
-                            playerVsAI[0, 0] = playerRank;
+                            playerVsAI[0, 0] = playerId;
                             int position = UnityEngine.Random.Range(22, 31);
                             while (GameData.worldRanking[position] == playerVsAI[0, 0])//与World Ranking相符
                             {
@@ -399,19 +399,19 @@ public class UI_TourInfo : MonoBehaviour
 
                     case 1://16进8
                         {
-                            int num6 = 1;
-                            for (; num6 < 16; num6++)
+                            int weakRow = 1;
+                            for (; weakRow < 16; weakRow++)
                             {
-                                if ((AIPlayerInfo.capacityRank[playerVsAI[num6, 0]] >= 10))
+                                if ((AIPlayerInfo.capacityRank[playerVsAI[weakRow, 0]] >= 10))
                                 {
                                     break;
                                 }
                             }
-                            if (num6 < 16)
+                            if (weakRow < 16)
                             {
-                                int num7 = playerVsAI[1, 0];
-                                playerVsAI[1, 0] = playerVsAI[num6, 0];
-                                playerVsAI[num6, 0] = num7;
+                                int temp = playerVsAI[1, 0];
+                                playerVsAI[1, 0] = playerVsAI[weakRow, 0];
+                                playerVsAI[weakRow, 0] = temp;
                             }
                             for (int x = 0; x <= 7; x++)
                             {
@@ -419,9 +419,9 @@ public class UI_TourInfo : MonoBehaviour
                                 playerVsAI[x, 1] = playerVsAI[2 * x + 1, 0];
                                 if ((x != 0) && (Mathf.Abs(AIPlayerInfo.capacityRank[playerVsAI[x, 0]] - AIPlayerInfo.capacityRank[playerVsAI[x, 1]]) >= 2) && (AIPlayerInfo.capacityRank[playerVsAI[x, 0]] > AIPlayerInfo.capacityRank[playerVsAI[x, 1]]))
                                 {
-                                    int num9 = playerVsAI[x, 0];
+                                    int temp = playerVsAI[x, 0];
                                     playerVsAI[x, 0] = playerVsAI[x, 1];
-                                    playerVsAI[x, 1] = num9;
+                                    playerVsAI[x, 1] = temp;
                                 }
                             }
                         }
@@ -429,19 +429,19 @@ public class UI_TourInfo : MonoBehaviour
 
                     case 2://8进4
                         {
-                            int num6 = 1;
-                            for (; num6 < 8; num6++)
+                            int weakRow = 1;
+                            for (; weakRow < 8; weakRow++)
                             {
-                                if ((AIPlayerInfo.capacityRank[playerVsAI[num6, 0]] >= 5))
+                                if ((AIPlayerInfo.capacityRank[playerVsAI[weakRow, 0]] >= 5))
                                 {
                                     break;
                                 }
                             }
-                            if (num6 < 8)
+                            if (weakRow < 8)
                             {
-                                int num7 = playerVsAI[1, 0];
-                                playerVsAI[1, 0] = playerVsAI[num6, 0];
-                                playerVsAI[num6, 0] = num7;
+                                int temp = playerVsAI[1, 0];
+                                playerVsAI[1, 0] = playerVsAI[weakRow, 0];
+                                playerVsAI[weakRow, 0] = temp;
                             }
                             for (int x = 0; x < 4; x++)
                             {
@@ -449,9 +449,9 @@ public class UI_TourInfo : MonoBehaviour
                                 playerVsAI[x, 1] = playerVsAI[2 * x + 1, 0];
                                 if ((x != 0) && (Mathf.Abs(AIPlayerInfo.capacityRank[playerVsAI[x, 0]] - AIPlayerInfo.capacityRank[playerVsAI[x, 1]]) >= 2) && (AIPlayerInfo.capacityRank[playerVsAI[x, 0]] > AIPlayerInfo.capacityRank[playerVsAI[x, 1]]))
                                 {
-                                    int num9 = playerVsAI[x, 0];
+                                    int temp = playerVsAI[x, 0];
                                     playerVsAI[x, 0] = playerVsAI[x, 1];
-                                    playerVsAI[x, 1] = num9;
+                                    playerVsAI[x, 1] = temp;
                                 }
                             }
                         }
@@ -460,32 +460,32 @@ public class UI_TourInfo : MonoBehaviour
                     case 3://半决赛与1000比赛环境下代码一样
                         {
                             int index = UnityEngine.Random.Range(2, 5);
-                            int num2 = playerVsAI[1, 0];
-                            int num3 = playerVsAI[2, 0];
-                            int num4 = playerVsAI[3, 0];
+                            int semiFinalist1 = playerVsAI[1, 0];
+                            int semiFinalist2 = playerVsAI[2, 0];
+                            int semiFinalist3 = playerVsAI[3, 0];
                             if (index == 2)
                             {
-                                playerVsAI[0, 1] = num2;
-                                playerVsAI[1, 0] = num3;
-                                playerVsAI[1, 1] = num4;
+                                playerVsAI[0, 1] = semiFinalist1;
+                                playerVsAI[1, 0] = semiFinalist2;
+                                playerVsAI[1, 1] = semiFinalist3;
                             }
                             else if (index == 3)
                             {
-                                playerVsAI[0, 1] = num3;
-                                playerVsAI[1, 0] = num2;
-                                playerVsAI[1, 1] = num4;
+                                playerVsAI[0, 1] = semiFinalist2;
+                                playerVsAI[1, 0] = semiFinalist1;
+                                playerVsAI[1, 1] = semiFinalist3;
                             }
                             else
                             {
-                                playerVsAI[0, 1] = num4;
-                                playerVsAI[1, 0] = num2;
-                                playerVsAI[1, 1] = num3;
+                                playerVsAI[0, 1] = semiFinalist3;
+                                playerVsAI[1, 0] = semiFinalist1;
+                                playerVsAI[1, 1] = semiFinalist2;
                             }
                             if (AIPlayerInfo.capacityRank[playerVsAI[1, 0]] > AIPlayerInfo.capacityRank[playerVsAI[1, 1]])
                             {
-                                int num5 = playerVsAI[1, 0];
+                                int temp = playerVsAI[1, 0];
                                 playerVsAI[1, 0] = playerVsAI[1, 1];
-                                playerVsAI[1, 1] = num5;
+                                playerVsAI[1, 1] = temp;
                             }
                         }
                         break;
@@ -496,88 +496,88 @@ public class UI_TourInfo : MonoBehaviour
                 }
                 break;
         }
-        int choosePlayerIndex = GameData.readWorldTourMode();//当前巡回赛模式
-        int matchNumber = GameData.readWorldTourSaveAINumber(choosePlayerIndex);
-        int currentState = GameData.readWorldTourSaveState(choosePlayerIndex);
+        int tourMode = GameData.readWorldTourMode();//当前巡回赛模式
+        int matchNumber = GameData.readWorldTourSaveAINumber(tourMode);
+        int currentState = GameData.readWorldTourSaveState(tourMode);
 
 
 		
         switch (currentState + 1)//状态为-1时会在灰色状态
         {
             case 1://中途退出时状态的保存
-                GameData.readWorldTourSaveAIPlayers(choosePlayerIndex);
+                GameData.readWorldTourSaveAIPlayers(tourMode);
                 //读取保存的对手数组，存到二维数组里
                 for (int i = 0; i < 16; i++)
                 {
-                    playerVsAI[i, 0] = GameData.worldTourSaveAIPLayers[choosePlayerIndex, i];
-                    playerVsAI[i, 1] = GameData.worldTourSaveAIPLayers[choosePlayerIndex, i + 16];
+                    playerVsAI[i, 0] = GameData.worldTourSaveAIPLayers[tourMode, i];
+                    playerVsAI[i, 1] = GameData.worldTourSaveAIPLayers[tourMode, i + 16];
                 }
-                if (playerVsAI[0, 0] != playerRank)
+                if (playerVsAI[0, 0] != playerId)
                 {
                     int row = 0, column = 0;
                     for (int i = 0; i < 16; i++)
                     {
-                        if (playerVsAI[i, 0] == playerRank)
+                        if (playerVsAI[i, 0] == playerId)
                         {
                             row = i;
                             column = 0;
                         }
-                        if (playerVsAI[i, 1] == playerRank)
+                        if (playerVsAI[i, 1] == playerId)
                         {
                             row = i;
                             column = 1;
                         }
                     }
                     int temp = playerVsAI[0, 0];
-                    playerVsAI[0, 0] = playerRank;
+                    playerVsAI[0, 0] = playerId;
                     playerVsAI[row, column] = temp;
                 }
-                if (GameRule.WorldTourMode[choosePlayerIndex])
+                if (GameRule.WorldTourMode[tourMode])
                 {
-                    GameRule.WT1000CurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(choosePlayerIndex);//查看1000比赛是第几轮
+                    GameRule.WT1000CurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tourMode);//查看1000比赛是第几轮
                 }
                 else
                 {
-                    GameRule.GSCurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(choosePlayerIndex);//查看Grand slim环境下是第几轮
+                    GameRule.GSCurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tourMode);//查看Grand slim环境下是第几轮
                 }
                 break;
 
             case 2://lastGameState == 1  上次的比赛已经结束但还没有退出时
-                GameData.readWorldTourSaveAIPlayers(choosePlayerIndex);
+                GameData.readWorldTourSaveAIPlayers(tourMode);
                 for (int i = 0; i < 16; i++)
                 {
-                    playerVsAI[i, 0] = GameData.worldTourSaveAIPLayers[choosePlayerIndex, i];
-                    playerVsAI[i, 1] = GameData.worldTourSaveAIPLayers[choosePlayerIndex, i + 16];
+                    playerVsAI[i, 0] = GameData.worldTourSaveAIPLayers[tourMode, i];
+                    playerVsAI[i, 1] = GameData.worldTourSaveAIPLayers[tourMode, i + 16];
                 }
-                if (playerVsAI[0, 0] != playerRank)
+                if (playerVsAI[0, 0] != playerId)
                 {
                     int row = 0, column = 0;
                     for (int i = 0; i < 16; i++)
                     {
-                        if (playerVsAI[i, 0] == playerRank)
+                        if (playerVsAI[i, 0] == playerId)
                         {
                             row = i;
                             column = 0;
                         }
-                        if (playerVsAI[i, 1] == playerRank)
+                        if (playerVsAI[i, 1] == playerId)
                         {
                             row = i;
                             column = 1;
                         }
                     }
                     int temp = playerVsAI[0, 0];
-                    playerVsAI[0, 0] = playerRank;
+                    playerVsAI[0, 0] = playerId;
                     playerVsAI[row, column] = temp;
                 }
-                if (GameRule.WorldTourMode[choosePlayerIndex])
+                if (GameRule.WorldTourMode[tourMode])
                 {
-                    GameRule.WT1000CurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(choosePlayerIndex);//1000比赛
+                    GameRule.WT1000CurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tourMode);//1000比赛
                 }
                 else
                 {
-                    GameRule.GSCurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(choosePlayerIndex);//grand slim 比赛模式
+                    GameRule.GSCurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tourMode);//grand slim 比赛模式
                 }
-                GameData.resetWorldTourSaveGameOption(choosePlayerIndex);
+                GameData.resetWorldTourSaveGameOption(tourMode);
                 break;
         }
     }
