@@ -257,7 +257,6 @@ public class UI_TourInfo : MonoBehaviour
                             15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27,
                             28, 29, 30, 31
                           };
-                            int[] b = new int[14];
                             //默认为玩家在world ranking中的名次为玩家与第一个对手的名次
                             playerVsAI[0, 0] = playerId;
                             int position = UnityEngine.Random.Range(22, 31);
@@ -497,7 +496,6 @@ public class UI_TourInfo : MonoBehaviour
                 break;
         }
         int tourMode = GameData.readWorldTourMode();//当前巡回赛模式
-        int matchNumber = GameData.readWorldTourSaveAINumber(tourMode);
         int currentState = GameData.readWorldTourSaveState(tourMode);
 
 
