@@ -91,10 +91,10 @@ public class UI_Playing_Controller : MonoBehaviour {
             {
                 if (GameInning.AIPlayerWinSmallInningNum == 4 && GameInning.PlayerWinSmallInningNum == 4)
                 {
-                    int num = Random.Range(0, 16);
+                    int swapRow = Random.Range(0, 16);
                     int tem = UI_TourInfo.playerVsAI[0, 1];
-                    UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[num, 1];
-                    UI_TourInfo.playerVsAI[num, 1] = tem;
+                    UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[swapRow, 1];
+                    UI_TourInfo.playerVsAI[swapRow, 1] = tem;
                     GameData.saveCurrentAIDressNumber(UI_TourInfo.playerVsAI[0, 1]);
                 }
             }
@@ -102,10 +102,10 @@ public class UI_Playing_Controller : MonoBehaviour {
             {
                 if (GameInning.AIPlayerWinSmallInningNum == 0 && GameInning.PlayerWinSmallInningNum == 0)
                 {
-                    int num = Random.Range(0, 16);
+                    int swapRow = Random.Range(0, 16);
                     int tem = UI_TourInfo.playerVsAI[0, 1];
-                    UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[num, 1];
-                    UI_TourInfo.playerVsAI[num, 1] = tem;
+                    UI_TourInfo.playerVsAI[0, 1] = UI_TourInfo.playerVsAI[swapRow, 1];
+                    UI_TourInfo.playerVsAI[swapRow, 1] = tem;
                     GameData.saveCurrentAIDressNumber(UI_TourInfo.playerVsAI[0, 1]);
                 }
             }

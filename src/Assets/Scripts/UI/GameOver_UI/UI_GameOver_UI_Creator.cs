@@ -11,10 +11,10 @@ public class UI_GameOver_UI_Creator : MonoBehaviour
         creator.willDestroy = false;
         if (MonoInstance<GameOver_UI>.instance == null)
         {
-            GameObject abc = creator.createUI(transform, "ui/GameOver_UI_NEW");
+            GameObject gameOverUI = creator.createUI(transform, "ui/GameOver_UI_NEW");
 
-            abc.transform.localPosition = Vector3.zero;
-            abc.transform.localScale = Vector3.one;
+            gameOverUI.transform.localPosition = Vector3.zero;
+            gameOverUI.transform.localScale = Vector3.one;
         }
         MonoInstance<GameOver_UI>.instance.Show( uiPlayCtrl );        
     }
