@@ -37,9 +37,9 @@ public class GameOver_UI : MonoInstance<GameOver_UI>
 	public GameObject theSamePart;
 
     //显示GameOverUIspr
-    public void Show(UI_Playing_Controller uiPlayingCtrl1)
+    public void Show(UI_Playing_Controller ctrl)
     {
-        uiPlayingCtrl = uiPlayingCtrl1;
+        uiPlayingCtrl = ctrl;
         this.gameObject.SetActiveRecursively(false);
         this.gameObject.active = true;
         Time.timeScale = 0.0f;

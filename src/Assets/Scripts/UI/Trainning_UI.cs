@@ -349,10 +349,10 @@ public class Trainning_UI : MonoInstance<Trainning_UI>  {
 		objectBackground.gameObject.active = true;
 	}
 	
-	public void Show(UI_Playing_Controller uiPlayCtrl1,UI_Tranning_Creator uiTranning1)
+	public void Show(UI_Playing_Controller ctrl,UI_Tranning_Creator creator)
 	{
-		uiPlayCtrl = uiPlayCtrl1;
-		uiTranning = uiTranning1;
+		uiPlayCtrl = ctrl;
+		uiTranning = creator;
 		gameObject.SetActiveRecursively(false);
 		gameObject.active = true;
 		objectBackground.gameObject.active = true;
