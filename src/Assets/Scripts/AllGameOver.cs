@@ -25,7 +25,7 @@ public class AllGameOver : MonoBehaviour {
 		UI_Playing_Controller.instance.uiPlaying.Hide();
 		gameObject.SetActiveRecursively(true);
 
-		int rank = 0;
+		int coins = 0;
 
 		switch (GameRule.currentGameMode) {
 			case GameRule.GameMode.WT_1000:
@@ -33,27 +33,27 @@ public class AllGameOver : MonoBehaviour {
 				winArr[1].SetActive(!(GameRule.WT1000CurrentMatch == 5));
 				switch (GameRule.WT1000CurrentMatch) {
 				case 1:
-					rank = GameRule.coinWTSixteenPlace;
+					coins = GameRule.coinWTSixteenPlace;
 					textYouAre.text = "You are in first round!";
 					textPointsEarned.text = "+" + 90.ToString();
 					break;
 				case 2:
-					rank = GameRule.coinWTEightPlace;
+					coins = GameRule.coinWTEightPlace;
 					textYouAre.text = "You are the quarter final!";
 					textPointsEarned.text = "+" + 180.ToString();
 					break;
 				case 3:
-					rank = GameRule.coinWTFourPlace;
+					coins = GameRule.coinWTFourPlace;
 					textYouAre.text = "You are the semi-final!";
 					textPointsEarned.text = "+" + 360.ToString();
 					break;
 				case 4:
-					rank = GameRule.coinWTSecondPlace;
+					coins = GameRule.coinWTSecondPlace;
 					textYouAre.text = "You are the runner-up!";
 					textPointsEarned.text = "+" + 600.ToString();
 					break;
 				case 5:
-					rank = GameRule.coinWTChampionPlace;
+					coins = GameRule.coinWTChampionPlace;
 					textYouAre.text = "You are the champion!";
 					textPointsEarned.text = "+" + 1000.ToString();
 					break;
@@ -65,33 +65,33 @@ public class AllGameOver : MonoBehaviour {
 				winArr[1].SetActive(!(GameRule.GSCurrentMatch == 5));
 				switch (GameRule.GSCurrentMatch) {
 				case 0:
-					rank = GameRule.coinGSThirtyTwoPlace;
+					coins = GameRule.coinGSThirtyTwoPlace;
 					textYouAre.text = "You are in first round!";
 					textPointsEarned.text = "+" + 75.ToString();
 					break;
 				case 1:
-					rank = GameRule.coinGSSixteenPlace;
+					coins = GameRule.coinGSSixteenPlace;
 					textYouAre.text = "You are in second round!";
 					textPointsEarned.text = "+" + 150.ToString();
 					break;
 				case 2:
-					rank = GameRule.coinGSEightPlace;
+					coins = GameRule.coinGSEightPlace;
 					textYouAre.text = "You are the quarter final!";
 					textPointsEarned.text = "+" + 300.ToString();
 					break;
 				case 3:
-					rank = GameRule.coinGSFourPlace;
+					coins = GameRule.coinGSFourPlace;
 					textYouAre.text = "You are the semi-final!";
 					textPointsEarned.text = "+" + 600.ToString();
 					textPrizeMoney.text = "+" + GameRule.coinGSFourPlace.ToString();
 					break;
 				case 4:
-					rank = GameRule.coinGSSecondPlace;
+					coins = GameRule.coinGSSecondPlace;
 					textYouAre.text = "You are the runner-up!";
 					textPointsEarned.text = "+" + 1200.ToString();
 					break;
 				case 5:
-					rank = GameRule.coinGSChampionPlace;
+					coins = GameRule.coinGSChampionPlace;
 					textYouAre.text = "You are the champion!";
 					textPointsEarned.text = "+" + 2000.ToString();
 					break;
@@ -99,14 +99,14 @@ public class AllGameOver : MonoBehaviour {
 				break;
 		}
 
-		if (rank % 1000 > 400) {
-			rank = (rank + 1000) / 1000 * 1000;
+		if (coins % 1000 > 400) {
+			coins = (coins + 1000) / 1000 * 1000;
 		} else {
-			rank = rank / 1000 * 1000; 
+			coins = coins / 1000 * 1000; 
 		}
 
 
-		textPrizeMoney.text = "+" + GameRule.GetCoinString(rank);
+		textPrizeMoney.text = "+" + GameRule.GetCoinString(coins);
 		textWorldRanking.text = "rank " +
 			GameRule.playerBeforeMatchRanking.ToString() + "+" + GameRule.playerAfterMatchRanking.ToString();
 
