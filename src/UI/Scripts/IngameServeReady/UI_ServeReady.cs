@@ -68,27 +68,27 @@ public class UI_ServeReady : MonoBehaviour {
 		
 		public void SaveCurrentMatchInfo()
 		{
-				int GSModel = GameData.readWorldTourMode();
+				int tourMode = GameData.readWorldTourMode();
 				
-				if(GameData.readWorldTourSaveState(GSModel) == -1)
+				if(GameData.readWorldTourSaveState(tourMode) == -1)
 				{
-						GameData.saveWorldTourSaveState(GSModel, 0);
+						GameData.saveWorldTourSaveState(tourMode, 0);
 				}
 				
-				if(GameRule.WorldTourMode[GSModel]){
-						GameData.saveWorldTourSaveCurrentMatchNumber(GSModel, GameRule.WT1000CurrentMatch);
+				if(GameRule.WorldTourMode[tourMode]){
+						GameData.saveWorldTourSaveCurrentMatchNumber(tourMode, GameRule.WT1000CurrentMatch);
 				}else{
-						GameData.saveWorldTourSaveCurrentMatchNumber(GSModel, GameRule.GSCurrentMatch);
+						GameData.saveWorldTourSaveCurrentMatchNumber(tourMode, GameRule.GSCurrentMatch);
 				}
 				
-				GameData.saveWorldTourSaveAINumber(GSModel, UI_TourInfo.playerVsAI[0, 1]);
+				GameData.saveWorldTourSaveAINumber(tourMode, UI_TourInfo.playerVsAI[0, 1]);
 				
 				for(int i=0; i<16; i++)
 				{
-						GameData.worldTourSaveAIPLayers[GSModel, i]  = UI_TourInfo.playerVsAI[i,0]; 
-						GameData.worldTourSaveAIPLayers[GSModel, i+16]  = UI_TourInfo.playerVsAI[i,1];
+						GameData.worldTourSaveAIPLayers[tourMode, i]  = UI_TourInfo.playerVsAI[i,0]; 
+						GameData.worldTourSaveAIPLayers[tourMode, i+16]  = UI_TourInfo.playerVsAI[i,1];
 				}
 				
-				GameData.saveWorldTourSaveAIPlayers(GSModel);
+				GameData.saveWorldTourSaveAIPlayers(tourMode);
 		}
 }
