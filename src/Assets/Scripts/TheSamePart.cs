@@ -60,7 +60,7 @@ public class TheSamePart : MonoBehaviour
 				guiSetsAI.text += "   " + GameInning.SetsStatistic_AI[i];
 				guiSetsPlayer.text += "   " + GameInning.SetsStatistic_player[i];
 			}
-			for (int i = curInning + 1; i < 5; i++)
+			for (int i = curInning + 1; i < GameInning.SETS_LARGEST_NUMBER; i++)
 			{
 				guiSetsAI.text += "   -";
 				guiSetsPlayer.text += "   -";

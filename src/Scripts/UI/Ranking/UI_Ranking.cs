@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class UI_Ranking : MonoBehaviour {
 		public UI_Set_Creator uiChooseSet;
 
-		public RankingItem[] rankingItemList = new RankingItem[32];
+		public RankingItem[] rankingItemList = new RankingItem[GlobalDefine.AI_NUMBER];
 
 		public enum runObject
 		{
@@ -31,7 +31,7 @@ public class UI_Ranking : MonoBehaviour {
 				int[] scoreRankingBefore = GameData.readScoresRankingBefore ();
 				int chooseWhichPlayer = GameData.readChooseWhichPlayer ();
 
-				for(int i=0; i<32; i++)
+				for(int i=0; i<GlobalDefine.AI_NUMBER; i++)
 				{
 						 rankingItemList[i].Ranking.text = (i+1).ToString();
 						 rankingItemList[i].scores.text = aiCurrentScores[ranking_Id[i]].ToString();
@@ -56,7 +56,7 @@ public class UI_Ranking : MonoBehaviour {
 						 }
 				}
 
-				for(int i=0; i<32; i++)
+				for(int i=0; i<GlobalDefine.AI_NUMBER; i++)
 				{
 						if( scoreRankingBefore[i] > runkingScore[i])
 						{
