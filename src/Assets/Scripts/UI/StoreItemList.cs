@@ -99,11 +99,11 @@ public class StoreItemList : MonoBehaviour
     { 
     }
 
-    public void DealWithButtonDown(int currentChooseWorldTourNumber)
+    public void DealWithButtonDown(int itemIndex)
     {
         // 先测试是否玩家有该物品
 
-        if (storeItemList[currentChooseWorldTourNumber].currentItemState == StoreItem.ItemState.EQUIP_NOT_EQUIP || storeItemList[currentChooseWorldTourNumber].currentItemState == StoreItem.ItemState.EQUIP_HAVE_EQUIP)
+        if (storeItemList[itemIndex].currentItemState == StoreItem.ItemState.EQUIP_NOT_EQUIP || storeItemList[itemIndex].currentItemState == StoreItem.ItemState.EQUIP_HAVE_EQUIP)
         {
             // 如果玩家有该物品，则穿上
             if (isBoyPlaying)
@@ -114,31 +114,31 @@ public class StoreItemList : MonoBehaviour
                 {
                     case ShowPart.RACKET:
 
-                        playerCurrentDress[10] = currentChooseWorldTourNumber;
-                        modelMan.dressRacket(currentChooseWorldTourNumber);
+                        playerCurrentDress[10] = itemIndex;
+                        modelMan.dressRacket(itemIndex);
                         break;
                     case ShowPart.CLOTHES:
 
-                        if (currentChooseWorldTourNumber <= 1)
+                        if (itemIndex <= 1)
                         {
-                            playerCurrentDress[1] = Store.AI_Man_Clothes[currentChooseWorldTourNumber, playerCurrentDress[0]];
+                            playerCurrentDress[1] = Store.AI_Man_Clothes[itemIndex, playerCurrentDress[0]];
                             playerCurrentDress[3] = -1;
                         }
                         else
                         {
-                            playerCurrentDress[1] = Store.AI_Man_Picture_to_clothes[currentChooseWorldTourNumber];
+                            playerCurrentDress[1] = Store.AI_Man_Picture_to_clothes[itemIndex];
                             playerCurrentDress[3] = 0;
                         }
 
-                        modelMan.dressClothes(currentChooseWorldTourNumber);
+                        modelMan.dressClothes(itemIndex);
                         break;
                     case ShowPart.CAP:
-                        playerCurrentDress[5] = currentChooseWorldTourNumber;
-                        modelMan.dressCap(currentChooseWorldTourNumber);
+                        playerCurrentDress[5] = itemIndex;
+                        modelMan.dressCap(itemIndex);
                         break;
                     case ShowPart.SCARF:
-                        playerCurrentDress[6] = currentChooseWorldTourNumber;
-                        modelMan.dressScarf(currentChooseWorldTourNumber);
+                        playerCurrentDress[6] = itemIndex;
+                        modelMan.dressScarf(itemIndex);
                         break;
                 }
 
@@ -151,20 +151,20 @@ public class StoreItemList : MonoBehaviour
                 switch (currentShowPart)
                 {
                     case ShowPart.RACKET:
-                        playerCurrentDress[6] = currentChooseWorldTourNumber;
-                        modelGirl.dressRacket(currentChooseWorldTourNumber);
+                        playerCurrentDress[6] = itemIndex;
+                        modelGirl.dressRacket(itemIndex);
                         break;
                     case ShowPart.CLOTHES:
-                        playerCurrentDress[1] = Store.AI_Girl_picture_to_clothes[currentChooseWorldTourNumber, playerCurrentDress[0]];
-                        modelGirl.dressClothes(currentChooseWorldTourNumber);
+                        playerCurrentDress[1] = Store.AI_Girl_picture_to_clothes[itemIndex, playerCurrentDress[0]];
+                        modelGirl.dressClothes(itemIndex);
                         break;
                     case ShowPart.CAP:
-                        playerCurrentDress[3] = currentChooseWorldTourNumber;
-                        modelGirl.dressCap(currentChooseWorldTourNumber);
+                        playerCurrentDress[3] = itemIndex;
+                        modelGirl.dressCap(itemIndex);
                         break;
                     case ShowPart.SCARF:
-                        playerCurrentDress[4] = currentChooseWorldTourNumber;
-                        modelGirl.dressScarf(currentChooseWorldTourNumber);
+                        playerCurrentDress[4] = itemIndex;
+                        modelGirl.dressScarf(itemIndex);
                         break;
                 }
 
@@ -172,7 +172,7 @@ public class StoreItemList : MonoBehaviour
             }
             for (int i = 0; i < setNumber; i++)
             {
-                if (i == currentChooseWorldTourNumber)
+                if (i == itemIndex)
                 {
                     storeItemList[i].SetStateShow(StoreItem.ItemState.NULL_HAVE_EQUIP);
                 }
@@ -197,27 +197,27 @@ public class StoreItemList : MonoBehaviour
             // 判断是否金币够
 
             int cost = 0;
-            bool isManClothes = GameData.readIsBoyPlaying();
+            bool isBoy = GameData.readIsBoyPlaying();
             switch (currentShowPart)
             {
                 case ShowPart.RACKET:
-                    cost = Store.racketCost[currentChooseWorldTourNumber];
+                    cost = Store.racketCost[itemIndex];
                     break;
                 case ShowPart.CLOTHES:
-                    if (isManClothes)
+                    if (isBoy)
                     {
-                        cost = Store.manClothesCost[currentChooseWorldTourNumber];
+                        cost = Store.manClothesCost[itemIndex];
                     }
                     else
                     {
-                        cost = Store.girlClothesCost[currentChooseWorldTourNumber];
+                        cost = Store.girlClothesCost[itemIndex];
                     }
                     break;
                 case ShowPart.CAP:
-                    cost = Store.capCost[currentChooseWorldTourNumber];
+                    cost = Store.capCost[itemIndex];
                     break;
                 case ShowPart.SCARF:
-                    cost = Store.scarfCost[currentChooseWorldTourNumber];
+                    cost = Store.scarfCost[itemIndex];
                     break;
             }
 
@@ -230,7 +230,7 @@ public class StoreItemList : MonoBehaviour
             }
             else
             {// 玩家钱够
-                this.forBuyGoodWindow.Show(this.currentShowPart, currentChooseWorldTourNumber, this.uiBuyCoin);
+                this.forBuyGoodWindow.Show(this.currentShowPart, itemIndex, this.uiBuyCoin);
             }
         }
     }
@@ -246,14 +246,14 @@ public class StoreItemList : MonoBehaviour
         DealWithButtonDown(index); 
     }
 
-    private void ShowChoosed(int chooseWorldTourNumber)
+    private void ShowChoosed(int itemIndex)
     {
         for (int i = 0; i < setNumber; i++)
         {
             storeItemList[i].SetNotChooseNextState();
         }
 
-        storeItemList[chooseWorldTourNumber].SetChoosedNextState();
+        storeItemList[itemIndex].SetChoosedNextState();
     }
 
 
@@ -359,8 +359,8 @@ public class StoreItemList : MonoBehaviour
         {
             storeItemList[i].imageAddForce.enabled = true;
             storeItemList[i].textAddForce.enabled = true;
-            int t = equip[i];
-            switch (t + 1)
+            int equipState = equip[i];
+            switch (equipState + 1)
             {
                 case 0://不能买
                     storeItemList[i].SetStateShow(StoreItem.ItemState.BUY_NOT_EQUIP);
@@ -872,11 +872,11 @@ public class StoreItemList : MonoBehaviour
     {
         this.uiBuyCoin = uiBuy;
         DestroySetItem();
-        bool isManClothes = GameData.readIsBoyPlaying();
+        bool isBoy = GameData.readIsBoyPlaying();
         switch (currentShow)
         {
             case ShowPart.RACKET:
-                if (isManClothes)
+                if (isBoy)
                 {
                     setNumber = manClothesNumber[0];
                 }
@@ -886,7 +886,7 @@ public class StoreItemList : MonoBehaviour
                 }
                 break;
             case ShowPart.CLOTHES:
-                if (isManClothes)
+                if (isBoy)
                 {
                     setNumber = manClothesNumber[1];
                 }
@@ -896,7 +896,7 @@ public class StoreItemList : MonoBehaviour
                 }
                 break;
             case ShowPart.CAP:
-                if (isManClothes)
+                if (isBoy)
                 {
                     setNumber = manClothesNumber[2];
                 }
@@ -906,7 +906,7 @@ public class StoreItemList : MonoBehaviour
                 }
                 break;
             case ShowPart.SCARF:
-                if (isManClothes)
+                if (isBoy)
                 {
                     setNumber = manClothesNumber[3];
                 }

@@ -18,11 +18,11 @@ public class UICreator
 	}
 	
 	public GameObject createUI(Transform transform, string UIPrefabName){
-		UnityEngine.Object obj =  Resources.Load(UIPrefabName);
-		if(obj == null){
+		UnityEngine.Object prefab =  Resources.Load(UIPrefabName);
+		if(prefab == null){
 			Debug.LogWarning("forget make a "+UIPrefabName+" prefab in Resources folder");
 		}
-		ojUI = UnityEngine.Object.Instantiate(obj) as GameObject;
+		ojUI = UnityEngine.Object.Instantiate(prefab) as GameObject;
 		if(null != ojUI){
 			ojUI.transform.parent = transform;
 			

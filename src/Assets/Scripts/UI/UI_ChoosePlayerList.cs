@@ -28,14 +28,14 @@ public class UI_ChoosePlayerList : MonoBehaviour
         ShowChoosed(choosePlayerNumber);
     }
 
-    private void ShowChoosed(int chooseWorldTourNumber)
+    private void ShowChoosed(int playerNumber)
     {
         for (int i = 0; i < setNumber; i++)
         {
             setItemList[i].Choosed(false);
         }
 
-        setItemList[chooseWorldTourNumber].Choosed(true);
+        setItemList[playerNumber].Choosed(true);
     }
     private void DestroySetItem()
     { 

@@ -101,25 +101,25 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
             if (GameRule.WorldTourMode[GameData.readWorldTourMode()])
             {
                 GameRule.SaveGameMode(GameRule.GameMode.WT_1000);
-                int sCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
-                GameRule.coinWTChampionPlace = sCoin / 3;
-                GameRule.coinWTSecondPlace = sCoin / 6;
-                GameRule.coinWTFourPlace = sCoin / 12;
-                GameRule.coinWTEightPlace = sCoin / 24;
-                GameRule.coinWTSixteenPlace = sCoin / 48;
+                int tourSumCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
+                GameRule.coinWTChampionPlace = tourSumCoin / 3;
+                GameRule.coinWTSecondPlace = tourSumCoin / 6;
+                GameRule.coinWTFourPlace = tourSumCoin / 12;
+                GameRule.coinWTEightPlace = tourSumCoin / 24;
+                GameRule.coinWTSixteenPlace = tourSumCoin / 48;
             }
         }
         else
         {
             GameRule.SaveGameMode(GameRule.GameMode.GRAND_SLIM);
-            int sCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
+            int tourSumCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
 
-            GameRule.coinGSChampionPlace = sCoin / 4;
-            GameRule.coinGSSecondPlace = sCoin / 8;
-            GameRule.coinGSFourPlace = sCoin / 16;
-            GameRule.coinGSEightPlace = (sCoin) / 32;
-            GameRule.coinGSSixteenPlace = (sCoin * 3) / 128;
-            GameRule.coinGSThirtyTwoPlace = (sCoin * 3) / 256;
+            GameRule.coinGSChampionPlace = tourSumCoin / 4;
+            GameRule.coinGSSecondPlace = tourSumCoin / 8;
+            GameRule.coinGSFourPlace = tourSumCoin / 16;
+            GameRule.coinGSEightPlace = (tourSumCoin) / 32;
+            GameRule.coinGSSixteenPlace = (tourSumCoin * 3) / 128;
+            GameRule.coinGSThirtyTwoPlace = (tourSumCoin * 3) / 256;
         }
         GameData.saveNumberOfCourt(GameRule.WorldTourGroud[GameData.readWorldTourMode()]);
 

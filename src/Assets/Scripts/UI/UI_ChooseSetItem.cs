@@ -53,9 +53,9 @@ public class UI_ChooseSetItem : MonoBehaviour
         }
     }
 
-    public void SetCup(Sprite sp)
+    public void SetCup(Sprite cupSprite)
     {
-        textureLeftTopCup.sprite = sp;
+        textureLeftTopCup.sprite = cupSprite;
         textureLeftTopCup.SetNativeSize();
     }
 }

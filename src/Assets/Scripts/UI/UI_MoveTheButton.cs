@@ -74,8 +74,8 @@ public class UI_MoveTheButton:MonoBehaviour
 					break;
 				case buttonState.TouchMove:
 					float deltaX = 2.0f *Input.GetTouch(0).deltaPosition.x/Screen.width;
-					float deltaY = Input.GetTouch(0).deltaPosition.magnitude;
-					var distance = deltaY / GlobalDefine.GetDPI();
+					float moveLength = Input.GetTouch(0).deltaPosition.magnitude;
+					var distance = moveLength / GlobalDefine.GetDPI();
 					if (distance > 0.001f*1)
 					{
 						if (guiTextureDes.transform.position.x + deltaX < minXvalue)
