@@ -48,19 +48,19 @@ public class UI_Store : MonoInstance<UI_Store> {
 		public void OnClick_Cloth(bool isOn)
 		{
 				SetActiveDis(1);
-				changeButtonColor(UI_Store.WhichButton.clothes);
+				showItemList(UI_Store.WhichButton.clothes);
 		}
 		
 		public void OnClick_Racket(bool isOn)
 		{
 				SetActiveDis(0);
-				changeButtonColor(UI_Store.WhichButton.racket);
+				showItemList(UI_Store.WhichButton.racket);
 		}
 		
 		public void OnClick_Scarf(bool isOn)
 		{
 				SetActiveDis(3);
-				changeButtonColor(UI_Store.WhichButton.scarf);
+				showItemList(UI_Store.WhichButton.scarf);
 		}
 		
 		public void OnClick_Cap(bool isOn)
@@ -68,7 +68,7 @@ public class UI_Store : MonoInstance<UI_Store> {
 				SetActiveDis(2);
 
 				if (isOn) {
-						changeButtonColor(UI_Store.WhichButton.cap);
+						showItemList(UI_Store.WhichButton.cap);
 				}
 		}
 		
@@ -92,7 +92,7 @@ public class UI_Store : MonoInstance<UI_Store> {
 				gameObject.SetActiveRecursively(true);
 				cameraModel.Show ();
 				SetActiveDis(0);
-				changeButtonColor (UI_Store.WhichButton.racket);
+				showItemList (UI_Store.WhichButton.racket);
 				storeItemList.Show(StoreItemList.ShowPart.RACKET ,uiBuy);
 				guiTextSumCoin.text = GameRule.GetCoinString(GameData.readPlayerSumCoin());
 				forBuyGoodWindow.gameObject.SetActiveRecursively(false);
@@ -111,7 +111,7 @@ public class UI_Store : MonoInstance<UI_Store> {
 				((UI_Store_Creator)  gameObject.transform.parent.gameObject.GetComponent("UI_Store_Creator")).HideNotReturn ();
 		}
 		
-		private void changeButtonColor(WhichButton whichButton) {
+		private void showItemList(WhichButton whichButton) {
 				switch (whichButton)
 				{
 				case WhichButton.clothes:
