@@ -9,7 +9,7 @@ public class FontSelect : MonoBehaviour
 	public const int FONT_LARGE = 3;
 	public const int FONT_VERY_LARGE = 4;
 	
-	public Font[] fonts = new Font[5];	
+	public Font[] fonts = new Font[MAX_FONTS_COUNT];	
 	
 	public GUIText txtShadow = null;
 	public Material[] shadowMats;

@@ -29,11 +29,11 @@ public class StoreItemList : MonoBehaviour
     public GridLayoutGroup Itemparent;
     private int[] manClothesNumber = new int[] { 7, 6, 7, 7 };
     private int[] girlClothesNumber = new int[] { 7, 5, 7, 7 };
-    public Texture[] racketTexture = new Texture[7];
-    public Texture[] capTexture = new Texture[7];
-    public Texture[] scarfTexture = new Texture[7];
-    public Texture[] manClothesTexture = new Texture[6];
-    public Texture[] girlClothesTexture = new Texture[5];
+    public Texture[] racketTexture = new Texture[GlobalDefine.RACKET_NUMBER];
+    public Texture[] capTexture = new Texture[GlobalDefine.CAP_NUMBER];
+    public Texture[] scarfTexture = new Texture[GlobalDefine.SCARF_NUMBER];
+    public Texture[] manClothesTexture = new Texture[GlobalDefine.MAN_CLOTHES_NUMBER];
+    public Texture[] girlClothesTexture = new Texture[GlobalDefine.GIRL_CLOTHES_NUMBER];
 
     public int setNumber = 0;
 
@@ -61,7 +61,7 @@ public class StoreItemList : MonoBehaviour
         MOVE_RIGHT = 1,
         NULL = 2
     }
-    private Vector3[] showPicturePos = new Vector3[3];
+    private Vector3[] showPicturePos = new Vector3[showNumber];
 
     private float runSlow = 0.8f;
     Vector3 runspeed = Vector3.zero;
@@ -87,7 +87,7 @@ public class StoreItemList : MonoBehaviour
         currentRunObject = runObject.NULL;
         touchPictureArea = false;
 
-        for (int i = 0; i < setNumber && i < 3; i++)
+        for (int i = 0; i < setNumber && i < showNumber; i++)
         {
             showPicturePos[i] = storeItemList[i].transform.position;
         }

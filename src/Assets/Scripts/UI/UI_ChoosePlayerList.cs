@@ -9,8 +9,8 @@ public class UI_ChoosePlayerList : MonoBehaviour
     [HideInInspector]
     public UI_ChoosePlayerItem[] setItemList = new UI_ChoosePlayerItem[setNumber];
 
-    public Texture[] manTexture = new Texture[32];
-    public Texture[] girlTexture = new Texture[32];
+    public Texture[] manTexture = new Texture[GlobalDefine.AI_NUMBER];
+    public Texture[] girlTexture = new Texture[GlobalDefine.AI_NUMBER];
     public static int[] AI_rand = new int[SETNUMBER];
 
     public static int choosePlayerNumber=-1;

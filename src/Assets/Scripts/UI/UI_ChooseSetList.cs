@@ -8,8 +8,8 @@ public class UI_ChooseSetList : MonoBehaviour
     public const int showNumber = 4;
     public const int setNumber = 14;
 
-    public UI_ChooseSetItem[] setItemList = new UI_ChooseSetItem[14];
-    public Texture[] ground = new Texture[14];
+    public UI_ChooseSetItem[] setItemList = new UI_ChooseSetItem[setNumber];
+    public Texture[] ground = new Texture[setNumber];
     public Sprite[] cup = new Sprite[2];
     public Sprite[] winCup = new Sprite[2];
     private float xSpace = 0.25f;
