@@ -45,9 +45,9 @@ public class FontSelect : MonoBehaviour
 		
 		if (isSetColer)
 		{			
-			Material m = new Material(guiText.font.material);
-			m.color = fontColor;			
-			guiText.material = m;		
+			Material coloredMaterial = new Material(guiText.font.material);
+			coloredMaterial.color = fontColor;			
+			guiText.material = coloredMaterial;		
 		}
 	}
 	
