@@ -687,7 +687,7 @@ public class TennisState  {
 	//状态改变
 	public static void SetCurrentState(state curState)
 	{
-		BELVIFEN_DebugLog.instance.Log("设置状态"+curState);
+		Debug.Log("设置状态"+curState);
 		lastCurrentState = currentState;
 		currentState = curState;
 		

@@ -208,7 +208,7 @@ public class GameLogic : MonoBehaviour
         float AIWaitTime = 0.7f;
 		switch (GameRule.serve_place) {
 		case GameRule.servePlace.SERVE_PLACE_1_RIGHT:
-			BELVIFEN_DebugLog.instance.Log ("进入AI_SERVE_PLACE_1_RIGHT");
+			Debug.Log ("进入AI_SERVE_PLACE_1_RIGHT");
 			player.transform.position = TennisSpace.PlayerServePosition1;
 			AIplayer.transform.position = TennisSpace.AIPlayerServePosition1;
 			AIplayer.transform.Rotate (0, AIPlayerMove.serveAngle, 0);
@@ -219,7 +219,7 @@ public class GameLogic : MonoBehaviour
 			GameControl.SetTennisIsRunningToPlayer ();
 			break;
 		case GameRule.servePlace.SERVE_PLACE_2_LEFT:
-			BELVIFEN_DebugLog.instance.Log ("进入AI_SERVE_PLACE_2_LEFT");
+			Debug.Log ("进入AI_SERVE_PLACE_2_LEFT");
 			player.transform.position = TennisSpace.PlayerServePosition2;
 			AIplayer.transform.position = TennisSpace.AIPlayerServePosition2;
 			AIplayer.transform.Rotate (0, AIPlayerMove.serveAngle, 0);
@@ -230,7 +230,7 @@ public class GameLogic : MonoBehaviour
 			GameControl.SetTennisIsRunningToPlayer ();
 			break;
 		case GameRule.servePlace.SERVE_PLACE_3_LEFT:
-			BELVIFEN_DebugLog.instance.Log ("进入PLAYER_SERVE_PLACE_3_LEFT");
+			Debug.Log ("进入PLAYER_SERVE_PLACE_3_LEFT");
 			player.transform.position = TennisSpace.PlayerServePosition3;
 			AIplayer.transform.position = TennisSpace.AIPlayerServePosition3;
 			player.transform.Rotate (0, PlayerMove.serveAngle, 0);
@@ -243,7 +243,7 @@ public class GameLogic : MonoBehaviour
 			GameControl.SetTennisIsRunningToAIPlayer ();
 			break;
 		case GameRule.servePlace.SERVE_PLACE_4_RIGHT:
-			BELVIFEN_DebugLog.instance.Log ("进入PLAYER_SERVE_PLACE_4_RIGHT");
+			Debug.Log ("进入PLAYER_SERVE_PLACE_4_RIGHT");
 			player.transform.position = TennisSpace.PlayerServePosition4;
 			AIplayer.transform.position = TennisSpace.AIPlayerServePosition4;
 			player.transform.Rotate (0, PlayerMove.serveAngle, 0);
