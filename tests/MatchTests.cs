@@ -7,7 +7,7 @@ using Xunit;
 // (The serve that lands in is HostMatchTests.ATapTossesTheBallAndAnUpwardSwipeServesItOverTheNetIntoTheAIsServiceBox.)
 // Chance: the menu shuffles the opponents from the clock, so the tests save the opponent as the menu does (the inputs give the same
 // outcome against each of the 32); UnityEngine.Random is seeded before the first point, and again once the AI has returned a serve,
-// as that reseeds it from the clock (Scripts/TennisHitForce.cs:213).
+// as that reseeds it from the clock (Assets/Scripts/Game/TennisHitForce.RacketVelocity.cs:213).
 public class MatchTests : GameTest
 {
 	const float NetZ = 13.77915f;	// TennisSpace.middleMiddle.z
