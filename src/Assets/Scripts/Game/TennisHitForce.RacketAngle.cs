@@ -6,7 +6,7 @@ public partial class TennisHitForce
 	public static Vector3 GetAIPlayerBestStandPositionAndSetHitMethod(Vector3 Force, float mass, float time, Vector3 currentPosition, TennisScript.TennisFlyPattern currentMethod)
 	{
 		TennisHitForce.SetAIPlayerStandArea();
-		Vector3 movedistanceif = Force * time / mass;
+		Vector3 tennisVelocity = Force * time / mass;
 		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;
 		TennisHitForce.isAfterFall = false;
 		Vector3 landposition = TennisHitForce.GetLandPositionOrLandVelocityWithForce(Force, mass, time, currentPosition, true);
@@ -15,7 +15,7 @@ public partial class TennisHitForce
 			TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;
 			return GameLogic.AIplayer.position;
 		}
-		Vector3 aiStandPositionifHighPressureHigh = TennisHitForce.GetAIPlayerHighPressureHighAndLow(movedistanceif);
+		Vector3 aiStandPositionifHighPressureHigh = TennisHitForce.GetAIPlayerHighPressureHighAndLow(tennisVelocity);
 		if (TennisScript.AIplayerCurrentHitMethod == TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH || TennisScript.AIplayerCurrentHitMethod == TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW)
 		{
 			return aiStandPositionifHighPressureHigh;
@@ -24,7 +24,7 @@ public partial class TennisHitForce
 		{
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_CLOSE_NET_USE_BLOCK:
 		{
-			Vector3 blockStandPosition = TennisHitForce.GetAIPlayerBlockStandPosition(Force, mass, time, currentPosition, currentMethod, movedistanceif);
+			Vector3 blockStandPosition = TennisHitForce.GetAIPlayerBlockStandPosition(Force, mass, time, currentPosition, currentMethod, tennisVelocity);
 			if (blockStandPosition.magnitude < 1f)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_NULL;
@@ -35,12 +35,12 @@ public partial class TennisHitForce
 		}
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_CLOSE_NET_USE_VOLLEY_OR_BLOCK_OR_AFTER_LAND:
 		{
-			Vector3 aistandpositionifblock = TennisHitForce.GetAIPlayerBlockStandPosition(Force, mass, time, currentPosition, currentMethod, movedistanceif);
+			Vector3 aistandpositionifblock = TennisHitForce.GetAIPlayerBlockStandPosition(Force, mass, time, currentPosition, currentMethod, tennisVelocity);
 			if (TennisScript.AIplayerCurrentHitMethod == TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_BLOCK)
 			{
 				return aistandpositionifblock;
 			}
-			Vector3 aiStandPositionIfVolley = TennisHitForce.GetAIPlayerVolleyStandPosition(movedistanceif, currentPosition);
+			Vector3 aiStandPositionIfVolley = TennisHitForce.GetAIPlayerVolleyStandPosition(tennisVelocity, currentPosition);
 			Vector3 aiStandPositionIfVolleyReal = aiStandPositionIfVolley;
 			aiStandPositionIfVolley.y = 0f;
 			float aiVolleyReachHitTime;
@@ -54,9 +54,9 @@ public partial class TennisHitForce
 				aiStandPositionIfVolley.x += PlayerMove.playerSituate.rightVolley.x;
 				aiVolleyReachHitTime = PlayerAnimationControl.rightHandVolleyReachHitTime;
 			}
-			float aiVolleyReachHitTime2 = (aiStandPositionIfVolley - GameLogic.AIplayer.position).magnitude / (AIPlayerDifficulty.runSpeed + AIPlayerMove.velloyAddspeed) + aiVolleyReachHitTime;
-			float hitTime = Mathf.Abs((aiStandPositionIfVolley.z - GameControl.Tennis.position.z) / movedistanceif.z);
-			if (aiStandPositionIfVolleyReal.magnitude > 0.1f && hitTime >= aiVolleyReachHitTime2)
+			float aiReachVolleyPositionTime = (aiStandPositionIfVolley - GameLogic.AIplayer.position).magnitude / (AIPlayerDifficulty.runSpeed + AIPlayerMove.velloyAddspeed) + aiVolleyReachHitTime;
+			float ballReachVolleyPositionTime = Mathf.Abs((aiStandPositionIfVolley.z - GameControl.Tennis.position.z) / tennisVelocity.z);
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f && ballReachVolleyPositionTime >= aiReachVolleyPositionTime)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
@@ -74,9 +74,9 @@ public partial class TennisHitForce
 				aiStandPositionIfAfterLand.x += PlayerMove.playerSituate.forehandLowAfterLand.x;
 				aiafterlandReachHitTime = PlayerAnimationControl.forehandAfterLandReachHitTime;
 			}
-			float aiafterlandReachHitTime2 = (aiStandPositionIfAfterLand - GameLogic.AIplayer.position).magnitude / AIPlayerDifficulty.runSpeed + aiafterlandReachHitTime;
-			float hitTime2 = Mathf.Abs((aiStandPositionIfAfterLand.z - GameControl.Tennis.position.z) / movedistanceif.z);
-			if (aiafterlandReachHitTime2 < hitTime2 && aiafterlandReachHitTime2 < aiVolleyReachHitTime2)
+			float aiReachAfterLandTime = (aiStandPositionIfAfterLand - GameLogic.AIplayer.position).magnitude / AIPlayerDifficulty.runSpeed + aiafterlandReachHitTime;
+			float ballReachAfterLandPositionTime = Mathf.Abs((aiStandPositionIfAfterLand.z - GameControl.Tennis.position.z) / tennisVelocity.z);
+			if (aiReachAfterLandTime < ballReachAfterLandPositionTime && aiReachAfterLandTime < aiReachVolleyPositionTime)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
 				return aiStandPositionIfAfterLandReal;
@@ -86,7 +86,7 @@ public partial class TennisHitForce
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
 			}
-			if (aiVolleyReachHitTime2 <= aiafterlandReachHitTime2)
+			if (aiReachVolleyPositionTime <= aiReachAfterLandTime)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return aiStandPositionIfVolleyReal;
@@ -97,47 +97,47 @@ public partial class TennisHitForce
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_FAR_FROM_BOTTOM_USE_VOLLEY_OR_AFTER_LAND:
 		case TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_CLOSE_BOTTOM_USE_AFTER_LAND_OR_VOLLEY:
 		{
-			Vector3 aiStandPositionIfAfterLand2 = TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, false);
-			Vector3 aiStandPositionIfVolley2 = TennisHitForce.GetAIPlayerVolleyStandPosition(movedistanceif, currentPosition);
-			Vector3 aiStandPositionIfAfterLandReal2 = aiStandPositionIfAfterLand2;
-			Vector3 aiStandPositionIfVolleyReal2 = aiStandPositionIfVolley2;
-			if (aiStandPositionIfAfterLand2.x < GameLogic.AIplayer.position.x)
+			Vector3 aiStandPositionIfAfterLand = TennisHitForce.GetPlayerOrAIafterLandStandPosition(Force, mass, time, currentPosition, currentMethod, false);
+			Vector3 aiStandPositionIfVolley = TennisHitForce.GetAIPlayerVolleyStandPosition(tennisVelocity, currentPosition);
+			Vector3 aiStandPositionIfAfterLandReal = aiStandPositionIfAfterLand;
+			Vector3 aiStandPositionIfVolleyReal = aiStandPositionIfVolley;
+			if (aiStandPositionIfAfterLand.x < GameLogic.AIplayer.position.x)
 			{
-				aiStandPositionIfAfterLand2.x += PlayerMove.playerSituate.backhandLowAfterLand.x;
+				aiStandPositionIfAfterLand.x += PlayerMove.playerSituate.backhandLowAfterLand.x;
 			}
 			else
 			{
-				aiStandPositionIfAfterLand2.x += PlayerMove.playerSituate.forehandLowAfterLand.x;
+				aiStandPositionIfAfterLand.x += PlayerMove.playerSituate.forehandLowAfterLand.x;
 			}
-			if (aiStandPositionIfVolley2.x < GameLogic.AIplayer.position.x)
+			if (aiStandPositionIfVolley.x < GameLogic.AIplayer.position.x)
 			{
-				aiStandPositionIfVolley2.x += PlayerMove.playerSituate.lefthandVolley.x;
+				aiStandPositionIfVolley.x += PlayerMove.playerSituate.lefthandVolley.x;
 			}
 			else
 			{
-				aiStandPositionIfVolley2.x += PlayerMove.playerSituate.rightVolley.x;
+				aiStandPositionIfVolley.x += PlayerMove.playerSituate.rightVolley.x;
 			}
-			aiStandPositionIfAfterLand2.y = 0f;
-			aiStandPositionIfVolley2.y = 0f;
-			if (aiStandPositionIfVolleyReal2.magnitude > 0.1f)
+			aiStandPositionIfAfterLand.y = 0f;
+			aiStandPositionIfVolley.y = 0f;
+			if (aiStandPositionIfVolleyReal.magnitude > 0.1f)
 			{
-				if (aiStandPositionIfAfterLand2.magnitude <= 0.1f)
+				if (aiStandPositionIfAfterLand.magnitude <= 0.1f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
-					return aiStandPositionIfVolleyReal2;
+					return aiStandPositionIfVolleyReal;
 				}
-				if ((aiStandPositionIfVolley2 - GameLogic.AIplayer.position).magnitude < (aiStandPositionIfAfterLand2 - GameLogic.AIplayer.position).magnitude)
+				if ((aiStandPositionIfVolley - GameLogic.AIplayer.position).magnitude < (aiStandPositionIfAfterLand - GameLogic.AIplayer.position).magnitude)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
-					return aiStandPositionIfVolleyReal2;
+					return aiStandPositionIfVolleyReal;
 				}
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
-				return aiStandPositionIfAfterLandReal2;
+				return aiStandPositionIfAfterLandReal;
 			}
-			else if (aiStandPositionIfAfterLand2.magnitude > 0.1f)
+			else if (aiStandPositionIfAfterLand.magnitude > 0.1f)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
-				return aiStandPositionIfAfterLandReal2;
+				return aiStandPositionIfAfterLandReal;
 			}
 			break;
 		}
