@@ -492,12 +492,12 @@ public class GameLogic : MonoBehaviour
 				lastVelocity.z = -40;
 				float time = Mathf.Abs ((TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
 				lastVelocity.x = (TennisHitForce.longestPosition.x - GameControl.Tennis.position.x) / time;
-				lastVelocity.y = -(GameControl.Tennis.position.y - 9.8f * Mathf.Pow (time, 2) / 2) / time;
+				lastVelocity.y = -(GameControl.Tennis.position.y - PhysicsCalculate.GravityMagnitude * Mathf.Pow (time, 2) / 2) / time;
 				force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
 			} else {
 				lastVelocity.y = 8;
-				float t1 = Mathf.Abs (lastVelocity.y / 9.8f);
-				float t2 = t1 + Mathf.Abs ((9.8f * Mathf.Pow (t1, 2) / 2 + GameControl.Tennis.position.y) * 2 / 9.8f);
+				float t1 = Mathf.Abs (lastVelocity.y / PhysicsCalculate.GravityMagnitude);
+				float t2 = t1 + Mathf.Abs ((PhysicsCalculate.GravityMagnitude * Mathf.Pow (t1, 2) / 2 + GameControl.Tennis.position.y) * 2 / PhysicsCalculate.GravityMagnitude);
 				lastVelocity.x = (TennisHitForce.longestPosition.x - GameControl.Tennis.position.x) / t2;
 				lastVelocity.z = (TennisHitForce.longestPosition.z - GameControl.Tennis.position.z) / t2;
 				force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
@@ -700,9 +700,9 @@ public class GameLogic : MonoBehaviour
 				Vector3 force = SupportForce + AntimissileForce;
 				Vector3 currentTestVelocity = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
 				Vector3 currentLandPosition = TennisHitForce.GetLandPositionWithVelocity (currentTestVelocity, GameControl.Tennis.position, true);
-				float Gnow = 9.8f;
+				float Gnow = PhysicsCalculate.GravityMagnitude;
 				if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-					Gnow = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+					Gnow = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 				}
 				float flightTime = (currentTestVelocity.y + Mathf.Sqrt (Mathf.Pow (currentTestVelocity.y, 2) + 2 * Gnow * GameControl.Tennis.position.y)) / Gnow;
 				Vector3 subVelocity = Vector3.zero;
@@ -729,12 +729,12 @@ public class GameLogic : MonoBehaviour
 						lastVelocity.z = 37;
 						float t = Mathf.Abs ((landPosition.z - GameControl.Tennis.position.z) / lastVelocity.z);
 						lastVelocity.x = (landPosition.x - GameControl.Tennis.position.x) / t;
-						lastVelocity.y = -(GameControl.Tennis.position.y - 9.8f * Mathf.Pow (t, 2) / 2) / t;
+						lastVelocity.y = -(GameControl.Tennis.position.y - PhysicsCalculate.GravityMagnitude * Mathf.Pow (t, 2) / 2) / t;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;
 					} else {
 						lastVelocity.y = 8;
-						float t1 = Mathf.Abs (lastVelocity.y / 9.8f);
-						float t2 = t1 + Mathf.Abs ((9.8f * Mathf.Pow (t1, 2) / 2 + GameControl.Tennis.position.y) * 2 / 9.8f);
+						float t1 = Mathf.Abs (lastVelocity.y / PhysicsCalculate.GravityMagnitude);
+						float t2 = t1 + Mathf.Abs ((PhysicsCalculate.GravityMagnitude * Mathf.Pow (t1, 2) / 2 + GameControl.Tennis.position.y) * 2 / PhysicsCalculate.GravityMagnitude);
 						lastVelocity.x = (landPosition.x - GameControl.Tennis.position.x) / t2;
 						lastVelocity.z = (landPosition.z - GameControl.Tennis.position.z) / t2;
 						force = (lastVelocity - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltaTime;

@@ -11,12 +11,12 @@ public partial class TennisHitForce  {
 	public static Vector3 GetAIPlayerHighPressureHighAndLow(Vector3 tennisVelocity)
 	{
 		float AIrunSpeed = AIPlayerDifficulty.runSpeed + AIPlayerMove.highPressureAddSpeed;
-		float g = 9.8f; //球收到重力大小
+		float g = PhysicsCalculate.GravityMagnitude; //球收到重力大小
 		#region 重力加速度修正
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
 		{
 			//如果是反旋，则重力加速度变小
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 
 		}
 		#endregion
@@ -34,7 +34,7 @@ public partial class TennisHitForce  {
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
 		{
 			//如果是正旋，则重力加速度变大
-			g = 9.8f - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
+			g = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
 		}
 		//求网球达到合理击打位置的时候，网球的高度与速度，已知网球初态(position0,velocity0)，计算要达到的击球点position1的时间
 		float position1_z = TennisSpace.closetHitZPosition_AIplayer;
@@ -409,7 +409,7 @@ public partial class TennisHitForce  {
 		if(largestStanderHitHigh_z>=lowest_z)
 		{
 			//反弹后到达最低击打高度的两个时刻
-			float a9 = 9.8f/2.0f;
+			float a9 = PhysicsCalculate.GravityMagnitude/2.0f;
 			float b9 = -position11.y;
 			float c9 = lowest_z;
 			float firstHitTime = (-b9-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b9,2.0f)-4.0f*a9*c9)))/(2.0f*a9);   //最先击打的位置
@@ -451,7 +451,7 @@ public partial class TennisHitForce  {
 			float position14z2 = Mathf.Abs((position14-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 			if(t41>=position14z2-0.05f&&position14.z>TennisSpace.middleTop.z)
 			{
-				float posZ = position11.y*position14z1 - 9.8f*position14z1*position14z1/2.0f;//反弹后到达击球点时的高度
+				float posZ = position11.y*position14z1 - PhysicsCalculate.GravityMagnitude*position14z1*position14z1/2.0f;//反弹后到达击球点时的高度
 				if(posZ>highest_z)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
@@ -471,12 +471,12 @@ public partial class TennisHitForce  {
 	///</summary >
 	public static Vector3 GetPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity)
 	{
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		#region 平衡力是重力
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
 		{
 			//如果是反旋，则重力加速度变小,这个运算只用float运算
-			g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+			g = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
 		}
 
 		#endregion
@@ -494,7 +494,7 @@ public partial class TennisHitForce  {
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
 		{
 			//如果是正旋，则重力加速度变大,这个运算只用float运算
-			g = 9.8f - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
+			g = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y/GameControl.Tennis.mass;
 		}
 		//求网球达到合理击打位置的时候，网球的高度与速度
 		float position1_z = TennisSpace.closetHitZPosition_player;
@@ -580,12 +580,12 @@ public partial class TennisHitForce  {
 	///</summary >
 	public static Vector3 GetAIPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity)
 	{
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		#region 平衡力是重力
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_BACKSPIN)
 		{
 			//如果是反旋，则重力加速度变小,这个运算只用float运算
-			g = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+			g = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		}
 		#endregion
 		//先预测网球经过ballStanderPosition的时间和此时网球的速度
@@ -603,7 +603,7 @@ public partial class TennisHitForce  {
 		if(TennisScript.currentTennisFlyPattern==TennisScript.TennisFlyPattern.HIT_TOPSPIN)
 		{
 			//如果是正旋，则重力加速度变大,这个运算只用float运算
-			g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+			g = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 		}
 		//求网球达到合理击打位置的时候，网球的高度与速度
 		float position1_z = TennisSpace.closetHitZPosition_AIplayer;

@@ -4,10 +4,10 @@ public partial class TennisHitForce
     public static Vector3 GetPlayerHighPressureHighAndLow(Vector3 tennisVelocity)
     {
         float playerVelocity = PlayerMove.runSpeed + PlayerMove.highPressureAddspeed;
-        float g = 9.8f;
+        float g = PhysicsCalculate.GravityMagnitude;
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
         {
-            g = 9.8f- TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+            g = PhysicsCalculate.GravityMagnitude- TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
         Vector3 startPosition = GameControl.Tennis.position;
         float tStart = (TennisSpace.middleMiddle.z - startPosition.z) / (tennisVelocity.z);
@@ -19,7 +19,7 @@ public partial class TennisHitForce
         firstHitVelocity.y = tennisVelocity.y - g * tStart;
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN)
         {
-            g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+            g = PhysicsCalculate.GravityMagnitude - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
         }
         float secondHitZPosition = TennisSpace.closetHitZPosition_player;
         Vector3 secondHitPosition = firstHitPosition;
@@ -432,7 +432,7 @@ public partial class TennisHitForce
         firstLandVelocity.z = firstLandVelocity.z * (1- oriZSubRadio);
         firstLandVelocity.x = firstLandVelocity.x * (1-oriXSubRadio);
         firstLandVelocity.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * firstLandVelocity.y;
-        float firstSecondHitUpHigh = firstLandVelocity.y * firstLandVelocity.y / (2 * 9.8f);
+        float firstSecondHitUpHigh = firstLandVelocity.y * firstLandVelocity.y / (2 * PhysicsCalculate.GravityMagnitude);
         if (firstSecondHitUpHigh>= playerHighPressureLowLowestHigh)
         {
             float g1 = 4.9f;
@@ -481,7 +481,7 @@ public partial class TennisHitForce
             float tInfinityBestHit = Mathf.Abs((targetLandingBestHigh - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
             if (tSum >= tInfinityBestHit - 0.05f && targetLandingBestHigh.z< TennisSpace.middleBottom.z)
             {
-                float playerHitNetHigh = firstLandVelocity.y * t4 - 9.8f * t4 * t4 / 2;
+                float playerHitNetHigh = firstLandVelocity.y * t4 - PhysicsCalculate.GravityMagnitude * t4 * t4 / 2;
                 if (playerHitNetHigh > playerHighPressureCanHitHigh)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;

@@ -66,8 +66,8 @@ public partial class TennisHitForce
 	{
 		//所有发球最高点都不要设置为最高点 要不然判定会导致球拍攻击高度变低 
 		GameLogic.bestHitTime = 1;
-		float touchCourtTime1 = Mathf.Abs (tennisVelocity.y / 9.8f);
-		float serveHeighestHigh = tennisPosition.y + Mathf.Pow (touchCourtTime1, 2) * 9.8f / 2;
+		float touchCourtTime1 = Mathf.Abs (tennisVelocity.y / PhysicsCalculate.GravityMagnitude);
+		float serveHeighestHigh = tennisPosition.y + Mathf.Pow (touchCourtTime1, 2) * PhysicsCalculate.GravityMagnitude / 2;
 		float highestHighopinHigh = 98f; //此6值调整发球基础角 不建议调整
 		float firstHighopinHigh = 97f;
 		float secondHighopinHigh = 89f;
@@ -113,8 +113,8 @@ public partial class TennisHitForce
 	public static float ServeBackspinSetAngle (Vector3 tennisPosition, Vector3 tennisVelocity)
 	{
 		//所有发球最高点都不要设置为最高点 要不然判定会导致球拍攻击高度变低 
-		float touchCourtTime1 = Mathf.Abs (tennisVelocity.y / 9.8f);
-		float serveHeighestHigh = tennisPosition.y + Mathf.Pow (touchCourtTime1, 2) * 9.8f / 2;
+		float touchCourtTime1 = Mathf.Abs (tennisVelocity.y / PhysicsCalculate.GravityMagnitude);
+		float serveHeighestHigh = tennisPosition.y + Mathf.Pow (touchCourtTime1, 2) * PhysicsCalculate.GravityMagnitude / 2;
 		float highestHighopinHigh = 95f;  //此4值调整发球基础角 不建议调整
 		float firstHighopinHigh = 94f;
 		float thirdHighopinHigh = 88;

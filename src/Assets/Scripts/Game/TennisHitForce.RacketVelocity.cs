@@ -73,7 +73,7 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * playerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;
@@ -117,7 +117,7 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * playerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;
@@ -451,7 +451,7 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * AIPlayerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;

@@ -48,12 +48,12 @@ public partial class TennisHitForce
 		{
 			bestHigh  = TennisSpace.game_hit_fail_high.afterLandForServe;
 		}
-		float fallLandHigh = tennisBounceVelocity.y / 9.8f;
+		float fallLandHigh = tennisBounceVelocity.y / PhysicsCalculate.GravityMagnitude;
 		float fallLandTime;
-		if (9.8f * Mathf.Pow (fallLandHigh, 2f) / 2f <= bestHigh) {
+		if (PhysicsCalculate.GravityMagnitude * Mathf.Pow (fallLandHigh, 2f) / 2f <= bestHigh) {
 			fallLandTime = fallLandHigh;
 		} else {
-			fallLandTime = (tennisBounceVelocity.y - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (tennisBounceVelocity.y, 2f) - 4f * (9.8f / 2f) * bestHigh))) / (2f * 9.8f / 2f);
+			fallLandTime = (tennisBounceVelocity.y - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (tennisBounceVelocity.y, 2f) - 4f * (PhysicsCalculate.GravityMagnitude / 2f) * bestHigh))) / (2f * PhysicsCalculate.GravityMagnitude / 2f);
 
 		}
 
@@ -105,11 +105,11 @@ public partial class TennisHitForce
 		{
 			float leastHigh = 0.6f;
 
-			if(9.8f * Mathf.Pow(fallLandHigh,2f) / 2f <= bestHigh && 9.8f * Mathf.Pow(fallLandHigh,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
+			if(PhysicsCalculate.GravityMagnitude * Mathf.Pow(fallLandHigh,2f) / 2f <= bestHigh && PhysicsCalculate.GravityMagnitude * Mathf.Pow(fallLandHigh,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
 			{
 
 				//然后直接往下垂直下落至根据 默认网球y方向速度计算的停留，在停留后的下一个时间点撞玩家网子上边界
-				float a = 9.8f / 2f;
+				float a = PhysicsCalculate.GravityMagnitude / 2f;
 				float b = -tennisBounceVelocity.y;
 				float c = leastHigh;
 				float landTime1 = (-b - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (b, 2f) - 4 * a * c))) / (2f * a);//开始击球再反弹的位置X
@@ -270,9 +270,9 @@ public partial class TennisHitForce
 	public static Vector3 GetPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
 		Vector3 tennis = tennisVelocity;
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
 		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
@@ -285,7 +285,7 @@ public partial class TennisHitForce
 
 		//再计算到达球网处的位置
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 
 		float middleZpPosition = TennisSpace.closetHitZPosition_player;
@@ -373,9 +373,9 @@ public partial class TennisHitForce
 	public static Vector3 GetAIPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
 		Vector3 tennis = tennisVelocity;
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
 		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
@@ -388,7 +388,7 @@ public partial class TennisHitForce
 		
 		//再计算到达球网处的位置
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 		
 		float middleZpPosition = TennisSpace.closetHitZPosition_AIplayer ;
@@ -474,20 +474,20 @@ public partial class TennisHitForce
 
 	public static Vector3 GetLandPositionWithVelocity (Vector3 velocity, Vector3 currentPosition, bool getLandPosition)
 	{
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
 			Vector3 tennisMove = currentPosition;
 			float time1 = (TennisSpace.middleMiddle.z - currentPosition.z) / velocity.z;
 			tennisMove.x = currentPosition.x + velocity.x * time1;
 			tennisMove.z = TennisSpace.middleMiddle.z;
-			tennisMove.y = currentPosition.y + velocity.y * time1 - 9.8f * Mathf.Pow (time1, 2f) / 2;
-			velocity.y = velocity.y - 9.8f * time1;
+			tennisMove.y = currentPosition.y + velocity.y * time1 - PhysicsCalculate.GravityMagnitude * Mathf.Pow (time1, 2f) / 2;
+			velocity.y = velocity.y - PhysicsCalculate.GravityMagnitude * time1;
 			currentPosition = tennisMove;
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
 		
 		

@@ -61,8 +61,8 @@ public partial class TennisHitForce
 		
 		y += AIPlayerDifficulty.serveSpeedAddForAI;
 		
-		float downTime = y / 9.8f;
-		float upTime = Mathf.Sqrt( (0.5f * downTime * downTime * 9.8f + srcPosition.y) * 2 / 9.8f);
+		float downTime = y / PhysicsCalculate.GravityMagnitude;
+		float upTime = Mathf.Sqrt( (0.5f * downTime * downTime * PhysicsCalculate.GravityMagnitude + srcPosition.y) * 2 / PhysicsCalculate.GravityMagnitude);
 		
 		velocity.x = (desPosition.x - srcPosition.x) / (downTime + upTime);
 		velocity.y = y;
@@ -75,7 +75,7 @@ public partial class TennisHitForce
 		Vector3 force = Vector3.zero;
 		Vector3 targetSpeed = getTheSpeed(ball.position, destination,  speedDegree, ball.mass);
 		force = (ball.mass * targetSpeed - ball.mass * ball.rigidbody.velocity) / (time);
-		force.y += ball.mass * 9.8f;
+		force.y += ball.mass * PhysicsCalculate.GravityMagnitude;
 		return force;
 	}
 	//根据手指方向得到角度
@@ -171,7 +171,7 @@ public partial class TennisHitForce
 	//得到发球速度
 	static public TennisScript.TennisFlyPattern GetServeSpeedDegree(Vector3 tennisHitPosition, Vector3 velocity)
 	{
-		float theoraticalDown 	= tennisHitPosition.y + Mathf.Pow(velocity.y, 2) / (2 * 9.8f) ;
+		float theoraticalDown 	= tennisHitPosition.y + Mathf.Pow(velocity.y, 2) / (2 * PhysicsCalculate.GravityMagnitude) ;
 		
 		float h				  	= TennisSpace.game_hit_fail_high.serveLowestHigh;
 		float sub				= theoraticalDown - h;
