@@ -479,8 +479,8 @@ public class GameLogic : MonoBehaviour
 
 		if (IsHit && GameRule.currentGameMode != GameRule.GameMode.TRANNING) {
 			if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN || Mathf.Abs (bestHitTime) <= PhysicsCalculate.bestHitTimeSeperate) {
-				Vector3 Extremeventlaunching = (force * deltatime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
-				Vector3 speed = PhysicsCalculate.UseBestHitTimeToDecidePassNetHigh (bestHitTime, GameControl.Tennis.position, TennisHitForce.longestPosition, Extremeventlaunching);
+				Vector3 tennisLastVelocity = (force * deltatime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
+				Vector3 speed = PhysicsCalculate.UseBestHitTimeToDecidePassNetHigh (bestHitTime, GameControl.Tennis.position, TennisHitForce.longestPosition, tennisLastVelocity);
 				if (speed.magnitude > 0.1f) {
 					force = (speed - GameControl.Tennis.velocity) * GameControl.Tennis.mass / deltatime;
 				}
