@@ -325,7 +325,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -360,7 +360,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -399,7 +399,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -433,7 +433,7 @@ public partial class TennisHitForce  {
 		hitForce = remainRadio * hitForce;
 
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
