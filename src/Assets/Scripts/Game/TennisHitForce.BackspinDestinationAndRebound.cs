@@ -445,11 +445,11 @@ public partial class TennisHitForce  {
 		if(angle >= 90 || angle <= -90){
 			return Vector3.zero;
 		}
-		float anotherAngle = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
+		float supportForceMagnitude = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
 		Vector3 supportForce = Vector3.zero;
 		supportForce.x = hitForce.x;
-		supportForce.y = anotherAngle * newZDirection.y;
-		supportForce.z = anotherAngle * newZDirection.x;
+		supportForce.y = supportForceMagnitude * newZDirection.y;
+		supportForce.z = supportForceMagnitude * newZDirection.x;
 		return supportForce;
 	}
 
@@ -471,11 +471,11 @@ public partial class TennisHitForce  {
 		if(angle >= 90 || angle <= -90){
 			return Vector3.zero;
 		}
-		float anotherAngle = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
+		float supportForceMagnitude = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
 		Vector3 supportForce = Vector3.zero;
 		supportForce.x = hitForce.x;
-		supportForce.y = anotherAngle * newYDirection2D.x;
-		supportForce.z = anotherAngle * newYDirection2D.y;
+		supportForce.y = supportForceMagnitude * newYDirection2D.x;
+		supportForce.z = supportForceMagnitude * newYDirection2D.y;
 		return supportForce;
 	}
 
