@@ -191,13 +191,13 @@ public class PhysicsCalculate
 			
 		}
 		
-		switch ((int)TennisScript.currentTennisFlyPattern)
+		switch (TennisScript.currentTennisFlyPattern)
 		{
-		case 0:
+		case TennisScript.TennisFlyPattern.HIT_SERVE_ZHENGPAI:
 			return_destination=TennisHitForce.GetZHENGPAIserveLandPositinFromFingerDirection(return_destination,tennisPosition,GameLogic.finger_para.actualLength);
 			break;
 		
-		case (int)TennisScript.TennisFlyPattern.HIT_SERVE_BACKSPIN:
+		case TennisScript.TennisFlyPattern.HIT_SERVE_BACKSPIN:
 			return_destination=TennisHitForce.GetBackspinServeLandPositinFromFingerDirection(return_destination,tennisPosition,GameLogic.finger_para.actualLength);
 			break;
 			
