@@ -36,9 +36,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -58,9 +58,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -80,8 +80,8 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -102,9 +102,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -124,8 +124,8 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -436,9 +436,9 @@ public partial class TennisHitForce
 		float b = tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y - tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
 		
 		AIPlayerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		AIPlayerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime / racketMass;
@@ -458,8 +458,8 @@ public partial class TennisHitForce
 		float b = tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y - tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
 		
 		AIPlayerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		AIPlayerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime / racketMass;
