@@ -20,13 +20,13 @@ public partial class TennisHitForce  {
 
 		}
 		#endregion
-		Vector3 tennisTransform = GameControl.Tennis.position;  //网球现在的位置
+		Vector3 tennisPosition = GameControl.Tennis.position;  //网球现在的位置
 		//求网球到达球网的位置position0
-		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //到达位置的时间
+		float t0 = (TennisSpace.middleMiddle.z - tennisPosition.z)/tennisVelocity.z;   //到达位置的时间
 		Vector3 position0 = Vector3.zero;
-		position0.x = tennisTransform.x + tennisVelocity.x * t0;
-		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
-		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+		position0.x = tennisPosition.x + tennisVelocity.x * t0;
+		position0.y = tennisPosition.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisPosition.z + tennisVelocity.z * t0;
 
 		//求到达球网时的网球速度
 		Vector3 velocity0 = tennisVelocity;     //到达地方的速度
@@ -97,7 +97,7 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position23.x = tennisTransform.x;
+					position23.x = tennisPosition.x;
 					position23.z = GameLogic.AIplayer.position.z;
 					if(position23.z<highestPosition_z)
 					{
@@ -109,7 +109,7 @@ public partial class TennisHitForce  {
 				}else
 				{
 					float k1 = tennisVelocity.z/tennisVelocity.x;
-					float b1 = tennisTransform.z-k1*tennisTransform.x;
+					float b1 = tennisPosition.z-k1*tennisPosition.x;
 					float A1 = k1;
 					float B1 = -1.0f;
 					float C1 = b1;
@@ -125,7 +125,7 @@ public partial class TennisHitForce  {
 					}
 					position23.x = (position23.z-b1)/k1;
 				}
-				float t25 = Mathf.Abs((position23.z-tennisTransform.z)/tennisVelocity.z);
+				float t25 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
 				float t26 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t25>=t26-0.05f)
 				{
@@ -147,7 +147,7 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position24.x = tennisTransform.x;
+					position24.x = tennisPosition.x;
 					position24.z = GameLogic.AIplayer.position.z;
 					if(position24.z<passNetPosition_z)
 					{
@@ -159,7 +159,7 @@ public partial class TennisHitForce  {
 				}else
 				{
 					float k2 = tennisVelocity.z/tennisVelocity.x;
-					float b3 = tennisTransform.z-k2*tennisTransform.x;
+					float b3 = tennisPosition.z-k2*tennisPosition.x;
 					float A4 = k2;
 					float B4 = -1.0f;
 					float C4 = b3;
@@ -175,7 +175,7 @@ public partial class TennisHitForce  {
 					}
 					position24.x = (position24.z-b3)/k2;
 				}
-				float t28 = Mathf.Abs((position24.z-tennisTransform.z)/tennisVelocity.z);
+				float t28 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
 				float t29 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t28>=t29-0.05f)
 				{
@@ -190,7 +190,7 @@ public partial class TennisHitForce  {
 				float passNetPosition_z = position1.z+t14*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position25.x = tennisTransform.x;
+					position25.x = tennisPosition.x;
 					position25.z = GameLogic.AIplayer.position.z;
 					if(position25.z<highestPosition_z)
 					{
@@ -202,7 +202,7 @@ public partial class TennisHitForce  {
 				}else
 				{
 					float k3 = tennisVelocity.z/tennisVelocity.x;
-					float b4 = tennisTransform.z-k3*tennisTransform.x;
+					float b4 = tennisPosition.z-k3*tennisPosition.x;
 					float A5 = k3;
 					float B5 = -1.0f;
 					float C5 = b4;
@@ -218,7 +218,7 @@ public partial class TennisHitForce  {
 					}
 					position25.x = (position25.z-b4)/k3;
 				}
-				float t31 = Mathf.Abs((position25.z-tennisTransform.z)/tennisVelocity.z);
+				float t31 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
 				float t32 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t31>=t32-0.05f)
 				{
@@ -245,7 +245,7 @@ public partial class TennisHitForce  {
 					lowLargestPosition_z = position1.z;
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f){
-					position23.x = tennisTransform.x;
+					position23.x = tennisPosition.x;
 					position23.z = GameLogic.AIplayer.position.z;
 					if(position23.z<lowestPosition_z)
 					{
@@ -257,7 +257,7 @@ public partial class TennisHitForce  {
 				}else
 				{
 					float k4 = tennisVelocity.z/tennisVelocity.x;
-					float b5 = tennisTransform.z-k4*tennisTransform.x;
+					float b5 = tennisPosition.z-k4*tennisPosition.x;
 					float A6 = k4;
 					float B6 = -1.0f;
 					float C6 = b5;
@@ -273,7 +273,7 @@ public partial class TennisHitForce  {
 					}
 					position23.x = (position23.z-b5)/k4;
 				}
-				float t5_1 = Mathf.Abs((position23.z-tennisTransform.z)/tennisVelocity.z);
+				float t5_1 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
 				float t6_1 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t5_1>=t6_1-0.05f)
 				{
@@ -295,7 +295,7 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position24.x = tennisTransform.x;
+					position24.x = tennisPosition.x;
 					position24.z = GameLogic.AIplayer.position.z;
 					if(position24.z<lowLargestPosition_z)
 					{
@@ -307,7 +307,7 @@ public partial class TennisHitForce  {
 				}else
 				{
  					float k5 = tennisVelocity.z/tennisVelocity.x;
-					float b6 = tennisTransform.z-k5*tennisTransform.x;
+					float b6 = tennisPosition.z-k5*tennisPosition.x;
 					float A7 = k5;
 					float B7 = -1.0f;
 					float C7 = b6;
@@ -323,7 +323,7 @@ public partial class TennisHitForce  {
 					}
 					position24.x = (position24.z-b6)/k5;
 				}
-				float t12_1 = Mathf.Abs((position24.z-tennisTransform.z)/tennisVelocity.z);
+				float t12_1 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
 				float t13_1 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t12_1>=t13_1-0.05f)
 				{
@@ -338,7 +338,7 @@ public partial class TennisHitForce  {
 				float lowLargestPosition_z = position1.z+t15*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position25.x = tennisTransform.x;
+					position25.x = tennisPosition.x;
 					position25.z = GameLogic.AIplayer.position.z;
 					if(position25.z<lowestPosition_z)
 					{
@@ -350,7 +350,7 @@ public partial class TennisHitForce  {
 				}else
 				{
 					float k6 = tennisVelocity.z/tennisVelocity.x;
-					float b7 = tennisTransform.z-k6*tennisTransform.x;
+					float b7 = tennisPosition.z-k6*tennisPosition.x;
 					float A8 = k6;
 					float B8 = -1.0f;
 					float C8 = b7;
@@ -366,7 +366,7 @@ public partial class TennisHitForce  {
 					}
 					position25.x = (position25.z-b7)/k6;
 				}
-				float t20 = Mathf.Abs((position25.z-tennisTransform.z)/tennisVelocity.z);
+				float t20 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
 				float t21 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t20>=t21-0.05f)
 				{
@@ -377,8 +377,8 @@ public partial class TennisHitForce  {
 		}
 		#endregion
 		#region 计算落地反弹后的高压球
-		Vector3 position10 = GetLandPositionWithVelocity(tennisVelocity, tennisTransform, true);
-		Vector3 position11 = GetLandPositionWithVelocity(tennisVelocity, tennisTransform, false);
+		Vector3 position10 = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, true);
+		Vector3 position11 = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, false);
 		//速度影响系数
 		float xRadio;
 		float yRadio;
@@ -445,7 +445,7 @@ public partial class TennisHitForce  {
 				}
 				position14.x = (position14.z-b10)/k7;
 			}
-			float position14z = Mathf.Abs((position10.z-tennisTransform.z)/tennisVelocity.z); //从当前位置到落地点的时间
+			float position14z = Mathf.Abs((position10.z-tennisPosition.z)/tennisVelocity.z); //从当前位置到落地点的时间
 			float position14z1 = Mathf.Abs((position14.z-position10.z)/position11.z);
 			float t41 = position14z+position14z1;
 			float position14z2 = Mathf.Abs((position14-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
@@ -480,13 +480,13 @@ public partial class TennisHitForce  {
 		}
 
 		#endregion
-		Vector3 tennisTransform = GameControl.Tennis.position;  //当前网球位置
+		Vector3 tennisPosition = GameControl.Tennis.position;  //当前网球位置
 		//求到达球网的位置position0,问题转化为只要求时间，利用SUVAT公式求解,到达TennisSpace.middleMiddle则z值一定
-		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //求出t0
+		float t0 = (TennisSpace.middleMiddle.z - tennisPosition.z)/tennisVelocity.z;   //求出t0
 		Vector3 position0 = Vector3.zero;
-		position0.x = tennisTransform.x + tennisVelocity.x * t0;
-		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
-		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+		position0.x = tennisPosition.x + tennisVelocity.x * t0;
+		position0.y = tennisPosition.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisPosition.z + tennisVelocity.z * t0;
 
 		//求到达球网的速度
 		Vector3 velocity0 = tennisVelocity;//先拿初速度
@@ -528,13 +528,13 @@ public partial class TennisHitForce  {
 		{
 			//如果按网球原来轨迹打到position1.z还是够不到最低击球高度，则直接打击,不调整身体位置
 			//---------判断主动阻挡---------
-			float t13 = Mathf.Abs((position1_z - tennisTransform.z)/tennisVelocity.z);
+			float t13 = Mathf.Abs((position1_z - tennisPosition.z)/tennisVelocity.z);
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
 			return ballStanderPosition;
 		}else if(position1.y<=largestStanderHitHigh_z)
 		{
-			float t10 = (position1_z - tennisTransform.z)/tennisVelocity.z;//求出t1
+			float t10 = (position1_z - tennisPosition.z)/tennisVelocity.z;//求出t1
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t10*tennisVelocity.x;
 
@@ -566,7 +566,7 @@ public partial class TennisHitForce  {
 		#region 高压准备击球区域
 		if(position1.y<TennisSpace.game_hit_fail_high.highPressureLowLowestHigh + 0.1f)
 		{
-			float t14 = Mathf.Abs((position1_z-tennisTransform.z)/tennisVelocity.z);
+			float t14 = Mathf.Abs((position1_z-tennisPosition.z)/tennisVelocity.z);
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t14*tennisVelocity.x;
 			return ballStanderPosition;
@@ -589,13 +589,13 @@ public partial class TennisHitForce  {
 		}
 		#endregion
 		//先预测网球经过ballStanderPosition的时间和此时网球的速度
-		Vector3 tennisTransform = GameControl.Tennis.position;  //当前网球位置
+		Vector3 tennisPosition = GameControl.Tennis.position;  //当前网球位置
 		//求到达球网的位置position0,问题转化为只要求时间，利用SUVAT公式求解,到达TennisSpace.middleMiddle则z值一定
-		float t0 = (TennisSpace.middleMiddle.z - tennisTransform.z)/tennisVelocity.z;   //求出t0
+		float t0 = (TennisSpace.middleMiddle.z - tennisPosition.z)/tennisVelocity.z;   //求出t0
 		Vector3 position0 = Vector3.zero;
-		position0.x = tennisTransform.x + tennisVelocity.x * t0;
-		position0.y = tennisTransform.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
-		position0.z = tennisTransform.z + tennisVelocity.z * t0;
+		position0.x = tennisPosition.x + tennisVelocity.x * t0;
+		position0.y = tennisPosition.y + (tennisVelocity.y*t0 - g*Mathf.Pow(t0,2.0f)/2.0f);
+		position0.z = tennisPosition.z + tennisVelocity.z * t0;
 
 		//求到达球网的速度
 		Vector3 velocity0 = tennisVelocity;//先拿初速度
@@ -635,13 +635,13 @@ public partial class TennisHitForce  {
 		if(position1y<lowestStanderHitHigh_z)////如果按网球原来轨迹打到position1.z还是够不到最低击球高度，则直接打击,不调整身体位置
 		{
 			//---------判断主动阻挡---------
-			float t13 = Mathf.Abs((position1_z - tennisTransform.z)/tennisVelocity.z);
+			float t13 = Mathf.Abs((position1_z - tennisPosition.z)/tennisVelocity.z);
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
 			return ballStanderPosition;
 		}else if(position1.y<=largestStanderHitHigh_z)
 		{
-			float t10 = (position1_z - tennisTransform.z)/tennisVelocity.z;//求出t1
+			float t10 = (position1_z - tennisPosition.z)/tennisVelocity.z;//求出t1
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t10*tennisVelocity.x;
 			
@@ -671,7 +671,7 @@ public partial class TennisHitForce  {
 		#region 高压准备击球区域
 		if(position1.y<TennisSpace.game_hit_fail_high.highPressureLowLowestHigh + 0.1f)
 		{
-			float t13 = Mathf.Abs((position1_z-tennisTransform.z)/tennisVelocity.z);
+			float t13 = Mathf.Abs((position1_z-tennisPosition.z)/tennisVelocity.z);
 			ballStanderPosition.z = position1_z;
 			ballStanderPosition.x = currentPosition.x + t13*tennisVelocity.x;
 			return ballStanderPosition;
