@@ -74,7 +74,7 @@ public partial class TennisHitForce  {
 			//网球已经在最低击打高度以下并且在下落
 			return Vector3.zero;
 		}
-		Vector3 position22 = GameLogic.AIplayer.position;	//球员当前位置
+		Vector3 aiPosition = GameLogic.AIplayer.position;	//球员当前位置
 		Vector3 position23 = Vector3.zero;
 		Vector3 position24 = Vector3.zero;
 		Vector3 position25 = Vector3.zero;
@@ -126,7 +126,7 @@ public partial class TennisHitForce  {
 					position23.x = (position23.z-b1)/k1;
 				}
 				float t25 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float t26 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t26 = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t25>=t26-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
@@ -176,7 +176,7 @@ public partial class TennisHitForce  {
 					position24.x = (position24.z-b3)/k2;
 				}
 				float t28 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float t29 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t29 = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t28>=t29-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
@@ -219,7 +219,7 @@ public partial class TennisHitForce  {
 					position25.x = (position25.z-b4)/k3;
 				}
 				float t31 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float t32 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t32 = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t31>=t32-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
@@ -274,7 +274,7 @@ public partial class TennisHitForce  {
 					position23.x = (position23.z-b5)/k4;
 				}
 				float t5_1 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float t6_1 = Mathf.Abs((position23-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t6_1 = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t5_1>=t6_1-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
@@ -324,7 +324,7 @@ public partial class TennisHitForce  {
 					position24.x = (position24.z-b6)/k5;
 				}
 				float t12_1 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float t13_1 = Mathf.Abs((position24-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t13_1 = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t12_1>=t13_1-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
@@ -367,7 +367,7 @@ public partial class TennisHitForce  {
 					position25.x = (position25.z-b7)/k6;
 				}
 				float t20 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float t21 = Mathf.Abs((position25-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float t21 = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(t20>=t21-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
@@ -377,89 +377,89 @@ public partial class TennisHitForce  {
 		}
 		#endregion
 		#region 计算落地反弹后的高压球
-		Vector3 position10 = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, true);
-		Vector3 position11 = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, false);
+		Vector3 landPosition = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, true);
+		Vector3 landVelocity = GetLandPositionWithVelocity(tennisVelocity, tennisPosition, false);
 		//速度影响系数
-		float xRadio;
-		float yRadio;
+		float zSubRadio;
+		float xSubRadio;
 		switch(TennisScript.currentTennisFlyPattern)
 		{
 		case TennisScript.TennisFlyPattern.HIT_TOPSPIN://击正旋球
-			xRadio = GroundCollisionPlane001.topspinSubRadio;
-			yRadio = GroundCollisionPlane001.topspinSubRadioX;
+			zSubRadio = GroundCollisionPlane001.topspinSubRadio;
+			xSubRadio = GroundCollisionPlane001.topspinSubRadioX;
 			break;
 		case TennisScript.TennisFlyPattern.HIT_BACKSPIN://击反旋球
-			xRadio = GroundCollisionPlane001.backspinSubRadio;
-			yRadio = GroundCollisionPlane001.backspinSubRadioX;
+			zSubRadio = GroundCollisionPlane001.backspinSubRadio;
+			xSubRadio = GroundCollisionPlane001.backspinSubRadioX;
 			break;
 		case TennisScript.TennisFlyPattern.HIT_ZHENGPAI://击正拍球
-			xRadio = GroundCollisionPlane001.zhengpaiSubRadio;
-			yRadio = GroundCollisionPlane001.zhengpaiSubRadioX;
+			zSubRadio = GroundCollisionPlane001.zhengpaiSubRadio;
+			xSubRadio = GroundCollisionPlane001.zhengpaiSubRadioX;
 			break;
 		default://击发球
-			xRadio = GroundCollisionPlane001.serveSubRadio;
-			yRadio = GroundCollisionPlane001.serveSubRadioX;
+			zSubRadio = GroundCollisionPlane001.serveSubRadio;
+			xSubRadio = GroundCollisionPlane001.serveSubRadioX;
 			break;
 		}
  
-		position11.z *= 1.0f-xRadio;
-		position11.x *= 1.0f-yRadio; 
-		position11.y = -(PhysicsCalculate.tennisMaterialBounce+PhysicsCalculate.groundMaterialBounce)*0.5f*position11.y;//考虑地面一点弹性
-		float largestStanderHitHigh_z = position11.y*position11.y/19.6f;
+		landVelocity.z *= 1.0f-zSubRadio;
+		landVelocity.x *= 1.0f-xSubRadio; 
+		landVelocity.y = -(PhysicsCalculate.tennisMaterialBounce+PhysicsCalculate.groundMaterialBounce)*0.5f*landVelocity.y;//考虑地面一点弹性
+		float largestStanderHitHigh_z = landVelocity.y*landVelocity.y/19.6f;
 		if(largestStanderHitHigh_z>=lowest_z)
 		{
 			//反弹后到达最低击打高度的两个时刻
 			float a9 = PhysicsCalculate.GravityMagnitude/2.0f;
-			float b9 = -position11.y;
+			float b9 = -landVelocity.y;
 			float c9 = lowest_z;
 			float firstHitTime = (-b9-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b9,2.0f)-4.0f*a9*c9)))/(2.0f*a9);   //最先击打的位置
 			float lastHitTime = (-b9+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b9,2.0f)-4.0f*a9*c9)))/(2.0f*a9);   //最后击打的位置
-			float position12 = position10.z+position11.z*firstHitTime;
-			float position13 = position10.z+position11.z*lastHitTime;
-			Vector3 position14 = Vector3.zero;
-			if( Mathf.Abs( position11.x) < 0.1f ){
-				position14.x = position10.x;
-				position14.z = GameLogic.AIplayer.position.z;
-				if(position14.z<position13)
+			float firstHitPosition_z = landPosition.z+landVelocity.z*firstHitTime;
+			float lastHitPosition_z = landPosition.z+landVelocity.z*lastHitTime;
+			Vector3 bounceHitPosition = Vector3.zero;
+			if( Mathf.Abs( landVelocity.x) < 0.1f ){
+				bounceHitPosition.x = landPosition.x;
+				bounceHitPosition.z = GameLogic.AIplayer.position.z;
+				if(bounceHitPosition.z<lastHitPosition_z)
 				{
-					position14.z=position13;
-				}else if(position14.z>position12)
+					bounceHitPosition.z=lastHitPosition_z;
+				}else if(bounceHitPosition.z>firstHitPosition_z)
 				{
-					position14.z=position12;
+					bounceHitPosition.z=firstHitPosition_z;
 				}
 			}else{
-				float k7 = position11.z/position11.x;
-				float b10 = position10.z-k7*position10.x;
+				float k7 = landVelocity.z/landVelocity.x;
+				float b10 = landPosition.z-k7*landPosition.x;
 				float A10 = k7;
 				float B10 = -1.0f;
 				float C10 = b10;
 				float x10 = GameLogic.AIplayer.position.x;
 				float z10 = GameLogic.AIplayer.position.z;
-				position14.z = (A10*A10*z10-A10*B10*x10-B10*C10)/(A10*A10+B10*B10);
-				if(position14.z<position13)
+				bounceHitPosition.z = (A10*A10*z10-A10*B10*x10-B10*C10)/(A10*A10+B10*B10);
+				if(bounceHitPosition.z<lastHitPosition_z)
 				{
-					position14.z=position13;
-				}else if(position14.z>position12)
+					bounceHitPosition.z=lastHitPosition_z;
+				}else if(bounceHitPosition.z>firstHitPosition_z)
 				{
-					position14.z=position12;
+					bounceHitPosition.z=firstHitPosition_z;
 				}
-				position14.x = (position14.z-b10)/k7;
+				bounceHitPosition.x = (bounceHitPosition.z-b10)/k7;
 			}
-			float position14z = Mathf.Abs((position10.z-tennisPosition.z)/tennisVelocity.z); //从当前位置到落地点的时间
-			float position14z1 = Mathf.Abs((position14.z-position10.z)/position11.z);
-			float t41 = position14z+position14z1;
-			float position14z2 = Mathf.Abs((position14-position22).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-			if(t41>=position14z2-0.05f&&position14.z>TennisSpace.middleTop.z)
+			float landTime = Mathf.Abs((landPosition.z-tennisPosition.z)/tennisVelocity.z); //从当前位置到落地点的时间
+			float bounceToHitTime = Mathf.Abs((bounceHitPosition.z-landPosition.z)/landVelocity.z);
+			float ballReachTime = landTime+bounceToHitTime;
+			float aiReachTime = Mathf.Abs((bounceHitPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+			if(ballReachTime>=aiReachTime-0.05f&&bounceHitPosition.z>TennisSpace.middleTop.z)
 			{
-				float posZ = position11.y*position14z1 - PhysicsCalculate.GravityMagnitude*position14z1*position14z1/2.0f;//反弹后到达击球点时的高度
-				if(posZ>highest_z)
+				float bounceHitHigh = landVelocity.y*bounceToHitTime - PhysicsCalculate.GravityMagnitude*bounceToHitTime*bounceToHitTime/2.0f;//反弹后到达击球点时的高度
+				if(bounceHitHigh>highest_z)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
 				}else
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
 				}
-				return position14;
+				return bounceHitPosition;
 			}
 			
 		}
