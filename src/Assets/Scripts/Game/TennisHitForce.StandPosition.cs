@@ -48,10 +48,10 @@ public partial class TennisHitForce
 		{
 			bestHigh  = TennisSpace.game_hit_fail_high.afterLandForServe;
 		}
-		float fallLandHigh = tennisBounceVelocity.y / PhysicsCalculate.GravityMagnitude;
+		float upToTopTime = tennisBounceVelocity.y / PhysicsCalculate.GravityMagnitude;
 		float fallLandTime;
-		if (PhysicsCalculate.GravityMagnitude * Mathf.Pow (fallLandHigh, 2f) / 2f <= bestHigh) {
-			fallLandTime = fallLandHigh;
+		if (PhysicsCalculate.GravityMagnitude * Mathf.Pow (upToTopTime, 2f) / 2f <= bestHigh) {
+			fallLandTime = upToTopTime;
 		} else {
 			fallLandTime = (tennisBounceVelocity.y - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (tennisBounceVelocity.y, 2f) - 4f * (PhysicsCalculate.GravityMagnitude / 2f) * bestHigh))) / (2f * PhysicsCalculate.GravityMagnitude / 2f);
 
@@ -105,7 +105,7 @@ public partial class TennisHitForce
 		{
 			float leastHigh = 0.6f;
 
-			if(PhysicsCalculate.GravityMagnitude * Mathf.Pow(fallLandHigh,2f) / 2f <= bestHigh && PhysicsCalculate.GravityMagnitude * Mathf.Pow(fallLandHigh,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
+			if(PhysicsCalculate.GravityMagnitude * Mathf.Pow(upToTopTime,2f) / 2f <= bestHigh && PhysicsCalculate.GravityMagnitude * Mathf.Pow(upToTopTime,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
 			{
 
 				//然后直接往下垂直下落至根据 默认网球y方向速度计算的停留，在停留后的下一个时间点撞玩家网子上边界
