@@ -269,18 +269,17 @@ public partial class TennisHitForce
 
 	public static Vector3 GetPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
-		Vector3 tennis = tennisVelocity;
 		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
 			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
-		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
+		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennisVelocity.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
-		tennisPosition1.x = tennisPosition.x + tennis.x * time1;
-		tennisPosition1.y = tennisPosition.y + tennis.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
-		tennisPosition1.z = tennisPosition.z + tennis.z * time1;
-		Vector3 tennisPosition1SF = tennis;
-		tennisPosition1SF.y = tennis.y - g * time1;//g在速度方向的分力
+		tennisPosition1.x = tennisPosition.x + tennisVelocity.x * time1;
+		tennisPosition1.y = tennisPosition.y + tennisVelocity.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
+		tennisPosition1.z = tennisPosition.z + tennisVelocity.z * time1;
+		Vector3 tennisPosition1SF = tennisVelocity;
+		tennisPosition1SF.y = tennisVelocity.y - g * time1;//g在速度方向的分力
 		
 
 		//再计算到达球网处的位置
@@ -289,7 +288,7 @@ public partial class TennisHitForce
 		}
 
 		float middleZpPosition = TennisSpace.closetHitZPosition_player;
-		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennis.z; //球到达中线的时间
+		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z; //球到达中线的时间
 		tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time2;
 		tennisPosition1.y = tennisPosition1.y + tennisPosition1SF.y * time2 - g * Mathf.Pow (time2, 2f) / 2;
 		tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time2;
@@ -314,8 +313,7 @@ public partial class TennisHitForce
 		if (tennisPosition1.y < MinVolleyHigh)
 			//球到达中线时已低于最低击球高度 则不能截拍了
 		{
-			Vector3 a = Vector2.zero;
-			return a;
+			return Vector3.zero;
 		}
 		float a1 = g / 2;
 		float b1 = -tennisPosition1SF.y;
@@ -372,18 +370,17 @@ public partial class TennisHitForce
 
 	public static Vector3 GetAIPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
-		Vector3 tennis = tennisVelocity;
 		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
 			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
-		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
+		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennisVelocity.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
-		tennisPosition1.x = tennisPosition.x + tennis.x * time1;
-		tennisPosition1.y = tennisPosition.y + tennis.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
-		tennisPosition1.z = tennisPosition.z + tennis.z * time1;
-		Vector3 tennisPosition1SF = tennis;
-		tennisPosition1SF.y = tennis.y - g * time1;//g在速度方向的分力
+		tennisPosition1.x = tennisPosition.x + tennisVelocity.x * time1;
+		tennisPosition1.y = tennisPosition.y + tennisVelocity.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
+		tennisPosition1.z = tennisPosition.z + tennisVelocity.z * time1;
+		Vector3 tennisPosition1SF = tennisVelocity;
+		tennisPosition1SF.y = tennisVelocity.y - g * time1;//g在速度方向的分力
 		
 		
 		//再计算到达球网处的位置
@@ -392,7 +389,7 @@ public partial class TennisHitForce
 		}
 		
 		float middleZpPosition = TennisSpace.closetHitZPosition_AIplayer ;
-		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennis.z; //球到达中线的时间
+		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z; //球到达中线的时间
 		tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time2;
 		tennisPosition1.y = tennisPosition1.y + tennisPosition1SF.y * time2 - g * Mathf.Pow (time2, 2f) / 2;
 		tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time2;
@@ -417,8 +414,7 @@ public partial class TennisHitForce
 		if (tennisPosition1.y < MinVolleyHigh)
 			//球到达中线时已低于最低击球高度 则不能截拍了
 		{
-			Vector3 a = Vector2.zero;
-			return a;
+			return Vector3.zero;
 		}
 		float a1 = g / 2;
 		float b1 = -tennisPosition1SF.y;
