@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class TennisHitForce  {
 
 	public static Vector3 NewGetTheInsideTennisCourtDestinationForBackspin(Vector3 fingerDirection, Vector3 tennisPosition, float leftMaxFingerDirection, float rightMaxFingerDirection){
-		bool done = false;
+		bool isHitOut = false;
 		Vector3 destination = TennisSpace.leftSecondTop;
 		destination.z = (TennisSpace.middleSecondTop.z + TennisSpace.middleTop.z) / 2.0f;
 		Vector3 middleDestination = (TennisSpace.middleSecondTop + TennisSpace.middleTop) / 2.0f;
@@ -138,16 +138,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out_middle ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount_middle + 1.0f ) / ( hitCount_middle + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount_middle ) / ( hitCount_middle + 1.0f );
 						}
 						if ( currentP > p_theoratical_out_middle ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount_middle ++;
 							hitCount_middle ++;
 						} else {
@@ -163,16 +163,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount + 1.0f ) / ( hitCount + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount ) / ( hitCount + 1.0f );
 						}
 						if ( currentP > p_theoratical_out ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount ++;
 							hitCount ++;
 						} else {
@@ -194,16 +194,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out_middle ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount_middle + 1.0f ) / ( hitCount_middle + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount_middle ) / ( hitCount_middle + 1.0f );
 						}
 						if ( currentP > p_theoratical_out_middle ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount_middle ++;
 							hitCount_middle ++;
 						} else {
@@ -219,16 +219,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount + 1.0f ) / ( hitCount + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount ) / ( hitCount + 1.0f );
 						}
 						if ( currentP > p_theoratical_out ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount ++;
 							hitCount ++;
 						} else {
@@ -242,7 +242,7 @@ public partial class TennisHitForce  {
 				float allFingerDirectionAngle = GetTheAngleWithNegative(Vector3.back, middleDestination - tennisPosition);
 				float currentAngle = allFingerDirectionAngle + realAngle;
 				
-				if( done ){
+				if( isHitOut ){
 					float k = 1.0f / Mathf.Tan(Mathf.PI / 180.0f * currentAngle);
 					float b = tennisPosition.z - k * tennisPosition.x;
 					
