@@ -68,32 +68,32 @@ public partial class TennisHitForce
             float targetHeightMinusStart = highPressureLowest_High - secondHitPosition.y;
             if (secondHitVelocity.y < 0)
             {
-                float tUpSecondHitToInfinityNone = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
-                float noneHeight = secondHitPosition.z + tUpSecondHitToInfinityNone * secondHitVelocity.z;
-                float infinityNoneHeight;
+                float tToHighest = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
+                float highestPosition_z = secondHitPosition.z + tToHighest * secondHitVelocity.z;
+                float passNetPosition_z;
                 if (secondHitPosition.y > highPressurePassNetHigh)
                 {
                     float g2_2 = g / 2;
                     float targetToGravityUp_2 = -(secondHitVelocity.y);
                     float targetHeightMinusStart_2 = highPressurePassNetHigh - secondHitPosition.y;
-                    float tUpNetNone = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
-                    infinityNoneHeight = secondHitPosition.z + tUpNetNone * secondHitVelocity.z;
+                    float tToPassNet = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    passNetPosition_z = secondHitPosition.z + tToPassNet * secondHitVelocity.z;
                 }
                 else
                 {
-                    infinityNoneHeight = secondHitPosition.z;
+                    passNetPosition_z = secondHitPosition.z;
                 }
                 if (Mathf.Abs(tennisVelocity.x) < 0.1f)
                 {
                     lowTargetPosition.x = startPosition.x;
                     lowTargetPosition.z = GameLogic.player.position.z;
-                    if (lowTargetPosition.z < infinityNoneHeight)
+                    if (lowTargetPosition.z < passNetPosition_z)
                     {
-                        lowTargetPosition.z = infinityNoneHeight;
+                        lowTargetPosition.z = passNetPosition_z;
                     }
-                    else if(lowTargetPosition.z > noneHeight)
+                    else if(lowTargetPosition.z > highestPosition_z)
                     {
-                        lowTargetPosition.z = noneHeight;
+                        lowTargetPosition.z = highestPosition_z;
                     }
                 }
                 else
@@ -104,19 +104,19 @@ public partial class TennisHitForce
                     float A = k1, B = -1, C = o1;
                     float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
                     lowTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
-                    if (lowTargetPosition.z < infinityNoneHeight)
+                    if (lowTargetPosition.z < passNetPosition_z)
                     {
-                        lowTargetPosition.z = infinityNoneHeight;
+                        lowTargetPosition.z = passNetPosition_z;
                     }
-                    else if (lowTargetPosition.z > noneHeight)
+                    else if (lowTargetPosition.z > highestPosition_z)
                     {
-                        lowTargetPosition.z = noneHeight;
+                        lowTargetPosition.z = highestPosition_z;
                     }
                     lowTargetPosition.x = (lowTargetPosition.z - o1) / k1;
                 }
-                float tNone = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                float tInfinityNone = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                if (tNone >= tInfinityNone - 0.05f)
+                float ballReachTime = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                float playerReachTime = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                if (ballReachTime >= playerReachTime - 0.05f)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
                     return lowTargetPosition;
@@ -129,33 +129,32 @@ public partial class TennisHitForce
                     float g2_2 = g / 2;
                     float targetToGravityUp_2 = -(secondHitVelocity.y);
                     float targetHeightMinusStart_2 = highPressurePassNetHigh - secondHitPosition.y;
-                    float tNone = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
-                    float noneMiddleHeight = secondHitPosition.z + tNone * secondHitVelocity.z;
-                    float infinityNoneHeight;
+                    float tToPassNet = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    float passNetPosition_z = secondHitPosition.z + tToPassNet * secondHitVelocity.z;
+                    float highestPosition_z;
                     if (secondHitPosition.y < highPressureLowest_High)
                     {
                         float g2_3 = g / 2;
                         float targetToGravityUp_3 = -(secondHitVelocity.y);
                         float targetHeightMinusStart_3 = highPressureLowest_High - secondHitPosition.y;
-                        float tINone = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
-                        float infinityNoneMiddleHeight = secondHitPosition.z + tINone * secondHitVelocity.z;
-                        infinityNoneHeight = infinityNoneMiddleHeight;
+                        float tToHighest = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
+                        highestPosition_z = secondHitPosition.z + tToHighest * secondHitVelocity.z;
                     }
                     else
                     {
-                        infinityNoneHeight = secondHitPosition.z;
+                        highestPosition_z = secondHitPosition.z;
                     }
                     if (Mathf.Abs(tennisVelocity.x) < 0.1f)
                     {
                         highTargetPosition.x = startPosition.x;
                         highTargetPosition.z = GameLogic.player.position.z;
-                        if (highTargetPosition.z < infinityNoneHeight)
+                        if (highTargetPosition.z < highestPosition_z)
                         {
-                            highTargetPosition.z = infinityNoneHeight;
+                            highTargetPosition.z = highestPosition_z;
                         }
-                        else if (highTargetPosition.z > noneMiddleHeight)
+                        else if (highTargetPosition.z > passNetPosition_z)
                         {
-                            highTargetPosition.z = noneMiddleHeight;
+                            highTargetPosition.z = passNetPosition_z;
                         }
                     }
                     else
@@ -166,19 +165,19 @@ public partial class TennisHitForce
                         float A = k1, B = -1, C = o1;
                         float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
                         highTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
-                        if (highTargetPosition.z < infinityNoneHeight)
+                        if (highTargetPosition.z < highestPosition_z)
                         {
-                            highTargetPosition.z = infinityNoneHeight;
+                            highTargetPosition.z = highestPosition_z;
                         }
-                        else if (highTargetPosition.z > noneMiddleHeight)
+                        else if (highTargetPosition.z > passNetPosition_z)
                         {
-                            highTargetPosition.z = noneMiddleHeight;
+                            highTargetPosition.z = passNetPosition_z;
                         }
                         highTargetPosition.x = (highTargetPosition.z - o1) / k1;
                     }
-                    float tHing = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                    float tInfinityNone = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                    if (tHing >= tInfinityNone - 0.05f)
+                    float ballReachTime = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float playerReachTime = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (ballReachTime >= playerReachTime - 0.05f)
                     {
                         TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
                         return highTargetPosition;
@@ -223,9 +222,9 @@ public partial class TennisHitForce
                         }
                         crossTargetPosition.x = (crossTargetPosition.z - o1) / k1;
                     }
-                    float tHing = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                    float tInfinityNone = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                    if (tHing >= tInfinityNone - 0.05f)
+                    float ballReachTime = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float playerReachTime = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (ballReachTime >= playerReachTime - 0.05f)
                     {
                         TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
                         return crossTargetPosition;
@@ -242,32 +241,32 @@ public partial class TennisHitForce
             float targetHeightMinusStart = highPressureLowest_Low - secondHitPosition.y;
             if (secondHitVelocity.y < 0)
             {
-                float tUpSecondHitToInfinityLow = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
-                float lowHeight = secondHitPosition.z + tUpSecondHitToInfinityLow * secondHitVelocity.z;
-                float infinityLowHeight;
+                float tToLowest = (-targetToGravityUp + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp, 2) - 4 * g2 * targetHeightMinusStart))) / (2 * g2);
+                float lowestPosition_z = secondHitPosition.z + tToLowest * secondHitVelocity.z;
+                float lowLargestPosition_z;
                 if (secondHitPosition.y > highPressureLargestHigh)
                 {
                     float g2_2 = g / 2;
                     float targetToGravityUp_2 = -(secondHitVelocity.y);
                     float targetHeightMinusStart_2 = highPressureLargestHigh - secondHitPosition.y;
-                    float tUpNetLow = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
-                    infinityLowHeight = secondHitPosition.z + tUpNetLow * secondHitVelocity.z;
+                    float tToLowLargest = (-targetToGravityUp_2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    lowLargestPosition_z = secondHitPosition.z + tToLowLargest * secondHitVelocity.z;
                 }
                 else
                 {
-                    infinityLowHeight = secondHitPosition.z;
+                    lowLargestPosition_z = secondHitPosition.z;
                 }
                 if (Mathf.Abs(tennisVelocity.x) < 0.1f)
                 {
                     lowTargetPosition.x = startPosition.x;
                     lowTargetPosition.z = GameLogic.player.position.z;
-                    if (lowTargetPosition.z < infinityLowHeight)
+                    if (lowTargetPosition.z < lowLargestPosition_z)
                     {
-                        lowTargetPosition.z = infinityLowHeight;
+                        lowTargetPosition.z = lowLargestPosition_z;
                     }
-                    else if (lowTargetPosition.z > lowHeight)
+                    else if (lowTargetPosition.z > lowestPosition_z)
                     {
-                        lowTargetPosition.z = lowHeight;
+                        lowTargetPosition.z = lowestPosition_z;
                     }
                 }
                 else
@@ -278,18 +277,18 @@ public partial class TennisHitForce
                     float A = k1, B = -1, C = o1;
                     float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
                     lowTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
-                    if (lowTargetPosition.z < infinityLowHeight)
+                    if (lowTargetPosition.z < lowLargestPosition_z)
                     {
-                        lowTargetPosition.z = infinityLowHeight;
-                    }else if (lowTargetPosition.z > lowHeight)
+                        lowTargetPosition.z = lowLargestPosition_z;
+                    }else if (lowTargetPosition.z > lowestPosition_z)
                     {
-                        lowTargetPosition.z = lowHeight;
+                        lowTargetPosition.z = lowestPosition_z;
                     }
                     lowTargetPosition.x = (lowTargetPosition.z - o1) / k1;
                 }
-                float tLow = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                float tInfinityLow = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                if (tLow >= tInfinityLow - 0.05f)
+                float ballReachTime = Mathf.Abs((lowTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                float playerReachTime = Mathf.Abs((lowTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                if (ballReachTime >= playerReachTime - 0.05f)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
                     return lowTargetPosition;
@@ -302,33 +301,32 @@ public partial class TennisHitForce
                     float g2_2 = g / 2;
                     float targetToGravityUp_2 = -(secondHitVelocity.y);
                     float targetHeightMinusStart_2 = highPressureLargestHigh - secondHitPosition.y;
-                    float tNone = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
-                    float noneMiddleHeight = secondHitPosition.z + tNone * secondHitVelocity.z;
-                    float infinityNoneHeight;
+                    float tToLowLargest = (-targetToGravityUp_2 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_2, 2) - 4 * g2_2 * targetHeightMinusStart_2))) / (2 * g2_2);
+                    float lowLargestPosition_z = secondHitPosition.z + tToLowLargest * secondHitVelocity.z;
+                    float lowestPosition_z;
                     if (secondHitPosition.y < highPressureLowest_Low)
                     {
                         float g2_3 = g / 2;
                         float targetToGravityUp_3 = -(secondHitVelocity.y);
                         float targetHeightMinusStart_3 = highPressureLowest_Low - secondHitPosition.y;
-                        float tINone = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
-                        float infinityNoneMiddleHeight = secondHitPosition.z + tINone * secondHitVelocity.z;
-                        infinityNoneHeight = infinityNoneMiddleHeight;
+                        float tToLowest = (-targetToGravityUp_3 - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(targetToGravityUp_3, 2) - 4 * g2_3 * targetHeightMinusStart_3))) / (2 * g2_3);
+                        lowestPosition_z = secondHitPosition.z + tToLowest * secondHitVelocity.z;
                     }
                     else
                     {
-                        infinityNoneHeight = secondHitPosition.z;
+                        lowestPosition_z = secondHitPosition.z;
                     }
                     if (Mathf.Abs(tennisVelocity.x) < 0.1f)
                     {
                         highTargetPosition.x = startPosition.x;
                         highTargetPosition.z = GameLogic.player.position.z;
-                        if (highTargetPosition.z < infinityNoneHeight)
+                        if (highTargetPosition.z < lowestPosition_z)
                         {
-                            highTargetPosition.z = infinityNoneHeight;
+                            highTargetPosition.z = lowestPosition_z;
                         }
-                        else if (highTargetPosition.z > noneMiddleHeight)
+                        else if (highTargetPosition.z > lowLargestPosition_z)
                         {
-                            highTargetPosition.z = noneMiddleHeight;
+                            highTargetPosition.z = lowLargestPosition_z;
                         }
                     }
                     else
@@ -339,19 +337,19 @@ public partial class TennisHitForce
                         float A = k1, B = -1, C = o1;
                         float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
                         highTargetPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
-                        if (highTargetPosition.z < infinityNoneHeight)
+                        if (highTargetPosition.z < lowestPosition_z)
                         {
-                            highTargetPosition.z = infinityNoneHeight;
+                            highTargetPosition.z = lowestPosition_z;
                         }
-                        else if (highTargetPosition.z > noneMiddleHeight)
+                        else if (highTargetPosition.z > lowLargestPosition_z)
                         {
-                            highTargetPosition.z = noneMiddleHeight;
+                            highTargetPosition.z = lowLargestPosition_z;
                         }
                         highTargetPosition.x = (highTargetPosition.z - o1) / k1;
                     }
-                    float tHing = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                    float tInfinityNone = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                    if (tHing >= tInfinityNone - 0.05f)
+                    float ballReachTime = Mathf.Abs((highTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float playerReachTime = Mathf.Abs((highTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (ballReachTime >= playerReachTime - 0.05f)
                     {
                         TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
                         return highTargetPosition;
@@ -396,9 +394,9 @@ public partial class TennisHitForce
                         }
                         crossTargetPosition.x = (crossTargetPosition.z - o1) / k1;
                     }
-                    float tHing = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
-                    float tInfinityNone = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-                    if (tHing >= tInfinityNone - 0.05f)
+                    float ballReachTime = Mathf.Abs((crossTargetPosition.z - startPosition.z) / tennisVelocity.z);
+                    float playerReachTime = Mathf.Abs((crossTargetPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+                    if (ballReachTime >= playerReachTime - 0.05f)
                     {
                         TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
                         return crossTargetPosition;
@@ -478,8 +476,8 @@ public partial class TennisHitForce
             float t4 = Mathf.Abs((targetLandingBestHigh.z - firstLandPosition.z) / firstLandVelocity.z);
             float tSum = t3 + t4;
 
-            float tInfinityBestHit = Mathf.Abs((targetLandingBestHigh - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-            if (tSum >= tInfinityBestHit - 0.05f && targetLandingBestHigh.z< TennisSpace.middleBottom.z)
+            float playerReachTime = Mathf.Abs((targetLandingBestHigh - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+            if (tSum >= playerReachTime - 0.05f && targetLandingBestHigh.z< TennisSpace.middleBottom.z)
             {
                 float playerHitNetHigh = firstLandVelocity.y * t4 - PhysicsCalculate.GravityMagnitude * t4 * t4 / 2;
                 if (playerHitNetHigh > playerHighPressureCanHitHigh)
