@@ -430,28 +430,28 @@ public partial class TennisHitForce
         firstLandVelocity.z = firstLandVelocity.z * (1- oriZSubRadio);
         firstLandVelocity.x = firstLandVelocity.x * (1-oriXSubRadio);
         firstLandVelocity.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * firstLandVelocity.y;
-        float firstSecondHitUpHigh = firstLandVelocity.y * firstLandVelocity.y / (2 * PhysicsCalculate.GravityMagnitude);
-        if (firstSecondHitUpHigh>= playerHighPressureLowLowestHigh)
+        float bounceTopHigh = firstLandVelocity.y * firstLandVelocity.y / (2 * PhysicsCalculate.GravityMagnitude);
+        if (bounceTopHigh>= playerHighPressureLowLowestHigh)
         {
             float g1 = 4.9f;
             float secondzhijia = -firstLandVelocity.y;
             float heightMinusStart = playerHighPressureLowLowestHigh;
             float t1 = (-secondzhijia - Mathf.Sqrt(Mathf.Abs(Mathf.Pow(secondzhijia, 2) - 4 * g1 * heightMinusStart))) / (2 * g1);
             float t2 = (-secondzhijia + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(secondzhijia, 2) - 4 * g1 * heightMinusStart))) / (2 * g1);
-            float arriveFirstHigh = firstLandPosition.z + firstLandVelocity.z * t2;
-            float arriveSecondHigh = firstLandPosition.z + firstLandVelocity.z * t1;
-            Vector3 targetLandingBestHigh = Vector3.zero;
+            float lastHitPosition_z = firstLandPosition.z + firstLandVelocity.z * t2;
+            float firstHitPosition_z = firstLandPosition.z + firstLandVelocity.z * t1;
+            Vector3 bounceHitPosition = Vector3.zero;
             if (Mathf.Abs(firstLandVelocity.x) < 0.1f)
             {
-                targetLandingBestHigh.x = firstLandPosition.x;
-                targetLandingBestHigh.z = GameLogic.player.position.z;
-                if (targetLandingBestHigh.z < arriveSecondHigh)
+                bounceHitPosition.x = firstLandPosition.x;
+                bounceHitPosition.z = GameLogic.player.position.z;
+                if (bounceHitPosition.z < firstHitPosition_z)
                 {
-                    targetLandingBestHigh.z = arriveSecondHigh;
+                    bounceHitPosition.z = firstHitPosition_z;
                 }
-                else if (targetLandingBestHigh.z > arriveFirstHigh)
+                else if (bounceHitPosition.z > lastHitPosition_z)
                 {
-                    targetLandingBestHigh.z = arriveFirstHigh;
+                    bounceHitPosition.z = lastHitPosition_z;
                 }
             }
             else
@@ -461,26 +461,26 @@ public partial class TennisHitForce
 
                 float A = k1, B = -1, C = o1;
                 float x0 = GameLogic.player.position.x, y0 = GameLogic.player.position.z;
-                targetLandingBestHigh.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
-                if (targetLandingBestHigh.z < arriveSecondHigh)
+                bounceHitPosition.z = (A * A * y0 - A * B * x0 - B * C) / (A * A + B * B);
+                if (bounceHitPosition.z < firstHitPosition_z)
                 {
-                    targetLandingBestHigh.z = arriveSecondHigh;
+                    bounceHitPosition.z = firstHitPosition_z;
                 }
-                else if (targetLandingBestHigh.z > arriveFirstHigh)
+                else if (bounceHitPosition.z > lastHitPosition_z)
                 {
-                    targetLandingBestHigh.z = arriveFirstHigh;
+                    bounceHitPosition.z = lastHitPosition_z;
                 }
-                targetLandingBestHigh.x = (targetLandingBestHigh.z - o1) / k1;
+                bounceHitPosition.x = (bounceHitPosition.z - o1) / k1;
             }
-            float t3 = Mathf.Abs((firstLandPosition.z - startPosition.z) / tennisVelocity.z);
-            float t4 = Mathf.Abs((targetLandingBestHigh.z - firstLandPosition.z) / firstLandVelocity.z);
-            float tSum = t3 + t4;
+            float landTime = Mathf.Abs((firstLandPosition.z - startPosition.z) / tennisVelocity.z);
+            float bounceToHitTime = Mathf.Abs((bounceHitPosition.z - firstLandPosition.z) / firstLandVelocity.z);
+            float ballReachTime = landTime + bounceToHitTime;
 
-            float playerReachTime = Mathf.Abs((targetLandingBestHigh - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
-            if (tSum >= playerReachTime - 0.05f && targetLandingBestHigh.z< TennisSpace.middleBottom.z)
+            float playerReachTime = Mathf.Abs((bounceHitPosition - playerPosition).magnitude / playerVelocity) + PlayerAnimationControl.highPressureReachHitTime;
+            if (ballReachTime >= playerReachTime - 0.05f && bounceHitPosition.z< TennisSpace.middleBottom.z)
             {
-                float playerHitNetHigh = firstLandVelocity.y * t4 - PhysicsCalculate.GravityMagnitude * t4 * t4 / 2;
-                if (playerHitNetHigh > playerHighPressureCanHitHigh)
+                float bounceHitHigh = firstLandVelocity.y * bounceToHitTime - PhysicsCalculate.GravityMagnitude * bounceToHitTime * bounceToHitTime / 2;
+                if (bounceHitHigh > playerHighPressureCanHitHigh)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
                 }
@@ -488,7 +488,7 @@ public partial class TennisHitForce
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
                 }
-                return targetLandingBestHigh;
+                return bounceHitPosition;
             }
         }
         return Vector3.zero;
