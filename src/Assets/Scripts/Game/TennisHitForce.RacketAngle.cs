@@ -293,8 +293,8 @@ public partial class TennisHitForce
 		else if (GameControl.Tennis.position.z >= TennisSpace.middleSecondTop.z && GameControl.Tennis.position.z <= TennisSpace.middleMiddle.z)
 		{
 			float betweenmiddlesecondtoplow = 4f;
-			float diszhongsst2 = TennisSpace.middleSecondBottom.z - TennisSpace.middleMiddle.z;
-			playerRacketHitBallAngle -= betweenmiddlesecondtoplow * Mathf.Abs((TennisSpace.middleSecondTop.z - GameControl.Tennis.position.z) / diszhongsst2);
+			float diszhongsst = TennisSpace.middleSecondBottom.z - TennisSpace.middleMiddle.z;
+			playerRacketHitBallAngle -= betweenmiddlesecondtoplow * Mathf.Abs((TennisSpace.middleSecondTop.z - GameControl.Tennis.position.z) / diszhongsst);
 		}
 		else if (GameControl.Tennis.position.z <= TennisSpace.middleSecondTop.z)
 		{
