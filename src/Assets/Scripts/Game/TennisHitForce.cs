@@ -387,9 +387,9 @@ public partial class TennisHitForce
 					float angle = Mathf.Abs((fingerAngle - leftBottomFinger) / (leftBottomFinger - rightBottomFinger)) * 90;
 					leftDestination.z += (1 - Mathf.Sin(angle * Mathf.Deg2Rad)) * (distanceOfLeftMiddleTopXSub + h);
 					bool isOut;
-					float rateTemp2 = Random.Range(0, 100) / 100.0f;
+					float random = Random.Range(0, 100) / 100.0f;
 					float per;
-					if(rateTemp2 < p_theoratical_out_edge)
+					if(random < p_theoratical_out_edge)
 					{
 						isOut = true;
 						per = (float)(outCount_edge + 1) / (hitCount_edge + 1);
@@ -452,9 +452,9 @@ public partial class TennisHitForce
 					float angle = Mathf.Abs((fingerAngle - leftBottomFinger) / (rightBottomFinger - leftBottomFinger)) * 90;
 					rightDestination.z += (1 - Mathf.Sin(angle * Mathf.Deg2Rad)) * (distanceOfLeftMiddleTopXSub + h);
 					bool isOut;
-					float rateTemp2 = Random.Range(0, 100) / 100.0f;
+					float random = Random.Range(0, 100) / 100.0f;
 					float per;
-					if(rateTemp2 < p_theoratical_out_edge)
+					if(random < p_theoratical_out_edge)
 					{
 						isOut = true;
 						per = (float)(outCount_edge + 1) / (hitCount_edge + 1);
@@ -507,9 +507,9 @@ public partial class TennisHitForce
 						
 						
 						
-						float rateTemp2 = Random.Range(0, 100) / 100.0f;
+						float random = Random.Range(0, 100) / 100.0f;
 						float per;
-						if(rateTemp2 < p_theoratical_out_middle)
+						if(random < p_theoratical_out_middle)
 						{
 							isHitOut = true;
 							per = (float)(outCount_middle + 1) / (hitCount_middle + 1);
@@ -540,9 +540,9 @@ public partial class TennisHitForce
 						float degree = Mathf.Abs((leftSecondBottom - fingerAngle) / (90 + leftSecondBottom)) * 90;
 						fingerAngle = leftAngle - Mathf.Sin(degree * Mathf.Deg2Rad) * (leftAngle - leftSecondTopAngle);
 						
-						float rateTemp2 = Random.Range(0, 100) / 100.0f;
+						float random = Random.Range(0, 100) / 100.0f;
 						float per;
-						if(rateTemp2 < p_theoratical_out)
+						if(random < p_theoratical_out)
 						{
 							isHitOut = true;
 							per = (float)(outCount + 1) / (hitCount + 1);
@@ -590,9 +590,9 @@ public partial class TennisHitForce
 						
 						
 						
-						float rateTemp2 = Random.Range(0, 100) / 100.0f;
+						float random = Random.Range(0, 100) / 100.0f;
 						float per;
-						if(rateTemp2 < p_theoratical_out_middle)
+						if(random < p_theoratical_out_middle)
 						{
 							isHitOut = true;
 							per = (float)(outCount_middle + 1) / (hitCount_middle + 1);
@@ -623,9 +623,9 @@ public partial class TennisHitForce
 						float degree = Mathf.Abs((rightSecondBottomAngle - fingerAngle) / (90 - rightSecondBottomAngle)) * 90;
 						fingerAngle = rightAngle - Mathf.Sin(degree * Mathf.Deg2Rad) * (rightAngle - rightSecondTopAngle);
 						
-						float rateTemp2 = Random.Range(0, 100) / 100.0f;
+						float random = Random.Range(0, 100) / 100.0f;
 						float per;
-						if(rateTemp2 < p_theoratical_out)
+						if(random < p_theoratical_out)
 						{
 							isHitOut = true;
 							per = (float)(outCount + 1) / (hitCount + 1);
@@ -666,22 +666,22 @@ public partial class TennisHitForce
 				{
 					float outK  = 1f /  Mathf.Tan(targetAngle * Mathf.Deg2Rad);
 					float outBeta = tennisPosition.z - outK * tennisPosition.x;
-					float targetZ;
+					float targetX;
 					if(targetAngle < 0)
 					{
-						targetZ = TennisSpace.leftSecondTop.x + 0.3f;
+						targetX = TennisSpace.leftSecondTop.x + 0.3f;
 					}
 					else
 					{
-						targetZ = TennisSpace.rightSecondTop.x - 0.3f;
+						targetX = TennisSpace.rightSecondTop.x - 0.3f;
 					}
 					
-					float targetX = outK * targetZ + outBeta;
-					if(targetX < TennisSpace.middleTop.z - 0.2f)
+					float targetZ = outK * targetX + outBeta;
+					if(targetZ < TennisSpace.middleTop.z - 0.2f)
 					{
-						targetX = TennisSpace.middleTop.z - 0.2f;
+						targetZ = TennisSpace.middleTop.z - 0.2f;
 					}
-					return new Vector3(targetZ, 0, targetX);
+					return new Vector3(targetX, 0, targetZ);
 				}
 				
 				
