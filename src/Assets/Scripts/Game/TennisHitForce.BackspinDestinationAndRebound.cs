@@ -27,7 +27,6 @@ public partial class TennisHitForce  {
 				float deltaH = Mathf.Abs(TennisSpace.leftSecondTop.x - TennisSpace.middleMiddle.x);
 				destinationLeft.z -= (deltaH + randomChangeYoffset);
 				destinationLeft.x -= 0.35f;
-				Vector3 destinationLeftCopy = destinationLeft;
 
 				if(swingAngle > criticalAngle){
 					float leftAngle = Mathf.Abs(swingAngle / criticalAngle) * 90.0f;
@@ -78,7 +77,6 @@ public partial class TennisHitForce  {
 				float deltaH = Mathf.Abs(TennisSpace.leftSecondTop.x - TennisSpace.middleMiddle.x);
 				destinationRight.z -= (deltaH + randomChangeYoffset);
 				destinationRight.x += 0.35f;
-				Vector3 destinationRightCopy = destinationRight;
 				if(swingAngle < criticalAngle){
 					float rightAngle = Mathf.Abs(swingAngle / criticalAngle) * 90.0f;
 					deltaH = Mathf.Abs(middleDestination.x - destinationRight.x);
