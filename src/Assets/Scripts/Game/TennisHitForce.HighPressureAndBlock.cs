@@ -82,13 +82,13 @@ public partial class TennisHitForce  {
 		{
 			if(velocity1.y<0)
 			{
-				float t4 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
-				float highestPosition_z = position1.z+t4*velocity1.z;
+				float tToHighest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+				float highestPosition_z = position1.z+tToHighest*velocity1.z;
 				float passNetPosition_z;
 				if(position1.y>passNet)
 				{
-					float t7 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
-					passNetPosition_z = position1.z+t7*velocity1.z;
+					float tToPassNet = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+					passNetPosition_z = position1.z+tToPassNet*velocity1.z;
 				}else
 				{
 					passNetPosition_z = position1.z;
@@ -123,22 +123,22 @@ public partial class TennisHitForce  {
 					}
 					position23.x = (position23.z-b1)/k1;
 				}
-				float t25 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float t26 = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t25>=t26-0.05f)
+				float ballReachTime = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
 					return position23;
 				}
 			}else if(position1.y<passNet)
 			{
-				float t9 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
-				float passNetPosition_z = position1.z+t9*velocity1.z;
+				float tToPassNet = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+				float passNetPosition_z = position1.z+tToPassNet*velocity1.z;
 				float highestPosition_z;
 				if(position1.y<highest_z)
 				{
-					float t12 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
-					highestPosition_z = position1.z+t12*velocity1.z;
+					float tToHighest = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+					highestPosition_z = position1.z+tToHighest*velocity1.z;
 				}else
 				{
 					highestPosition_z = position1.z;
@@ -173,19 +173,19 @@ public partial class TennisHitForce  {
 					}
 					position24.x = (position24.z-b3)/k2;
 				}
-				float t28 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float t29 = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t28>=t29-0.05f)
+				float ballReachTime = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
 					return position24;
 				}
 			}else
 			{
-				float t14 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
-				float t17 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
-				float highestPosition_z = position1.z+t17*velocity1.z;
-				float passNetPosition_z = position1.z+t14*velocity1.z;
+				float tToPassNet = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(passNet-position1.y))))/(2.0f*(g/2.0f));
+				float tToHighest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(highest_z-position1.y))))/(2.0f*(g/2.0f));
+				float highestPosition_z = position1.z+tToHighest*velocity1.z;
+				float passNetPosition_z = position1.z+tToPassNet*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
 					position25.x = tennisPosition.x;
@@ -216,9 +216,9 @@ public partial class TennisHitForce  {
 					}
 					position25.x = (position25.z-b4)/k3;
 				}
-				float t31 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float t32 = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t31>=t32-0.05f)
+				float ballReachTime = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
 					return position25;
@@ -231,13 +231,13 @@ public partial class TennisHitForce  {
 		{
 			if(velocity1.y<0)
 			{
-				float t1_1 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
-				float lowestPosition_z = position1.z+t1_1*velocity1.z;
+				float tToLowest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowestPosition_z = position1.z+tToLowest*velocity1.z;
 				float lowLargestPosition_z;
 				if(position1.y>lowLargest_z)
 				{
-					float t1_2 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
-					lowLargestPosition_z = position1.z+t1_2*velocity1.z;
+					float tToLowLargest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+					lowLargestPosition_z = position1.z+tToLowLargest*velocity1.z;
 				}else
 				{
 					lowLargestPosition_z = position1.z;
@@ -271,22 +271,22 @@ public partial class TennisHitForce  {
 					}
 					position23.x = (position23.z-b5)/k4;
 				}
-				float t5_1 = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float t6_1 = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t5_1>=t6_1-0.05f)
+				float ballReachTime = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
 					return position23;
 				}
 			}else if(position1.y<lowLargest_z)
 			{
-				float t7_1 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
-				float lowLargestPosition_z = position1.z+t7_1*velocity1.z;
+				float tToLowLargest = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowLargestPosition_z = position1.z+tToLowLargest*velocity1.z;
 				float lowestPosition_z;
 				if(position1.y<lowest_z)
 				{
-					float t10_1 = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
-					lowestPosition_z = position1.z+t10_1*velocity1.z;
+					float tToLowest = (velocity1.y-Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+					lowestPosition_z = position1.z+tToLowest*velocity1.z;
 				}else
 				{
 					lowestPosition_z = position1.z;
@@ -321,19 +321,19 @@ public partial class TennisHitForce  {
 					}
 					position24.x = (position24.z-b6)/k5;
 				}
-				float t12_1 = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float t13_1 = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t12_1>=t13_1-0.05f)
+				float ballReachTime = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
 					return position24;
 				}
 			}else
 			{
-				float t15 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
-				float t19 = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
-				float lowestPosition_z = position1.z+t19*velocity1.z;
-				float lowLargestPosition_z = position1.z+t15*velocity1.z;
+				float tToLowLargest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowLargest_z-position1.y))))/(2.0f*(g/2.0f));
+				float tToLowest = (velocity1.y+Mathf.Sqrt(Mathf.Abs(Mathf.Pow(velocity1.y,2.0f)-4.0f*(g/2.0f)*(lowest_z-position1.y))))/(2.0f*(g/2.0f));
+				float lowestPosition_z = position1.z+tToLowest*velocity1.z;
+				float lowLargestPosition_z = position1.z+tToLowLargest*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
 					position25.x = tennisPosition.x;
@@ -364,9 +364,9 @@ public partial class TennisHitForce  {
 					}
 					position25.x = (position25.z-b7)/k6;
 				}
-				float t20 = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float t21 = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
-				if(t20>=t21-0.05f)
+				float ballReachTime = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
 					return position25;
