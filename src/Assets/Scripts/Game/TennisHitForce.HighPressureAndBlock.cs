@@ -517,8 +517,8 @@ public partial class TennisHitForce  {
 			position1y = position1.y;
 		}else
 		{
-			float t25 = velocity1.y/g;
-			position1y = position1.y + Mathf.Pow(t25,2.0f)*g/2.0f;
+			float tPeak = velocity1.y/g;
+			position1y = position1.y + Mathf.Pow(tPeak,2.0f)*g/2.0f;
 		}
 		Vector3 ballStanderPosition = Vector3.zero;		//站位
 
@@ -542,19 +542,19 @@ public partial class TennisHitForce  {
 			positionFlayer1.y = 0.0f;
 
 			//被动阻挡--根据发力点计算站位和移动的时间
-			float t12 = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
-			float t121;
+			float ballReachTime = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
+			float playerReachTime;
 			if(ballStanderPosition.x > positionFlayer1.x){
 				Vector3 posFly = ballStanderPosition;
 				posFly.x -=  PlayerMove.playerSituate.backhandHighBlock.x;
-				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
+				playerReachTime = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
 			}else{
 				Vector3 posFly = ballStanderPosition;
 				posFly.x -=  PlayerMove.playerSituate.forehandHighBlock.x;
-				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
+				playerReachTime = Mathf.Abs((posFly-positionFlayer1).magnitude/(PlayerMove.runSpeed+PlayerMove.runToNetAddspeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
 			}
 			
-			if(t12>=t121)
+			if(ballReachTime>=playerReachTime)
 			{
 				//如果说网球到达ballStanderPosition位置的时间比跑步到ballStanderPosition的时间长，则可以考虑击打
 				TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK;
@@ -625,8 +625,8 @@ public partial class TennisHitForce  {
 			position1y = position1.y;
 		}else
 		{
-			float t25 = velocity1.y/g;
-			position1y = position1.y + Mathf.Pow(t25,2.0f)*g/2.0f;
+			float tPeak = velocity1.y/g;
+			position1y = position1.y + Mathf.Pow(tPeak,2.0f)*g/2.0f;
 		}
 		Vector3 ballStanderPosition = Vector3.zero;		//站位
 		
@@ -649,18 +649,18 @@ public partial class TennisHitForce  {
 			positionFlayer1.y = 0.0f;
 			
 			//---------判断被动阻挡---------
-			float t12 = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
-			float t121;
+			float ballReachTime = Mathf.Abs((position1_z-currentPosition.z)/tennisVelocity.z);
+			float aiReachTime;
 			if(ballStanderPosition.x < positionFlayer1.x){
 				Vector3 posFly = ballStanderPosition;
 				posFly.x +=  PlayerMove.playerSituate.backhandHighBlock.x;
-				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
+				aiReachTime = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.backhandBlockReachHitTime;
 			}else{
 				Vector3 posFly = ballStanderPosition;
 				posFly.x +=  PlayerMove.playerSituate.forehandHighBlock.x;
-				t121 = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
+				aiReachTime = Mathf.Abs((posFly-positionFlayer1).magnitude/(AIPlayerDifficulty.runSpeed+AIPlayerMove.runToNetSpeed)) + PlayerAnimationControl.forehandBlockReachHitTime;
 			}
-			if(t12 >= t121){
+			if(ballReachTime >= aiReachTime){
 				//如果说网球到达ballStanderPosition位置的时间比跑步到ballStanderPosition的时间长，则可以考虑击打
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_BLOCK;
 				return ballStanderPosition;
