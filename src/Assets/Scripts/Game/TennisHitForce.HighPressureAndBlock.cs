@@ -73,9 +73,9 @@ public partial class TennisHitForce  {
 			return Vector3.zero;
 		}
 		Vector3 aiPosition = GameLogic.AIplayer.position;	//球员当前位置
-		Vector3 position23 = Vector3.zero;
-		Vector3 position24 = Vector3.zero;
-		Vector3 position25 = Vector3.zero;
+		Vector3 lowTargetPosition = Vector3.zero;
+		Vector3 highTargetPosition = Vector3.zero;
+		Vector3 crossTargetPosition = Vector3.zero;
 		#region 高压球判定方法
 		//---------判断击高球---------
 		if(position1y>=highest_z)
@@ -95,14 +95,14 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position23.x = tennisPosition.x;
-					position23.z = GameLogic.AIplayer.position.z;
-					if(position23.z<highestPosition_z)
+					lowTargetPosition.x = tennisPosition.x;
+					lowTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(lowTargetPosition.z<highestPosition_z)
 					{
-						position23.z=highestPosition_z;
-					}else if(position23.z>passNetPosition_z)
+						lowTargetPosition.z=highestPosition_z;
+					}else if(lowTargetPosition.z>passNetPosition_z)
 					{
-						position23.z=passNetPosition_z;
+						lowTargetPosition.z=passNetPosition_z;
 					}
 				}else
 				{
@@ -113,22 +113,22 @@ public partial class TennisHitForce  {
 					float C1 = b1;
 					float x2 = GameLogic.AIplayer.position.x;
 					float z2 = GameLogic.AIplayer.position.z;
-					position23.z = (A1*A1*z2-A1*B1*x2-B1*C1)/(A1*A1+B1*B1);
-					if(position23.z<highestPosition_z)
+					lowTargetPosition.z = (A1*A1*z2-A1*B1*x2-B1*C1)/(A1*A1+B1*B1);
+					if(lowTargetPosition.z<highestPosition_z)
 					{
-						position23.z=highestPosition_z;
-					}else if(position23.z>passNetPosition_z)
+						lowTargetPosition.z=highestPosition_z;
+					}else if(lowTargetPosition.z>passNetPosition_z)
 					{
-						position23.z=passNetPosition_z;
+						lowTargetPosition.z=passNetPosition_z;
 					}
-					position23.x = (position23.z-b1)/k1;
+					lowTargetPosition.x = (lowTargetPosition.z-b1)/k1;
 				}
-				float ballReachTime = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((lowTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((lowTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
-					return position23;
+					return lowTargetPosition;
 				}
 			}else if(position1.y<passNet)
 			{
@@ -145,14 +145,14 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position24.x = tennisPosition.x;
-					position24.z = GameLogic.AIplayer.position.z;
-					if(position24.z<passNetPosition_z)
+					highTargetPosition.x = tennisPosition.x;
+					highTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(highTargetPosition.z<passNetPosition_z)
 					{
-						position24.z=passNetPosition_z;
-					}else if(position24.z>highestPosition_z)
+						highTargetPosition.z=passNetPosition_z;
+					}else if(highTargetPosition.z>highestPosition_z)
 					{
-						position24.z=highestPosition_z;
+						highTargetPosition.z=highestPosition_z;
 					}
 				}else
 				{
@@ -163,22 +163,22 @@ public partial class TennisHitForce  {
 					float C4 = b3;
 					float x5 = GameLogic.AIplayer.position.x;
 					float z5 = GameLogic.AIplayer.position.z;
-					position24.z = (A4*A4*z5-A4*B4*x5-B4*C4)/(A4*A4+B4*B4);
-					if(position24.z<passNetPosition_z)
+					highTargetPosition.z = (A4*A4*z5-A4*B4*x5-B4*C4)/(A4*A4+B4*B4);
+					if(highTargetPosition.z<passNetPosition_z)
 					{
-						position24.z=passNetPosition_z;
-					}else if(position24.z>highestPosition_z)
+						highTargetPosition.z=passNetPosition_z;
+					}else if(highTargetPosition.z>highestPosition_z)
 					{
-						position24.z=highestPosition_z;
+						highTargetPosition.z=highestPosition_z;
 					}
-					position24.x = (position24.z-b3)/k2;
+					highTargetPosition.x = (highTargetPosition.z-b3)/k2;
 				}
-				float ballReachTime = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((highTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((highTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
-					return position24;
+					return highTargetPosition;
 				}
 			}else
 			{
@@ -188,14 +188,14 @@ public partial class TennisHitForce  {
 				float passNetPosition_z = position1.z+tToPassNet*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position25.x = tennisPosition.x;
-					position25.z = GameLogic.AIplayer.position.z;
-					if(position25.z<highestPosition_z)
+					crossTargetPosition.x = tennisPosition.x;
+					crossTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(crossTargetPosition.z<highestPosition_z)
 					{
-						position25.z=highestPosition_z;
-					}else if(position25.z>passNetPosition_z)
+						crossTargetPosition.z=highestPosition_z;
+					}else if(crossTargetPosition.z>passNetPosition_z)
 					{
-						position25.z=passNetPosition_z;
+						crossTargetPosition.z=passNetPosition_z;
 					}
 				}else
 				{
@@ -206,22 +206,22 @@ public partial class TennisHitForce  {
 					float C5 = b4;
 					float x3 = GameLogic.AIplayer.position.x;
 					float z3 = GameLogic.AIplayer.position.z;
-					position25.z = (A5*A5*z3-A5*B5*x3-B5*C5)/(A5*A5+B5*B5);
-					if(position25.z<highestPosition_z)
+					crossTargetPosition.z = (A5*A5*z3-A5*B5*x3-B5*C5)/(A5*A5+B5*B5);
+					if(crossTargetPosition.z<highestPosition_z)
 					{
-						position25.z=highestPosition_z;
-					}else if(position25.z>passNetPosition_z)
+						crossTargetPosition.z=highestPosition_z;
+					}else if(crossTargetPosition.z>passNetPosition_z)
 					{
-						position25.z=passNetPosition_z;
+						crossTargetPosition.z=passNetPosition_z;
 					}
-					position25.x = (position25.z-b4)/k3;
+					crossTargetPosition.x = (crossTargetPosition.z-b4)/k3;
 				}
-				float ballReachTime = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((crossTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((crossTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
-					return position25;
+					return crossTargetPosition;
 				}
 			}
 		}
@@ -243,14 +243,14 @@ public partial class TennisHitForce  {
 					lowLargestPosition_z = position1.z;
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f){
-					position23.x = tennisPosition.x;
-					position23.z = GameLogic.AIplayer.position.z;
-					if(position23.z<lowestPosition_z)
+					lowTargetPosition.x = tennisPosition.x;
+					lowTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(lowTargetPosition.z<lowestPosition_z)
 					{
-						position23.z=lowestPosition_z;
-					}else if(position23.z>lowLargestPosition_z)
+						lowTargetPosition.z=lowestPosition_z;
+					}else if(lowTargetPosition.z>lowLargestPosition_z)
 					{
-						position23.z=lowLargestPosition_z;
+						lowTargetPosition.z=lowLargestPosition_z;
 					}
 				}else
 				{
@@ -261,22 +261,22 @@ public partial class TennisHitForce  {
 					float C6 = b5;
 					float x6 = GameLogic.AIplayer.position.x;
 					float z6 = GameLogic.AIplayer.position.z;
-					position23.z = (A6*A6*z6-A6*B6*x6-B6*C6)/(A6*A6+B6*B6);
-					if(position23.z<lowestPosition_z)
+					lowTargetPosition.z = (A6*A6*z6-A6*B6*x6-B6*C6)/(A6*A6+B6*B6);
+					if(lowTargetPosition.z<lowestPosition_z)
 					{
-						position23.z=lowestPosition_z;
-					}else if(position23.z>lowLargestPosition_z)
+						lowTargetPosition.z=lowestPosition_z;
+					}else if(lowTargetPosition.z>lowLargestPosition_z)
 					{
-						position23.z=lowLargestPosition_z;
+						lowTargetPosition.z=lowLargestPosition_z;
 					}
-					position23.x = (position23.z-b5)/k4;
+					lowTargetPosition.x = (lowTargetPosition.z-b5)/k4;
 				}
-				float ballReachTime = Mathf.Abs((position23.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position23-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((lowTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((lowTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
-					return position23;
+					return lowTargetPosition;
 				}
 			}else if(position1.y<lowLargest_z)
 			{
@@ -293,14 +293,14 @@ public partial class TennisHitForce  {
 				}
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position24.x = tennisPosition.x;
-					position24.z = GameLogic.AIplayer.position.z;
-					if(position24.z<lowLargestPosition_z)
+					highTargetPosition.x = tennisPosition.x;
+					highTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(highTargetPosition.z<lowLargestPosition_z)
 					{
-						position24.z=lowLargestPosition_z;
-					}else if(position24.z>lowestPosition_z)
+						highTargetPosition.z=lowLargestPosition_z;
+					}else if(highTargetPosition.z>lowestPosition_z)
 					{
-						position24.z=lowestPosition_z;
+						highTargetPosition.z=lowestPosition_z;
 					}
 				}else
 				{
@@ -311,22 +311,22 @@ public partial class TennisHitForce  {
 					float C7 = b6;
 					float x7 = GameLogic.AIplayer.position.x;
 					float z7 = GameLogic.AIplayer.position.z;
-					position24.z = (A7*A7*z7-A7*B7*x7-B7*C7)/(A7*A7+B7*B7);
-					if(position24.z<lowLargestPosition_z)
+					highTargetPosition.z = (A7*A7*z7-A7*B7*x7-B7*C7)/(A7*A7+B7*B7);
+					if(highTargetPosition.z<lowLargestPosition_z)
 					{	
-						position24.z=lowLargestPosition_z;
-					}else if(position24.z>lowestPosition_z)
+						highTargetPosition.z=lowLargestPosition_z;
+					}else if(highTargetPosition.z>lowestPosition_z)
 					{
-						position24.z=lowestPosition_z;
+						highTargetPosition.z=lowestPosition_z;
 					}
-					position24.x = (position24.z-b6)/k5;
+					highTargetPosition.x = (highTargetPosition.z-b6)/k5;
 				}
-				float ballReachTime = Mathf.Abs((position24.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position24-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((highTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((highTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
-					return position24;
+					return highTargetPosition;
 				}
 			}else
 			{
@@ -336,14 +336,14 @@ public partial class TennisHitForce  {
 				float lowLargestPosition_z = position1.z+tToLowLargest*velocity1.z;
 				if(Mathf.Abs(tennisVelocity.x)<0.1f)
 				{
-					position25.x = tennisPosition.x;
-					position25.z = GameLogic.AIplayer.position.z;
-					if(position25.z<lowestPosition_z)
+					crossTargetPosition.x = tennisPosition.x;
+					crossTargetPosition.z = GameLogic.AIplayer.position.z;
+					if(crossTargetPosition.z<lowestPosition_z)
 					{
-						position25.z=lowestPosition_z;
-					}else if(position25.z>lowLargestPosition_z)
+						crossTargetPosition.z=lowestPosition_z;
+					}else if(crossTargetPosition.z>lowLargestPosition_z)
 					{
-						position25.z=lowLargestPosition_z;
+						crossTargetPosition.z=lowLargestPosition_z;
 					}
 				}else
 				{
@@ -354,22 +354,22 @@ public partial class TennisHitForce  {
 					float C8 = b7;
 					float x8 = GameLogic.AIplayer.position.x;
 					float z8 = GameLogic.AIplayer.position.z;
-					position25.z = (A8*A8*z8-A8*B8*x8-B8*C8)/(A8*A8+B8*B8);
-					if(position25.z<lowestPosition_z)
+					crossTargetPosition.z = (A8*A8*z8-A8*B8*x8-B8*C8)/(A8*A8+B8*B8);
+					if(crossTargetPosition.z<lowestPosition_z)
 					{
-						position25.z=lowestPosition_z;
-					}else if(position25.z>lowLargestPosition_z)
+						crossTargetPosition.z=lowestPosition_z;
+					}else if(crossTargetPosition.z>lowLargestPosition_z)
 					{
-						position25.z=lowLargestPosition_z;
+						crossTargetPosition.z=lowLargestPosition_z;
 					}
-					position25.x = (position25.z-b7)/k6;
+					crossTargetPosition.x = (crossTargetPosition.z-b7)/k6;
 				}
-				float ballReachTime = Mathf.Abs((position25.z-tennisPosition.z)/tennisVelocity.z);
-				float aiReachTime = Mathf.Abs((position25-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
+				float ballReachTime = Mathf.Abs((crossTargetPosition.z-tennisPosition.z)/tennisVelocity.z);
+				float aiReachTime = Mathf.Abs((crossTargetPosition-aiPosition).magnitude/AIrunSpeed)+PlayerAnimationControl.highPressureReachHitTime;
 				if(ballReachTime>=aiReachTime-0.05f)
 				{
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW;
-					return position25;
+					return crossTargetPosition;
 				}
 			}
 		}
