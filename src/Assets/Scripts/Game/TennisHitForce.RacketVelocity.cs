@@ -36,9 +36,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -58,9 +58,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -73,15 +73,15 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * playerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -102,9 +102,9 @@ public partial class TennisHitForce
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -117,15 +117,15 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * playerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;
 		float b = -tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y + tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * playerRacketAngle) * deltaTime));
 		
 		playerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		playerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * playerRacketAngle) * deltaTime / racketMass;
@@ -436,9 +436,9 @@ public partial class TennisHitForce
 		float b = tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y - tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
+		float zVelocity = distanceZ / time;
 		
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
 		
 		AIPlayerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		AIPlayerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime / racketMass;
@@ -451,15 +451,15 @@ public partial class TennisHitForce
 		
 		Vector3 realVelocity = tS * deltaTime / tennisMass + tennisVelocity;
 		
-		float acceleration = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+		float acceleration = PhysicsCalculate.GravityMagnitude - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		float tangent = 1.0f / Mathf.Tan(Mathf.Deg2Rad * AIPlayerRacketAngle);
 		float distanceZ = longestPosition.z - tennisPosition.z;
 		float a = acceleration / 2;
 		float b = tangent * realVelocity.z - realVelocity.y;
 		float c = -tennisPosition.y - tangent * distanceZ;
 		float time = (-b + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b, 2) - 4 * a * c))) / (2 * a);
-		float zTime = distanceZ / time;
-		float forceTotal = Mathf.Abs ((zTime - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
+		float zVelocity = distanceZ / time;
+		float forceTotal = Mathf.Abs ((zVelocity - realVelocity.z) * tennisMass / (Mathf.Sin (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime));
 		
 		AIPlayerRacketHitVelocity.x = (longestPosition.x - tennisPosition.x) / time;
 		AIPlayerRacketHitVelocity.y = forceTotal * Mathf.Cos (Mathf.Deg2Rad * AIPlayerRacketAngle) * deltaTime / racketMass;

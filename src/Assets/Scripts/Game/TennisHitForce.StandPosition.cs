@@ -48,12 +48,12 @@ public partial class TennisHitForce
 		{
 			bestHigh  = TennisSpace.game_hit_fail_high.afterLandForServe;
 		}
-		float fallLandHigh = tennisBounceVelocity.y / 9.8f;
+		float upToTopTime = tennisBounceVelocity.y / PhysicsCalculate.GravityMagnitude;
 		float fallLandTime;
-		if (9.8f * Mathf.Pow (fallLandHigh, 2f) / 2f <= bestHigh) {
-			fallLandTime = fallLandHigh;
+		if (PhysicsCalculate.GravityMagnitude * Mathf.Pow (upToTopTime, 2f) / 2f <= bestHigh) {
+			fallLandTime = upToTopTime;
 		} else {
-			fallLandTime = (tennisBounceVelocity.y - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (tennisBounceVelocity.y, 2f) - 4f * (9.8f / 2f) * bestHigh))) / (2f * 9.8f / 2f);
+			fallLandTime = (tennisBounceVelocity.y - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (tennisBounceVelocity.y, 2f) - 4f * (PhysicsCalculate.GravityMagnitude / 2f) * bestHigh))) / (2f * PhysicsCalculate.GravityMagnitude / 2f);
 
 		}
 
@@ -105,11 +105,11 @@ public partial class TennisHitForce
 		{
 			float leastHigh = 0.6f;
 
-			if(9.8f * Mathf.Pow(fallLandHigh,2f) / 2f <= bestHigh && 9.8f * Mathf.Pow(fallLandHigh,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
+			if(PhysicsCalculate.GravityMagnitude * Mathf.Pow(upToTopTime,2f) / 2f <= bestHigh && PhysicsCalculate.GravityMagnitude * Mathf.Pow(upToTopTime,2f) / 2f >= leastHigh)//弹跳高度符合要求，但可能没有击球时间无法击到，那么存在合适的击球位置，比如玩家追身边的球，先做下落的动作
 			{
 
 				//然后直接往下垂直下落至根据 默认网球y方向速度计算的停留，在停留后的下一个时间点撞玩家网子上边界
-				float a = 9.8f / 2f;
+				float a = PhysicsCalculate.GravityMagnitude / 2f;
 				float b = -tennisBounceVelocity.y;
 				float c = leastHigh;
 				float landTime1 = (-b - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (b, 2f) - 4 * a * c))) / (2f * a);//开始击球再反弹的位置X
@@ -269,27 +269,26 @@ public partial class TennisHitForce
 
 	public static Vector3 GetPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
-		Vector3 tennis = tennisVelocity;
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
-		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
+		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennisVelocity.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
-		tennisPosition1.x = tennisPosition.x + tennis.x * time1;
-		tennisPosition1.y = tennisPosition.y + tennis.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
-		tennisPosition1.z = tennisPosition.z + tennis.z * time1;
-		Vector3 tennisPosition1SF = tennis;
-		tennisPosition1SF.y = tennis.y - g * time1;//g在速度方向的分力
+		tennisPosition1.x = tennisPosition.x + tennisVelocity.x * time1;
+		tennisPosition1.y = tennisPosition.y + tennisVelocity.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
+		tennisPosition1.z = tennisPosition.z + tennisVelocity.z * time1;
+		Vector3 tennisPosition1SF = tennisVelocity;
+		tennisPosition1SF.y = tennisVelocity.y - g * time1;//g在速度方向的分力
 		
 
 		//再计算到达球网处的位置
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 
 		float middleZpPosition = TennisSpace.closetHitZPosition_player;
-		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennis.z; //球到达中线的时间
+		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z; //球到达中线的时间
 		tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time2;
 		tennisPosition1.y = tennisPosition1.y + tennisPosition1SF.y * time2 - g * Mathf.Pow (time2, 2f) / 2;
 		tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time2;
@@ -314,8 +313,7 @@ public partial class TennisHitForce
 		if (tennisPosition1.y < MinVolleyHigh)
 			//球到达中线时已低于最低击球高度 则不能截拍了
 		{
-			Vector3 a = Vector2.zero;
-			return a;
+			return Vector3.zero;
 		}
 		float a1 = g / 2;
 		float b1 = -tennisPosition1SF.y;
@@ -372,27 +370,26 @@ public partial class TennisHitForce
 
 	public static Vector3 GetAIPlayerVolleyStandPosition (Vector3 tennisVelocity, Vector3 tennisPosition)
 	{
-		Vector3 tennis = tennisVelocity;
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
-		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennis.z;//球到达球场水平中间的时间
+		float time1 = (TennisSpace.middleMiddle.z - tennisPosition.z) / tennisVelocity.z;//球到达球场水平中间的时间
 		Vector3 tennisPosition1 = Vector3.zero;
-		tennisPosition1.x = tennisPosition.x + tennis.x * time1;
-		tennisPosition1.y = tennisPosition.y + tennis.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
-		tennisPosition1.z = tennisPosition.z + tennis.z * time1;
-		Vector3 tennisPosition1SF = tennis;
-		tennisPosition1SF.y = tennis.y - g * time1;//g在速度方向的分力
+		tennisPosition1.x = tennisPosition.x + tennisVelocity.x * time1;
+		tennisPosition1.y = tennisPosition.y + tennisVelocity.y * time1 - g * Mathf.Pow (time1, 2f) / 2;//在水平中线的位置信息
+		tennisPosition1.z = tennisPosition.z + tennisVelocity.z * time1;
+		Vector3 tennisPosition1SF = tennisVelocity;
+		tennisPosition1SF.y = tennisVelocity.y - g * time1;//g在速度方向的分力
 		
 		
 		//再计算到达球网处的位置
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 		
 		float middleZpPosition = TennisSpace.closetHitZPosition_AIplayer ;
-		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennis.z; //球到达中线的时间
+		float time2 = (middleZpPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z; //球到达中线的时间
 		tennisPosition1.x = tennisPosition1.x + tennisPosition1SF.x * time2;
 		tennisPosition1.y = tennisPosition1.y + tennisPosition1SF.y * time2 - g * Mathf.Pow (time2, 2f) / 2;
 		tennisPosition1.z = tennisPosition1.z + tennisPosition1SF.z * time2;
@@ -417,8 +414,7 @@ public partial class TennisHitForce
 		if (tennisPosition1.y < MinVolleyHigh)
 			//球到达中线时已低于最低击球高度 则不能截拍了
 		{
-			Vector3 a = Vector2.zero;
-			return a;
+			return Vector3.zero;
 		}
 		float a1 = g / 2;
 		float b1 = -tennisPosition1SF.y;
@@ -474,20 +470,20 @@ public partial class TennisHitForce
 
 	public static Vector3 GetLandPositionWithVelocity (Vector3 velocity, Vector3 currentPosition, bool getLandPosition)
 	{
-		float g = 9.8f;
+		float g = PhysicsCalculate.GravityMagnitude;
 
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
 			Vector3 tennisMove = currentPosition;
 			float time1 = (TennisSpace.middleMiddle.z - currentPosition.z) / velocity.z;
 			tennisMove.x = currentPosition.x + velocity.x * time1;
 			tennisMove.z = TennisSpace.middleMiddle.z;
-			tennisMove.y = currentPosition.y + velocity.y * time1 - 9.8f * Mathf.Pow (time1, 2f) / 2;
-			velocity.y = velocity.y - 9.8f * time1;
+			tennisMove.y = currentPosition.y + velocity.y * time1 - PhysicsCalculate.GravityMagnitude * Mathf.Pow (time1, 2f) / 2;
+			velocity.y = velocity.y - PhysicsCalculate.GravityMagnitude * time1;
 			currentPosition = tennisMove;
-			g = 9.8f - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.topspinAddforce.y / GameControl.Tennis.mass);
 		}
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			g = 9.8f - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
+			g = PhysicsCalculate.GravityMagnitude - (TennisScript.backspinAddforce.y / GameControl.Tennis.mass);
 		}
 		
 		

@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class TennisHitForce  {
 
 	public static Vector3 NewGetTheInsideTennisCourtDestinationForBackspin(Vector3 fingerDirection, Vector3 tennisPosition, float leftMaxFingerDirection, float rightMaxFingerDirection){
-		bool done = false;
+		bool isHitOut = false;
 		Vector3 destination = TennisSpace.leftSecondTop;
 		destination.z = (TennisSpace.middleSecondTop.z + TennisSpace.middleTop.z) / 2.0f;
 		Vector3 middleDestination = (TennisSpace.middleSecondTop + TennisSpace.middleTop) / 2.0f;
@@ -27,7 +27,6 @@ public partial class TennisHitForce  {
 				float deltaH = Mathf.Abs(TennisSpace.leftSecondTop.x - TennisSpace.middleMiddle.x);
 				destinationLeft.z -= (deltaH + randomChangeYoffset);
 				destinationLeft.x -= 0.35f;
-				Vector3 destinationLeftCopy = destinationLeft;
 
 				if(swingAngle > criticalAngle){
 					float leftAngle = Mathf.Abs(swingAngle / criticalAngle) * 90.0f;
@@ -78,7 +77,6 @@ public partial class TennisHitForce  {
 				float deltaH = Mathf.Abs(TennisSpace.leftSecondTop.x - TennisSpace.middleMiddle.x);
 				destinationRight.z -= (deltaH + randomChangeYoffset);
 				destinationRight.x += 0.35f;
-				Vector3 destinationRightCopy = destinationRight;
 				if(swingAngle < criticalAngle){
 					float rightAngle = Mathf.Abs(swingAngle / criticalAngle) * 90.0f;
 					deltaH = Mathf.Abs(middleDestination.x - destinationRight.x);
@@ -138,16 +136,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out_middle ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount_middle + 1.0f ) / ( hitCount_middle + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount_middle ) / ( hitCount_middle + 1.0f );
 						}
 						if ( currentP > p_theoratical_out_middle ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount_middle ++;
 							hitCount_middle ++;
 						} else {
@@ -163,16 +161,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount + 1.0f ) / ( hitCount + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount ) / ( hitCount + 1.0f );
 						}
 						if ( currentP > p_theoratical_out ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount ++;
 							hitCount ++;
 						} else {
@@ -194,16 +192,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out_middle ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount_middle + 1.0f ) / ( hitCount_middle + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount_middle ) / ( hitCount_middle + 1.0f );
 						}
 						if ( currentP > p_theoratical_out_middle ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount_middle ++;
 							hitCount_middle ++;
 						} else {
@@ -219,16 +217,16 @@ public partial class TennisHitForce  {
 						float currentP;
 						
 						if ( random < p_theoratical_out ){
-							done = true;
+							isHitOut = true;
 							currentP = ( outCount + 1.0f ) / ( hitCount + 1.0f );
 						} else {
-							done = false;
+							isHitOut = false;
 							currentP = ( outCount ) / ( hitCount + 1.0f );
 						}
 						if ( currentP > p_theoratical_out ){
-							done = false;
+							isHitOut = false;
 						}
-						if ( done ){
+						if ( isHitOut ){
 							outCount ++;
 							hitCount ++;
 						} else {
@@ -242,7 +240,7 @@ public partial class TennisHitForce  {
 				float allFingerDirectionAngle = GetTheAngleWithNegative(Vector3.back, middleDestination - tennisPosition);
 				float currentAngle = allFingerDirectionAngle + realAngle;
 				
-				if( done ){
+				if( isHitOut ){
 					float k = 1.0f / Mathf.Tan(Mathf.PI / 180.0f * currentAngle);
 					float b = tennisPosition.z - k * tennisPosition.x;
 					
@@ -325,7 +323,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -360,7 +358,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -399,7 +397,7 @@ public partial class TennisHitForce  {
 		//new zaxis Z = originZ * cos(racquetAngle) + originY * sin(racquetAngle)
 		//new yaxis Y = originY * cos(racquetAngle) - originZ * sin(racquetAngle)
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -433,7 +431,7 @@ public partial class TennisHitForce  {
 		hitForce = remainRadio * hitForce;
 
 		Vector3 racquetZDirection = new Vector3(0.0f, 1.0f, 0.0f);
-		float delat = 0.017453292f * (360.0f - racquetAngleWithPlane);
+		float delat = Mathf.Deg2Rad * (360.0f - racquetAngleWithPlane);
 		Vector2 newZDirection; 
 		newZDirection.x = (racquetZDirection.z * Mathf.Cos(delat) + racquetZDirection.y * Mathf.Sin(delat));
 		newZDirection.y = (racquetZDirection.y * Mathf.Cos(delat) - racquetZDirection.z * Mathf.Sin(delat));
@@ -445,11 +443,11 @@ public partial class TennisHitForce  {
 		if(angle >= 90 || angle <= -90){
 			return Vector3.zero;
 		}
-		float anotherAngle = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
+		float supportForceMagnitude = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
 		Vector3 supportForce = Vector3.zero;
 		supportForce.x = hitForce.x;
-		supportForce.y = anotherAngle * newZDirection.y;
-		supportForce.z = anotherAngle * newZDirection.x;
+		supportForce.y = supportForceMagnitude * newZDirection.y;
+		supportForce.z = supportForceMagnitude * newZDirection.x;
 		return supportForce;
 	}
 
@@ -471,11 +469,11 @@ public partial class TennisHitForce  {
 		if(angle >= 90 || angle <= -90){
 			return Vector3.zero;
 		}
-		float anotherAngle = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
+		float supportForceMagnitude = hitForce.magnitude * Mathf.Cos(angle * Mathf.PI / 180.0f);
 		Vector3 supportForce = Vector3.zero;
 		supportForce.x = hitForce.x;
-		supportForce.y = anotherAngle * newYDirection2D.x;
-		supportForce.z = anotherAngle * newYDirection2D.y;
+		supportForce.y = supportForceMagnitude * newYDirection2D.x;
+		supportForce.z = supportForceMagnitude * newYDirection2D.y;
 		return supportForce;
 	}
 
